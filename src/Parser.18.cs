@@ -1,0 +1,1229 @@
+using Nemerle.Text;
+using Nemerle.Peg;
+namespace CSharpParser
+{public partial class Parser
+  {
+    /// <summary>
+    /// Matches a backslash, an upper-case 'U' and exactly eight hex digits, and returns pos + 10 on
+    /// success. For "\U0001F600" at pos 0 the result is 10. Every digit position is read only after
+    /// the single length test on pos + 9, so no later index can run past the text.
+    /// </summary>
+    private int unicodeEscapeSequence_U(int pos, string text)
+    {
+      string chars = text;
+      int __res;
+      // One bounds test covers all ten characters. A failure here, or at any digit below, gives -1
+      // and never a partial position.
+      if (((unchecked((pos + 9)) < chars.Length) && (chars[pos] == '\\') && (chars[unchecked((pos + 1))] == 'U')))
+      {
+        int __pos;
+        char c2 = chars[unchecked((pos + 2))];
+        // Each digit test accepts '0'..'9', 'A'..'F' and 'a'..'f'. The leading c >= '0' test rules
+        // out everything below '0', so the upper-case and lower-case letters have to be listed one
+        // by one.
+        if ((((c2 >= '0') && ((c2 <= '9') || (c2 == 'A') || (c2 == 'B') || (c2 == 'C') || (c2 == 'D') || (c2 == 'E') || (c2 == 'F') || (c2 == 'a') || (c2 == 'b') || (c2 == 'c') || (c2 == 'd') || (c2 == 'e') || (c2 == 'f')))))
+        {
+          char c3 = chars[unchecked((pos + 3))];
+          if ((((c3 >= '0') && ((c3 <= '9') || (c3 == 'A') || (c3 == 'B') || (c3 == 'C') || (c3 == 'D') || (c3 == 'E') || (c3 == 'F') || (c3 == 'a') || (c3 == 'b') || (c3 == 'c') || (c3 == 'd') || (c3 == 'e') || (c3 == 'f')))))
+          {
+            char c4 = chars[unchecked((pos + 4))];
+            if ((((c4 >= '0') && ((c4 <= '9') || (c4 == 'A') || (c4 == 'B') || (c4 == 'C') || (c4 == 'D') || (c4 == 'E') || (c4 == 'F') || (c4 == 'a') || (c4 == 'b') || (c4 == 'c') || (c4 == 'd') || (c4 == 'e') || (c4 == 'f')))))
+            {
+              char c5 = chars[unchecked((pos + 5))];
+              if ((((c5 >= '0') && ((c5 <= '9') || (c5 == 'A') || (c5 == 'B') || (c5 == 'C') || (c5 == 'D') || (c5 == 'E') || (c5 == 'F') || (c5 == 'a') || (c5 == 'b') || (c5 == 'c') || (c5 == 'd') || (c5 == 'e') || (c5 == 'f')))))
+              {
+                char c6 = chars[unchecked((pos + 6))];
+                if ((((c6 >= '0') && ((c6 <= '9') || (c6 == 'A') || (c6 == 'B') || (c6 == 'C') || (c6 == 'D') || (c6 == 'E') || (c6 == 'F') || (c6 == 'a') || (c6 == 'b') || (c6 == 'c') || (c6 == 'd') || (c6 == 'e') || (c6 == 'f')))))
+                {
+                  char c7 = chars[unchecked((pos + 7))];
+                  if ((((c7 >= '0') && ((c7 <= '9') || (c7 == 'A') || (c7 == 'B') || (c7 == 'C') || (c7 == 'D') || (c7 == 'E') || (c7 == 'F') || (c7 == 'a') || (c7 == 'b') || (c7 == 'c') || (c7 == 'd') || (c7 == 'e') || (c7 == 'f')))))
+                  {
+                    char c8 = chars[unchecked((pos + 8))];
+                    if ((((c8 >= '0') && ((c8 <= '9') || (c8 == 'A') || (c8 == 'B') || (c8 == 'C') || (c8 == 'D') || (c8 == 'E') || (c8 == 'F') || (c8 == 'a') || (c8 == 'b') || (c8 == 'c') || (c8 == 'd') || (c8 == 'e') || (c8 == 'f')))))
+                    {
+                      char c9 = chars[unchecked((pos + 9))];
+                      if ((((c9 >= '0') && ((c9 <= '9') || (c9 == 'A') || (c9 == 'B') || (c9 == 'C') || (c9 == 'D') || (c9 == 'E') || (c9 == 'F') || (c9 == 'a') || (c9 == 'b') || (c9 == 'c') || (c9 == 'd') || (c9 == 'e') || (c9 == 'f')))))
+                        __pos = unchecked((pos + 10));
+                      else
+                        __pos = -1;
+                    }
+                    else
+                      __pos = -1;
+                  }
+                  else
+                    __pos = -1;
+                }
+                else
+                  __pos = -1;
+              }
+              else
+                __pos = -1;
+            }
+            else
+              __pos = -1;
+          }
+          else
+            __pos = -1;
+        }
+        else
+          __pos = -1;
+        // __pos is either pos + 10 or -1 by this point, because each nested else sets -1.
+        __res = __pos;
+      }
+      else
+        __res = -1;
+      return __res;
+    }
+    //unicodeEscapeSequence_U = '\\' 'U' ~[0-9A-Fa-f]_{8};
+
+    private int unicodeEscapeSequence(int pos, string text)
+    {
+      string chars = text;
+      int __res;
+      {
+        int __pos;
+        int __seq;
+        if (((unchecked((pos + 5)) < chars.Length) && (chars[pos] == '\\') && (chars[unchecked((pos + 1))] == 'u')))
+        {
+          char c2 = chars[unchecked((pos + 2))];
+          if ((((c2 >= '0') && ((c2 <= '9') || (c2 == 'A') || (c2 == 'B') || (c2 == 'C') || (c2 == 'D') || (c2 == 'E') || (c2 == 'F') || (c2 == 'a') || (c2 == 'b') || (c2 == 'c') || (c2 == 'd') || (c2 == 'e') || (c2 == 'f')))))
+          {
+            char c3 = chars[unchecked((pos + 3))];
+            if ((((c3 >= '0') && ((c3 <= '9') || (c3 == 'A') || (c3 == 'B') || (c3 == 'C') || (c3 == 'D') || (c3 == 'E') || (c3 == 'F') || (c3 == 'a') || (c3 == 'b') || (c3 == 'c') || (c3 == 'd') || (c3 == 'e') || (c3 == 'f')))))
+            {
+              char c4 = chars[unchecked((pos + 4))];
+              if ((((c4 >= '0') && ((c4 <= '9') || (c4 == 'A') || (c4 == 'B') || (c4 == 'C') || (c4 == 'D') || (c4 == 'E') || (c4 == 'F') || (c4 == 'a') || (c4 == 'b') || (c4 == 'c') || (c4 == 'd') || (c4 == 'e') || (c4 == 'f')))))
+              {
+                char c5 = chars[unchecked((pos + 5))];
+                if ((((c5 >= '0') && ((c5 <= '9') || (c5 == 'A') || (c5 == 'B') || (c5 == 'C') || (c5 == 'D') || (c5 == 'E') || (c5 == 'F') || (c5 == 'a') || (c5 == 'b') || (c5 == 'c') || (c5 == 'd') || (c5 == 'e') || (c5 == 'f')))))
+                  __pos = unchecked((pos + 6));
+                else
+                  __pos = -1;
+              }
+              else
+                __pos = -1;
+            }
+            else
+              __pos = -1;
+          }
+          else
+            __pos = -1;
+          // __seq keeps the result of the short form apart from the fallback, so -1 here always
+          // means the fallback is tried.
+          __seq = __pos;
+        }
+        else
+          __seq = -1;
+        int RULE_pos = __seq;
+        if (RULE_pos >= 0)
+          __pos = RULE_pos;
+        else
+          __pos = unicodeEscapeSequence_U(pos, text);
+        __res = __pos;
+      }
+      //'\\' 'u' ~[0-9A-Fa-f]_{4} / unicodeEscapeSequence_U
+      return __res;
+    }
+
+    /// <summary>
+    /// Matches "\x" followed by one to four hex digits and stops at the first character that is not
+    /// a hex digit. "\x4" gives pos + 3, "\x41" gives pos + 4 and "\x0041" gives pos + 6.
+    /// </summary>
+    private int hexadecimalEscapeSequence(int pos, string text)
+    {
+      string chars = text;
+      int __res;
+      // The length test asks for room for all four digits even when fewer are present, so this
+      // escape is checked only when pos + 5 falls inside the text.
+      if (((unchecked((pos + 5)) < chars.Length) && (chars[pos] == '\\') && (chars[unchecked((pos + 1))] == 'x')))
+      {
+        int __pos;
+        char c2 = chars[unchecked((pos + 2))];
+        if ((((c2 >= '0') && ((c2 <= '9') || (c2 == 'A') || (c2 == 'B') || (c2 == 'C') || (c2 == 'D') || (c2 == 'E') || (c2 == 'F') || (c2 == 'a') || (c2 == 'b') || (c2 == 'c') || (c2 == 'd') || (c2 == 'e') || (c2 == 'f')))))
+        {
+          char c3 = chars[unchecked((pos + 3))];
+          if ((((c3 >= '0') && ((c3 <= '9') || (c3 == 'A') || (c3 == 'B') || (c3 == 'C') || (c3 == 'D') || (c3 == 'E') || (c3 == 'F') || (c3 == 'a') || (c3 == 'b') || (c3 == 'c') || (c3 == 'd') || (c3 == 'e') || (c3 == 'f')))))
+          {
+            char c4 = chars[unchecked((pos + 4))];
+            if ((((c4 >= '0') && ((c4 <= '9') || (c4 == 'A') || (c4 == 'B') || (c4 == 'C') || (c4 == 'D') || (c4 == 'E') || (c4 == 'F') || (c4 == 'a') || (c4 == 'b') || (c4 == 'c') || (c4 == 'd') || (c4 == 'e') || (c4 == 'f')))))
+            {
+              char c5 = chars[unchecked((pos + 5))];
+              // The else branches return the position after the last digit that matched, not -1,
+              // because the second, third and fourth digits are optional. Only a missing first
+              // digit fails.
+              if ((((c5 >= '0') && ((c5 <= '9') || (c5 == 'A') || (c5 == 'B') || (c5 == 'C') || (c5 == 'D') || (c5 == 'E') || (c5 == 'F') || (c5 == 'a') || (c5 == 'b') || (c5 == 'c') || (c5 == 'd') || (c5 == 'e') || (c5 == 'f')))))
+                __pos = unchecked((pos + 6));
+              else
+                __pos = (pos + 5);
+            }
+            else
+              __pos = (pos + 4);
+          }
+          else
+            __pos = (pos + 3);
+        }
+        else
+          __pos = -1;
+        __res = __pos;
+      }
+      else
+        __res = -1;
+      return __res;
+    }
+
+    /// <summary>
+    /// Consumes one ordinary string character. That is any character except a line feed, a carriage
+    /// return, a double quote, a backslash, U+2028 or U+2029. The result is pos + 1, or -1.
+    /// </summary>
+    private int singleRegularStringLiteralCharacter(int pos, string text)
+    {
+      int __res;
+      {
+        int __pos;
+        // This first step is the inverted lookahead. __pos becomes non-negative only when the
+        // character is one of the excluded ones.
+        if ((pos >= text.Length) || ((text[pos] != '\n') && (text[pos] != '\r') && (text[pos] != '"') && (text[pos] != '\\') && (text[pos] != '\u2028') && (text[pos] != '\u2029')))
+          __pos = -1;
+        else
+          __pos = unchecked((pos + 1));
+        int RULE_pos = __pos;
+        // Turns the lookahead around. If an excluded character was found, the match fails.
+        // Otherwise the text is not consumed and the scan restarts from pos.
+        if (RULE_pos >= 0)
+          __pos = -1;
+        else
+          __pos = pos;
+        // The final step consumes exactly one character when one is available. At the end of the
+        // text the result is -1.
+        if (__pos < 0)
+          __pos = -1;
+        else if (__pos >= text.Length)
+          __pos = -1;
+        else
+          __pos = unchecked((__pos + 1));
+        __res = __pos;
+      }
+      //!'\n' !'\r' !['"'] ![\\] !['\u2028'] !['\u2029'] [\u0000-\u10FFFF]
+      return __res;
+    }
+
+    /// <summary>
+    /// Greedily consumes ordinary string characters and needs at least one. Run ends at a quote, a
+    /// backslash, a line break or the end of the text.
+    /// </summary>
+    private int regularStringLiteralCharacterSequence(int pos, string text)
+    {
+      int __res;
+      {
+        int __pos = pos;
+        int __cnt = 0;
+        for (;;)
+        {
+          int res = singleRegularStringLiteralCharacter(__pos, text);
+          if (res < 0)
+            break;
+          __pos = res;
+          __cnt += 1;
+        }
+        // An empty run gives -1, not pos. This keeps the regularStringLiteral loop from succeeding
+        // without progress and spinning forever.
+        if (__cnt >= 1)
+          __res = __pos;
+        else
+          __res = -1;
+      }
+      //singleRegularStringLiteralCharacter+
+      return __res;
+    }
+
+    /// <summary>
+    /// One piece of a regular string body. The order is simple escapes, then unicode escapes, then
+    /// hex escapes, then a run of plain characters. Each choice is taken only when the ones before
+    /// it gave -1.
+    /// </summary>
+    private int regularStringLiteralPart(int pos, string text)
+    {
+      int __res;
+      {
+        int __pos;
+        int __esc;
+        // The simple escapes are tested one at a time. The first one that matches sets __esc, and
+        // every later test is skipped by the __esc == -1 guard. Each match is two characters long.
+        if (((pos + 1 < text.Length) && (text[pos] == '\\') && (text[unchecked((pos + 1))] == 'a')))
+          __esc = unchecked((pos + 2));
+        else
+          __esc = -1;
+        if (__esc == -1)
+        {
+          if (((pos + 1 < text.Length) && (text[pos] == '\\') && (text[unchecked((pos + 1))] == 'b')))
+            __esc = unchecked((pos + 2));
+          else
+            __esc = -1;
+        }
+        if (__esc == -1)
+        {
+          if (((pos + 1 < text.Length) && (text[pos] == '\\') && (text[unchecked((pos + 1))] == 't')))
+            __esc = unchecked((pos + 2));
+          else
+            __esc = -1;
+        }
+        if (__esc == -1)
+        {
+          if (((pos + 1 < text.Length) && (text[pos] == '\\') && (text[unchecked((pos + 1))] == 'n')))
+            __esc = unchecked((pos + 2));
+          else
+            __esc = -1;
+        }
+        if (__esc == -1)
+        {
+          if (((pos + 1 < text.Length) && (text[pos] == '\\') && (text[unchecked((pos + 1))] == 'v')))
+            __esc = unchecked((pos + 2));
+          else
+            __esc = -1;
+        }
+        if (__esc == -1)
+        {
+          if (((pos + 1 < text.Length) && (text[pos] == '\\') && (text[unchecked((pos + 1))] == 'f')))
+            __esc = unchecked((pos + 2));
+          else
+            __esc = -1;
+        }
+        if (__esc == -1)
+        {
+          if (((pos + 1 < text.Length) && (text[pos] == '\\') && (text[unchecked((pos + 1))] == 'r')))
+            __esc = unchecked((pos + 2));
+          else
+            __esc = -1;
+        }
+        if (__esc == -1)
+        {
+          if (((pos + 1 < text.Length) && (text[pos] == '\\') && (text[unchecked((pos + 1))] == '0')))
+            __esc = unchecked((pos + 2));
+          else
+            __esc = -1;
+        }
+        if (__esc == -1)
+        {
+          if (((pos + 1 < text.Length) && (text[pos] == '\\') && (text[unchecked((pos + 1))] == '\'')))
+            __esc = unchecked((pos + 2));
+          else
+            __esc = -1;
+        }
+        if (__esc == -1)
+        {
+          if (((pos + 1 < text.Length) && (text[pos] == '\\') && (text[unchecked((pos + 1))] == '"')))
+            __esc = unchecked((pos + 2));
+          else
+            __esc = -1;
+        }
+        if (__esc == -1)
+        {
+          if (((pos + 1 < text.Length) && (text[pos] == '\\') && (text[unchecked((pos + 1))] == '\\')))
+            __esc = unchecked((pos + 2));
+          else
+            __esc = -1;
+        }
+        // A backslash followed by any letter not listed, and not u, U or x, matches none of these
+        // choices. The plain-character run refuses backslashes too, so the part fails at that
+        // point.
+        int RULE_pos = __esc;
+        if (RULE_pos >= 0)
+          __pos = RULE_pos;
+        else
+        {
+          int unicode_pos = unicodeEscapeSequence(pos, text);
+          if (unicode_pos >= 0)
+            __pos = unicode_pos;
+          else
+          {
+            int hex_pos = hexadecimalEscapeSequence(pos, text);
+            if (hex_pos >= 0)
+              __pos = hex_pos;
+            else
+              __pos = regularStringLiteralCharacterSequence(pos, text);
+          }
+        }
+        __res = __pos;
+      }
+      /*(''' ''' / '"' '"' / '\\' '0' / '\\' '\\' / '\\' 'a' / '\\' 'b' / '\\' 'f' / '\\' 'n' / '\\' 'r' / '\\' 't' / '\\' 'v') / unicodeEscapeSequence
+              / hexadecimalEscapeSequence / regularStringLiteralCharacterSequence*/
+      return __res;
+    }
+
+    /// <summary>
+    /// Matches an opening quote, any number of parts and a closing quote. It returns the position
+    /// just after the closing quote.
+    /// </summary>
+    private int regularStringLiteral(int pos, string text)
+    {
+      int __res;
+      {
+        int __pos;
+        if ((pos >= text.Length) || (text[pos] != '"'))
+          __pos = -1;
+        else
+          __pos = unchecked((pos + 1));
+        if (__pos >= 0)
+        {
+          // Each part either advances or fails, so this loop always ends. It stops at the closing
+          // quote, at a line break or at an escape it does not know.
+          for (;;)
+          {
+            int RULE_pos = regularStringLiteralPart(__pos, text);
+            if (RULE_pos >= 0)
+              __pos = RULE_pos;
+            else
+              break;
+          }
+          // An unterminated string, or one broken by a newline, fails here as a whole and gives
+          // -1.
+          if ((__pos >= text.Length) || (text[__pos] != '"'))
+            __pos = -1;
+          else
+            __pos = unchecked((__pos + 1));
+        }
+        __res = __pos;
+      }
+      //'"' regularStringLiteralPart* '"'
+      return __res;
+    }
+
+    /// <summary>
+    /// Verbatim string of the form @"...". Inside it, a doubled quote stands for one quote, and
+    /// every other character is taken as it is, newlines and backslashes included.
+    /// </summary>
+    private int verbatimStringLiteral(int pos, string text)
+    {
+      int __res;
+      if (((pos + 1 < text.Length) && (text[pos] == '@') && (text[unchecked((pos + 1))] == '"')))
+      {
+        int __pos = unchecked((pos + 2));
+        for (;;)
+        {
+          int __item;
+          // The doubled quote is tested before the character run. That way "" continues the
+          // literal and is not read as the closing quote followed by a stray one.
+          if (((__pos + 1 < text.Length) && (text[__pos] == '"') && (text[unchecked((__pos + 1))] == '"')))
+            __item = unchecked((__pos + 2));
+          else
+          {
+            // Consumes the longest run of non-quote characters. The run must hold at least one
+            // character, so every pass of the outer loop makes progress.
+            int __chars_pos = __pos;
+            int __cnt = 0;
+            for (;;)
+            {
+              int __next;
+              if ((__chars_pos < text.Length) && (text[__chars_pos] != '"'))
+                __next = unchecked((__chars_pos + 1));
+              else
+                __next = -1;
+              if (__next < 0)
+                break;
+              __chars_pos = __next;
+              __cnt += 1;
+            }
+            if (__cnt >= 1)
+              __item = __chars_pos;
+            else
+              __item = -1;
+          }
+          if (__item < 0)
+            break;
+          __pos = __item;
+        }
+        // The loop stops only at a single quote or at the end of the text. A single quote closes
+        // the literal, and the end of the text gives -1.
+        if ((__pos >= text.Length) || (text[__pos] != '"'))
+          __pos = -1;
+        else
+          __pos = unchecked((__pos + 1));
+        __res = __pos;
+      }
+      else
+        __res = -1;
+      //'@' '"' ('"' '"' / !['"'] any)* '"'
+      return __res;
+    }
+
+    /// <summary>
+    /// Regular strings are tried before verbatim ones. The two cannot overlap because they begin
+    /// with '"' and '@' respectively. Whitespace after a matched literal is then consumed by s.
+    /// </summary>
+    private int stringLiteral(int pos, string text)
+    {
+      int __res;
+      {
+        int __pos;
+        int RULE_pos = regularStringLiteral(pos, text);
+        if (RULE_pos >= 0)
+          __pos = RULE_pos;
+        else
+          __pos = verbatimStringLiteral(pos, text);
+        // s is called only after a match, so a failed literal still gives -1 and not whatever s
+        // returns.
+        if (__pos < 0)
+          __res = -1;
+        else
+          __res = s(__pos, text);
+      }
+      //(regularStringLiteral / verbatimStringLiteral) s
+      return __res;
+    }
+
+    /// <summary>
+    /// The first choice that matches wins, in the order listed.
+    /// </summary>
+    private int literal(int pos, string text)
+    {
+      int __res;
+      {
+        int __pos;
+        int RULE_pos = booleanLiteral(pos, text);
+        if (RULE_pos >= 0)
+          __pos = RULE_pos;
+        else
+        {
+          int null_pos = nullLiteral(pos, text);
+          if (null_pos >= 0)
+            __pos = null_pos;
+          else
+          {
+            // Real literals are tried before integer literals. This lets "1.5" be taken whole and
+            // not stop after "1".
+            int real_pos = realLiteral(pos, text);
+            if (real_pos >= 0)
+              __pos = real_pos;
+            else
+            {
+              int integer_pos = integerLiteral(pos, text);
+              if (integer_pos >= 0)
+                __pos = integer_pos;
+              else
+              {
+                int character_pos = characterLiteral(pos, text);
+                if (character_pos >= 0)
+                  __pos = character_pos;
+                else
+                  __pos = stringLiteral(pos, text);
+              }
+            }
+          }
+        }
+        __res = __pos;
+      }
+      //booleanLiteral / nullLiteral / realLiteral / integerLiteral / characterLiteral / stringLiteral
+      return __res;
+    }
+
+    private int literalExpression(int pos, string text)
+    {
+      //literal
+      return literal(pos, text);
+    }
+
+    /// <summary>
+    /// Wraps an expression in parentheses, for example "( x )". Whitespace is allowed after both
+    /// parentheses. Any failing step turns the whole result into -1.
+    /// </summary>
+    private int parenthesizedExpression(int pos, string text)
+    {
+      int __res;
+      if ((pos < text.Length) && (text[pos] == '('))
+      {
+        int __pos = s(unchecked((pos + 1)), text);
+        if (__pos < 0)
+          __res = -1;
+        else
+        {
+          __pos = expression(__pos, text);
+          if (__pos < 0)
+            __res = -1;
+          else
+          {
+            if ((__pos >= text.Length) || (text[__pos] != ')'))
+              __pos = -1;
+            else
+              __pos = unchecked((__pos + 1));
+            if (__pos < 0)
+              __res = -1;
+            else
+              __res = s(__pos, text);
+          }
+        }
+      }
+      else
+        __res = -1;
+      //"(" s expression ")" s
+      return __res;
+    }
+
+    /// <summary>
+    /// "this" followed by S. The keyword test itself does not check the next character, so any word
+    /// boundary has to come from S.
+    /// </summary>
+    private int thisAccess(int pos, string text)
+    {
+      string chars = text;
+      int __res;
+      // pos + 3 < Length makes sure all four letters can be read before they are compared.
+      int __pos = ((((pos + 3) < chars.Length) && (chars[pos] == 't') && (chars[unchecked((pos + 1))] == 'h') && (chars[unchecked((pos + 2))] == 'i') && (chars[unchecked((pos + 3))] == 's'))
+           ? unchecked((pos + 4))
+           : -1);
+      if (__pos < 0)
+        __res = -1;
+      else
+        __res = S(__pos, text);
+      //"this" S
+      return __res;
+    }
+
+    private int baseAccess(int pos, string text)
+    {
+      string chars = text;
+      int __res;
+      int __pos = ((((pos + 3) < chars.Length) && (chars[pos] == 'b') && (chars[unchecked((pos + 1))] == 'a') && (chars[unchecked((pos + 2))] == 's') && (chars[unchecked((pos + 3))] == 'e'))
+           ? unchecked((pos + 4))
+           : -1);
+      if (__pos < 0)
+        __res = -1;
+      else
+        __res = S(__pos, text);
+      //"base" S
+      return __res;
+    }
+
+    private int predefinedAccess(int pos, string text)
+    {
+      //predefinedType
+      return predefinedType(pos, text);
+    }
+
+    /// <summary>
+    /// Object creation with an argument list, for example "Foo(a, b) { ... }". The arguments and
+    /// the initializer are both optional.
+    /// </summary>
+    private int newObject_1(int pos, string text)
+    {
+      int __res;
+      int __pos = anyNonArrayType(pos, text);
+      if (__pos < 0)
+        __res = -1;
+      else if ((__pos >= text.Length) || (text[__pos] != '('))
+        __res = -1;
+      else
+      {
+        __pos = s(unchecked((__pos + 1)), text);
+        if (__pos < 0)
+          __res = -1;
+        else
+        {
+          int args_pos = argumentList(__pos, text);
+          // A missing argument list leaves __pos on the '(' that follows s. This allows "Foo()".
+          if (args_pos >= 0)
+            __pos = args_pos;
+          if ((__pos >= text.Length) || (text[__pos] != ')'))
+            __res = -1;
+          else
+          {
+            __pos = s(unchecked((__pos + 1)), text);
+            if (__pos < 0)
+              __res = -1;
+            else
+            {
+              // A failing initializer is not an error here. The result then ends after ')' and its
+              // whitespace.
+              int init_pos = complexInitializer(__pos, text);
+              if (init_pos < 0)
+                __res = __pos;
+              else
+                __res = init_pos;
+            }
+          }
+        }
+      }
+      //anyNonArrayType '(' s argumentList? ')' s complexInitializer?
+      return __res;
+    }
+
+    /// <summary>
+    /// One or more expressions separated by commas. A comma that is not followed by an expression
+    /// ends the list before the comma, and the comma is left unconsumed.
+    /// </summary>
+    private int expressionList(int pos, string text)
+    {
+      int __res;
+      int __pos = expression(pos, text);
+      if (__pos < 0)
+        __res = -1;
+      else
+      {
+        for (;;)
+        {
+          int res;
+          // Any whitespace before a comma has to be consumed by the expression that comes before
+          // it.
+          if ((__pos >= text.Length) || (text[__pos] != ','))
+            res = -1;
+          else
+          {
+            res = s(unchecked((__pos + 1)), text);
+            if (res >= 0)
+              res = expression(res, text);
+          }
+          if (res < 0)
+            break;
+          __pos = res;
+        }
+        __res = __pos;
+      }
+      //expression (',' s expression)*
+      return __res;
+    }
+
+    /// <summary>
+    /// Array creation with sizes, for example "int[n] [] { ... }". Further rank specifiers and the
+    /// initializer are optional.
+    /// </summary>
+    private int newArray_1(int pos, string text)
+    {
+      int __res;
+      int __pos = anyNonArrayType(pos, text);
+      if (__pos < 0)
+        __res = -1;
+      else if ((__pos >= text.Length) || (text[__pos] != '['))
+        __res = -1;
+      else
+      {
+        __pos = s(unchecked((__pos + 1)), text);
+        if (__pos < 0)
+          __res = -1;
+        else
+        {
+          __pos = expressionList(__pos, text);
+          if (__pos < 0)
+            __res = -1;
+          else if ((__pos >= text.Length) || (text[__pos] != ']'))
+            __res = -1;
+          else
+          {
+            __pos = s(unchecked((__pos + 1)), text);
+            if (__pos < 0)
+              __res = -1;
+            else
+            {
+              for (;;)
+              {
+                int res = rankSpecifier(__pos, text);
+                if (res < 0)
+                  break;
+                __pos = res;
+              }
+              int init_pos = complexInitializer(__pos, text);
+              if (init_pos < 0)
+                __res = __pos;
+              else
+                __res = init_pos;
+            }
+          }
+        }
+      }
+      //anyNonArrayType '[' s expressionList ']' s rankSpecifier* complexInitializer?
+      return __res;
+    }
+
+    /// <summary>
+    /// Array creation without sizes, for example "int[] { 1 }". It needs at least one rank
+    /// specifier and an initializer.
+    /// </summary>
+    private int newArray_2(int pos, string text)
+    {
+      int __res;
+      int __pos = anyNonArrayType(pos, text);
+      if (__pos < 0)
+        __res = -1;
+      else
+      {
+        int __cnt = 0;
+        for (;;)
+        {
+          int res = rankSpecifier(__pos, text);
+          if (res < 0)
+            break;
+          __pos = res;
+          __cnt += 1;
+        }
+        // Without any rank specifier the input is not an array, so it fails here and is left for
+        // the alternatives tried later.
+        if (__cnt < 1)
+          __res = -1;
+        else
+          __res = complexInitializer(__pos, text);
+      }
+      //anyNonArrayType rankSpecifier+ complexInitializer
+      return __res;
+    }
+
+    /// <summary>
+    /// Object creation with an initializer but no parentheses, for example "Foo { X = 1 }".
+    /// </summary>
+    private int newObject_2(int pos, string text)
+    {
+      int __res;
+      int __pos = anyNonArrayType(pos, text);
+      if (__pos < 0)
+        __res = -1;
+      else
+        __res = complexInitializer(__pos, text);
+      //anyNonArrayType complexInitializer
+      return __res;
+    }
+
+    /// <summary>
+    /// Implicitly typed array, for example "[] { 1, 2 }".
+    /// </summary>
+    private int newArray_3(int pos, string text)
+    {
+      int __res;
+      int __pos = rankSpecifier(pos, text);
+      if (__pos < 0)
+        __res = -1;
+      else
+        __res = complexInitializer(__pos, text);
+      //rankSpecifier complexInitializer
+      return __res;
+    }
+
+    /// <summary>
+    /// Anonymous object, for example "{ A = 1 }". It is reached only when none of the typed forms
+    /// match.
+    /// </summary>
+    private int newAnonymous(int pos, string text)
+    {
+      //complexInitializer
+      return complexInitializer(pos, text);
+    }
+
+    /// <summary>
+    /// After "new" and S, the forms are tried from most to least specific. Forms that need a type
+    /// come before newArray_3 and newAnonymous, which have no type. Each alternative restarts from
+    /// the same position after the keyword.
+    /// </summary>
+    private int newExpression(int pos, string text)
+    {
+      string chars = text;
+      int __res;
+      int __pos = ((((pos + 2) < chars.Length) && (chars[pos] == 'n') && (chars[unchecked((pos + 1))] == 'e') && (chars[unchecked((pos + 2))] == 'w'))
+           ? unchecked((pos + 3))
+           : -1);
+      if (__pos < 0)
+        __res = -1;
+      else
+      {
+        __pos = S(__pos, text);
+        if (__pos < 0)
+          __res = -1;
+        else
+        {
+          // newObject_1 comes before newObject_2 so that "Foo(...)" keeps its argument list and is
+          // not taken as a bare type.
+          int seed = newObject_1(__pos, text);
+          if (seed < 0)
+            seed = newArray_1(__pos, text);
+          if (seed < 0)
+            seed = newArray_2(__pos, text);
+          if (seed < 0)
+            seed = newObject_2(__pos, text);
+          if (seed < 0)
+            seed = newArray_3(__pos, text);
+          if (seed < 0)
+            seed = newAnonymous(__pos, text);
+          __res = seed;
+        }
+      }
+      //"new" S (newObject_1 / newArray_1 / newArray_2 / newObject_2 / newArray_3 / newAnonymous)
+      return __res;
+    }
+
+    /// <summary>
+    /// "typeof" S "(" s anyType ")" s. Each step passes -1 straight through.
+    /// </summary>
+    private int typeofExpression(int pos, string text)
+    {
+      string chars = text;
+      int __res;
+      int __pos = ((((pos + 5) < chars.Length) && (chars[pos] == 't') && (chars[unchecked((pos + 1))] == 'y') && (chars[unchecked((pos + 2))] == 'p') && (chars[unchecked((pos + 3))] == 'e') && (chars[unchecked((pos + 4))] == 'o') && (chars[unchecked((pos + 5))] == 'f'))
+           ? unchecked((pos + 6))
+           : -1);
+      if (__pos < 0)
+        __res = -1;
+      else
+      {
+        __pos = S(__pos, text);
+        if (__pos < 0)
+          __res = -1;
+        else if ((__pos >= text.Length) || (text[__pos] != '('))
+          __res = -1;
+        else
+        {
+          __pos = s(unchecked((__pos + 1)), text);
+          if (__pos < 0)
+            __res = -1;
+          else
+          {
+            __pos = anyType(__pos, text);
+            if (__pos < 0)
+              __res = -1;
+            else if ((__pos >= text.Length) || (text[__pos] != ')'))
+              __res = -1;
+            else
+              __res = s(unchecked((__pos + 1)), text);
+          }
+        }
+      }
+      //"typeof" S "(" s anyType ")" s
+      return __res;
+    }
+
+    /// <summary>
+    /// "checked" S "(" s expression ")" s. The operand is a full expression, not a type.
+    /// </summary>
+    private int checkedExpression(int pos, string text)
+    {
+      string chars = text;
+      int __res;
+      int __pos = ((((pos + 6) < chars.Length) && (chars[pos] == 'c') && (chars[unchecked((pos + 1))] == 'h') && (chars[unchecked((pos + 2))] == 'e') && (chars[unchecked((pos + 3))] == 'c') && (chars[unchecked((pos + 4))] == 'k') && (chars[unchecked((pos + 5))] == 'e') && (chars[unchecked((pos + 6))] == 'd'))
+           ? unchecked((pos + 7))
+           : -1);
+      if (__pos < 0)
+        __res = -1;
+      else
+      {
+        __pos = S(__pos, text);
+        if (__pos < 0)
+          __res = -1;
+        else if ((__pos >= text.Length) || (text[__pos] != '('))
+          __res = -1;
+        else
+        {
+          __pos = s(unchecked((__pos + 1)), text);
+          if (__pos < 0)
+            __res = -1;
+          else
+          {
+            __pos = expression(__pos, text);
+            if (__pos < 0)
+              __res = -1;
+            else if ((__pos >= text.Length) || (text[__pos] != ')'))
+              __res = -1;
+            else
+              __res = s(unchecked((__pos + 1)), text);
+          }
+        }
+      }
+      //"checked" S "(" s expression ")" s
+      return __res;
+    }
+
+    /// <summary>
+    /// Same shape as checkedExpression, with the nine-letter keyword checked through pos + 8.
+    /// </summary>
+    private int uncheckedExpression(int pos, string text)
+    {
+      string chars = text;
+      int __res;
+      int __pos = ((((pos + 8) < chars.Length) && (chars[pos] == 'u') && (chars[unchecked((pos + 1))] == 'n') && (chars[unchecked((pos + 2))] == 'c') && (chars[unchecked((pos + 3))] == 'h') && (chars[unchecked((pos + 4))] == 'e') && (chars[unchecked((pos + 5))] == 'c') && (chars[unchecked((pos + 6))] == 'k') && (chars[unchecked((pos + 7))] == 'e') && (chars[unchecked((pos + 8))] == 'd'))
+           ? unchecked((pos + 9))
+           : -1);
+      if (__pos < 0)
+        __res = -1;
+      else
+      {
+        __pos = S(__pos, text);
+        if (__pos < 0)
+          __res = -1;
+        else if ((__pos >= text.Length) || (text[__pos] != '('))
+          __res = -1;
+        else
+        {
+          __pos = s(unchecked((__pos + 1)), text);
+          if (__pos < 0)
+            __res = -1;
+          else
+          {
+            __pos = expression(__pos, text);
+            if (__pos < 0)
+              __res = -1;
+            else if ((__pos >= text.Length) || (text[__pos] != ')'))
+              __res = -1;
+            else
+              __res = s(unchecked((__pos + 1)), text);
+          }
+        }
+      }
+      //"unchecked" S "(" s expression ")" s
+      return __res;
+    }
+
+    /// <summary>
+    /// "default" S "(" s anyType ")" s. The parenthesised type is required, so "default" alone does
+    /// not match.
+    /// </summary>
+    private int defaultValueExpression(int pos, string text)
+    {
+      string chars = text;
+      int __res;
+      int __pos = ((((pos + 6) < chars.Length) && (chars[pos] == 'd') && (chars[unchecked((pos + 1))] == 'e') && (chars[unchecked((pos + 2))] == 'f') && (chars[unchecked((pos + 3))] == 'a') && (chars[unchecked((pos + 4))] == 'u') && (chars[unchecked((pos + 5))] == 'l') && (chars[unchecked((pos + 6))] == 't'))
+           ? unchecked((pos + 7))
+           : -1);
+      if (__pos < 0)
+        __res = -1;
+      else
+      {
+        __pos = S(__pos, text);
+        if (__pos < 0)
+          __res = -1;
+        else if ((__pos >= text.Length) || (text[__pos] != '('))
+          __res = -1;
+        else
+        {
+          __pos = s(unchecked((__pos + 1)), text);
+          if (__pos < 0)
+            __res = -1;
+          else
+          {
+            __pos = anyType(__pos, text);
+            if (__pos < 0)
+              __res = -1;
+            else if ((__pos >= text.Length) || (text[__pos] != ')'))
+              __res = -1;
+            else
+              __res = s(unchecked((__pos + 1)), text);
+          }
+        }
+      }
+      //"default" S "(" s anyType ")" s
+      return __res;
+    }
+
+    /// <summary>
+    /// Matches "out" or "ref" followed by S. Both keywords are three letters long, so either match
+    /// ends at pos + 3 before S is applied.
+    /// </summary>
+    private int explicitAnonymousFunctionParameterModifier(int pos, string text)
+    {
+      string chars = text;
+      int __res;
+      int __pos = ((((pos + 2) < chars.Length) && (chars[pos] == 'o') && (chars[unchecked((pos + 1))] == 'u') && (chars[unchecked((pos + 2))] == 't'))
+           ? unchecked((pos + 3))
+         : (((pos + 2) < chars.Length) && (chars[pos] == 'r') && (chars[unchecked((pos + 1))] == 'e') && (chars[unchecked((pos + 2))] == 'f'))
+           ? unchecked((pos + 3))
+         : -1);
+      if (__pos < 0)
+        __res = -1;
+      else
+        __res = S(__pos, text);
+      //("out" / "ref") S
+      return __res;
+    }
+
+    /// <summary>
+    /// The modifier is optional. When it fails, parsing continues from pos itself.
+    /// </summary>
+    private int explicitAnonymousFunctionParameter(int pos, string text)
+    {
+      int __res;
+      {
+        int __pos;
+        int seed = explicitAnonymousFunctionParameterModifier(pos, text);
+        if (seed < 0)
+          __pos = pos;
+        else
+          __pos = seed;
+        __pos = anyType(__pos, text);
+        if (__pos < 0)
+          __res = -1;
+        else
+          __res = identifier(__pos, text);
+      }
+      //explicitAnonymousFunctionParameterModifier? anyType identifier
+      return __res;
+    }
+
+    private int explicitAnonymousFunctionParameterList(int pos, string text)
+    {
+      int __res;
+      int __pos = explicitAnonymousFunctionParameter(pos, text);
+      if (__pos < 0)
+        __res = -1;
+      else
+      {
+        for (;;)
+        {
+          int res;
+          if ((__pos >= text.Length) || (text[__pos] != ','))
+            res = -1;
+          else
+          {
+            res = s(unchecked((__pos + 1)), text);
+            if (res >= 0)
+              res = explicitAnonymousFunctionParameter(res, text);
+          }
+          if (res < 0)
+            break;
+          __pos = res;
+        }
+        __res = __pos;
+      }
+      //explicitAnonymousFunctionParameter (',' s explicitAnonymousFunctionParameter)*
+      return __res;
+    }
+
+    /// <summary>
+    /// Parenthesised explicit parameter list. An empty list "( )" is accepted because the parameter
+    /// list is optional.
+    /// </summary>
+    private int explicitAnonymousFunctionSignature(int pos, string text)
+    {
+      int __res;
+      if ((pos < text.Length) && (text[pos] == '('))
+      {
+        int __pos = s(unchecked((pos + 1)), text);
+        if (__pos < 0)
+          __res = -1;
+        else
+        {
+          int seed = explicitAnonymousFunctionParameterList(__pos, text);
+          if (seed >= 0)
+            __pos = seed;
+          if ((__pos >= text.Length) || (text[__pos] != ')'))
+            __res = -1;
+          else
+            __res = s(unchecked((__pos + 1)), text);
+        }
+      }
+      else
+        __res = -1;
+      //"(" s explicitAnonymousFunctionParameterList? ")" s
+      return __res;
+    }
+
+    /// <summary>
+    /// identifier ':' then a statement. The check on the following character rejects "::", so a
+    /// qualified alias is not taken as a label.
+    /// </summary>
+    private int labeledStatement(int pos, string text)
+    {
+      int __res;
+      int __pos = identifier(pos, text);
+      if (__pos < 0)
+        __res = -1;
+      else if ((__pos >= text.Length) || (text[__pos] != ':'))
+        __res = -1;
+      else
+      {
+        // The lookahead only reads the next character and does not consume it. __pos stays just
+        // after the single colon.
+        __pos = unchecked((__pos + 1));
+        if ((__pos < text.Length) && (text[__pos] == ':'))
+          __res = -1;
+        else
+        {
+          __pos = s(__pos, text);
+          if (__pos < 0)
+            __res = -1;
+          else
+            __res = statement(__pos, text);
+        }
+      }
+      //identifier ':' !':' s statement
+      return __res;
+    }
+
+    /// <summary>
+    /// A name '=' constant expression. No whitespace is consumed between the identifier and '=', so
+    /// any gap there has to be consumed by identifier.
+    /// </summary>
+    private int constantDeclarator(int pos, string text)
+    {
+      int __res;
+      int __pos = identifier(pos, text);
+      if (__pos < 0)
+        __res = -1;
+      else if ((__pos >= text.Length) || (text[__pos] != '='))
+        __res = -1;
+      else
+      {
+        __pos = s(unchecked((__pos + 1)), text);
+        if (__pos < 0)
+          __res = -1;
+        else
+          __res = constantExpression(__pos, text);
+      }
+      //identifier '=' s constantExpression
+      return __res;
+    }
+
+    /// <summary>
+    /// One or more declarators separated by commas. A trailing comma is left unconsumed.
+    /// </summary>
+    private int constantDeclarators(int pos, string text)
+    {
+      int __res;
+      int __pos = constantDeclarator(pos, text);
+      if (__pos < 0)
+        __res = -1;
+      else
+      {
+        for (;;)
+        {
+          int res;
+          if ((__pos >= text.Length) || (text[__pos] != ','))
+            res = -1;
+          else
+          {
+            res = s(unchecked((__pos + 1)), text);
+            if (res >= 0)
+              res = constantDeclarator(res, text);
+          }
+          if (res < 0)
+            break;
+          __pos = res;
+        }
+        __res = __pos;
+      }
+      //constantDeclarator (',' s constantDeclarator)*
+      return __res;
+    }
+
+    /// <summary>
+    /// "const" S anyType constantDeclarators. Nothing here consumes the closing semicolon.
+    /// </summary>
+    private int localConstantDeclaration(int pos, string text)
+    {
+      string chars = text;
+      int __res;
+      int __pos = ((((pos + 4) < chars.Length) && (chars[pos] == 'c') && (chars[unchecked((pos + 1))] == 'o') && (chars[unchecked((pos + 2))] == 'n') && (chars[unchecked((pos + 3))] == 's') && (chars[unchecked((pos + 4))] == 't'))
+           ? unchecked((pos + 5))
+           : -1);
+      if (__pos < 0)
+        __res = -1;
+      else
+      {
+        __pos = S(__pos, text);
+        if (__pos < 0)
+          __res = -1;
+        else
+        {
+          __pos = anyType(__pos, text);
+          if (__pos < 0)
+            __res = -1;
+          else
+            __res = constantDeclarators(__pos, text);
+        }
+      }
+      //"const" S anyType constantDeclarators
+      return __res;
+    }
+  }
+}
