@@ -1,4 +1,3 @@
-using Nemerle.Text;
 using Nemerle.Peg;
 namespace CSharpParser
 {public partial class Parser
@@ -8,7 +7,7 @@ namespace CSharpParser
     /// success. For "\U0001F600" at pos 0 the result is 10. Every digit position is read only after
     /// the single length test on pos + 9, so no later index can run past the text.
     /// </summary>
-    private int unicodeEscapeSequence_U(int pos, string text)
+    private int __GENERATED_PEG__RULE__unicodeEscapeSequence_U__(int pos, string text)
     {
       string chars = text;
       int __res;
@@ -76,7 +75,7 @@ namespace CSharpParser
     }
     //unicodeEscapeSequence_U = '\\' 'U' ~[0-9A-Fa-f]_{8};
 
-    private int unicodeEscapeSequence(int pos, string text)
+    private int __GENERATED_PEG__RULE__unicodeEscapeSequence__(int pos, string text)
     {
       string chars = text;
       int __res;
@@ -118,7 +117,7 @@ namespace CSharpParser
         if (RULE_pos >= 0)
           __pos = RULE_pos;
         else
-          __pos = unicodeEscapeSequence_U(pos, text);
+          __pos = __GENERATED_PEG__RULE__unicodeEscapeSequence_U__(pos, text);
         __res = __pos;
       }
       //'\\' 'u' ~[0-9A-Fa-f]_{4} / unicodeEscapeSequence_U
@@ -129,7 +128,7 @@ namespace CSharpParser
     /// Matches "\x" followed by one to four hex digits and stops at the first character that is not
     /// a hex digit. "\x4" gives pos + 3, "\x41" gives pos + 4 and "\x0041" gives pos + 6.
     /// </summary>
-    private int hexadecimalEscapeSequence(int pos, string text)
+    private int __GENERATED_PEG__RULE__hexadecimalEscapeSequence__(int pos, string text)
     {
       string chars = text;
       int __res;
@@ -175,7 +174,7 @@ namespace CSharpParser
     /// Consumes one ordinary string character. That is any character except a line feed, a carriage
     /// return, a double quote, a backslash, U+2028 or U+2029. The result is pos + 1, or -1.
     /// </summary>
-    private int singleRegularStringLiteralCharacter(int pos, string text)
+    private int __GENERATED_PEG__RULE__singleRegularStringLiteralCharacter__(int pos, string text)
     {
       int __res;
       {
@@ -211,7 +210,7 @@ namespace CSharpParser
     /// Greedily consumes ordinary string characters and needs at least one. Run ends at a quote, a
     /// backslash, a line break or the end of the text.
     /// </summary>
-    private int regularStringLiteralCharacterSequence(int pos, string text)
+    private int __GENERATED_PEG__RULE__regularStringLiteralCharacterSequence__(int pos, string text)
     {
       int __res;
       {
@@ -219,7 +218,7 @@ namespace CSharpParser
         int __cnt = 0;
         for (;;)
         {
-          int res = singleRegularStringLiteralCharacter(__pos, text);
+          int res = __GENERATED_PEG__RULE__singleRegularStringLiteralCharacter__(__pos, text);
           if (res < 0)
             break;
           __pos = res;
@@ -241,7 +240,7 @@ namespace CSharpParser
     /// hex escapes, then a run of plain characters. Each choice is taken only when the ones before
     /// it gave -1.
     /// </summary>
-    private int regularStringLiteralPart(int pos, string text)
+    private int __GENERATED_PEG__RULE__regularStringLiteralPart__(int pos, string text)
     {
       int __res;
       {
@@ -331,16 +330,16 @@ namespace CSharpParser
           __pos = RULE_pos;
         else
         {
-          int unicode_pos = unicodeEscapeSequence(pos, text);
+          int unicode_pos = __GENERATED_PEG__RULE__unicodeEscapeSequence__(pos, text);
           if (unicode_pos >= 0)
             __pos = unicode_pos;
           else
           {
-            int hex_pos = hexadecimalEscapeSequence(pos, text);
+            int hex_pos = __GENERATED_PEG__RULE__hexadecimalEscapeSequence__(pos, text);
             if (hex_pos >= 0)
               __pos = hex_pos;
             else
-              __pos = regularStringLiteralCharacterSequence(pos, text);
+              __pos = __GENERATED_PEG__RULE__regularStringLiteralCharacterSequence__(pos, text);
           }
         }
         __res = __pos;
@@ -354,7 +353,7 @@ namespace CSharpParser
     /// Matches an opening quote, any number of parts and a closing quote. It returns the position
     /// just after the closing quote.
     /// </summary>
-    private int regularStringLiteral(int pos, string text)
+    private int __GENERATED_PEG__RULE__regularStringLiteral__(int pos, string text)
     {
       int __res;
       {
@@ -369,7 +368,7 @@ namespace CSharpParser
           // quote, at a line break or at an escape it does not know.
           for (;;)
           {
-            int RULE_pos = regularStringLiteralPart(__pos, text);
+            int RULE_pos = __GENERATED_PEG__RULE__regularStringLiteralPart__(__pos, text);
             if (RULE_pos >= 0)
               __pos = RULE_pos;
             else
@@ -392,7 +391,7 @@ namespace CSharpParser
     /// Verbatim string of the form @"...". Inside it, a doubled quote stands for one quote, and
     /// every other character is taken as it is, newlines and backslashes included.
     /// </summary>
-    private int verbatimStringLiteral(int pos, string text)
+    private int __GENERATED_PEG__RULE__verbatimStringLiteral__(int pos, string text)
     {
       int __res;
       if (((pos + 1 < text.Length) && (text[pos] == '@') && (text[unchecked((pos + 1))] == '"')))
@@ -450,22 +449,22 @@ namespace CSharpParser
     /// Regular strings are tried before verbatim ones. The two cannot overlap because they begin
     /// with '"' and '@' respectively. Whitespace after a matched literal is then consumed by s.
     /// </summary>
-    private int stringLiteral(int pos, string text)
+    private int __GENERATED_PEG__RULE__stringLiteral__(int pos, string text)
     {
       int __res;
       {
         int __pos;
-        int RULE_pos = regularStringLiteral(pos, text);
+        int RULE_pos = __GENERATED_PEG__RULE__regularStringLiteral__(pos, text);
         if (RULE_pos >= 0)
           __pos = RULE_pos;
         else
-          __pos = verbatimStringLiteral(pos, text);
+          __pos = __GENERATED_PEG__RULE__verbatimStringLiteral__(pos, text);
         // s is called only after a match, so a failed literal still gives -1 and not whatever s
         // returns.
         if (__pos < 0)
           __res = -1;
         else
-          __res = s(__pos, text);
+          __res = __GENERATED_PEG__RULE__s__(__pos, text);
       }
       //(regularStringLiteral / verbatimStringLiteral) s
       return __res;
@@ -474,38 +473,38 @@ namespace CSharpParser
     /// <summary>
     /// The first choice that matches wins, in the order listed.
     /// </summary>
-    private int literal(int pos, string text)
+    private int __GENERATED_PEG__RULE__literal__(int pos, string text)
     {
       int __res;
       {
         int __pos;
-        int RULE_pos = booleanLiteral(pos, text);
+        int RULE_pos = __GENERATED_PEG__RULE__booleanLiteral__(pos, text);
         if (RULE_pos >= 0)
           __pos = RULE_pos;
         else
         {
-          int null_pos = nullLiteral(pos, text);
+          int null_pos = __GENERATED_PEG__RULE__nullLiteral__(pos, text);
           if (null_pos >= 0)
             __pos = null_pos;
           else
           {
             // Real literals are tried before integer literals. This lets "1.5" be taken whole and
             // not stop after "1".
-            int real_pos = realLiteral(pos, text);
+            int real_pos = __GENERATED_PEG__RULE__realLiteral__(pos, text);
             if (real_pos >= 0)
               __pos = real_pos;
             else
             {
-              int integer_pos = integerLiteral(pos, text);
+              int integer_pos = __GENERATED_PEG__RULE__integerLiteral__(pos, text);
               if (integer_pos >= 0)
                 __pos = integer_pos;
               else
               {
-                int character_pos = characterLiteral(pos, text);
+                int character_pos = __GENERATED_PEG__RULE__characterLiteral__(pos, text);
                 if (character_pos >= 0)
                   __pos = character_pos;
                 else
-                  __pos = stringLiteral(pos, text);
+                  __pos = __GENERATED_PEG__RULE__stringLiteral__(pos, text);
               }
             }
           }
@@ -516,27 +515,27 @@ namespace CSharpParser
       return __res;
     }
 
-    private int literalExpression(int pos, string text)
+    private int __GENERATED_PEG__RULE__literalExpression__(int pos, string text)
     {
       //literal
-      return literal(pos, text);
+      return __GENERATED_PEG__RULE__literal__(pos, text);
     }
 
     /// <summary>
     /// Wraps an expression in parentheses, for example "( x )". Whitespace is allowed after both
     /// parentheses. Any failing step turns the whole result into -1.
     /// </summary>
-    private int parenthesizedExpression(int pos, string text)
+    private int __GENERATED_PEG__RULE__parenthesizedExpression__(int pos, string text)
     {
       int __res;
       if ((pos < text.Length) && (text[pos] == '('))
       {
-        int __pos = s(unchecked((pos + 1)), text);
+        int __pos = __GENERATED_PEG__RULE__s__(unchecked((pos + 1)), text);
         if (__pos < 0)
           __res = -1;
         else
         {
-          __pos = expression(__pos, text);
+          __pos = __GENERATED_PEG__RULE__expression__(__pos, text);
           if (__pos < 0)
             __res = -1;
           else
@@ -548,7 +547,7 @@ namespace CSharpParser
             if (__pos < 0)
               __res = -1;
             else
-              __res = s(__pos, text);
+              __res = __GENERATED_PEG__RULE__s__(__pos, text);
           }
         }
       }
@@ -562,7 +561,7 @@ namespace CSharpParser
     /// "this" followed by S. The keyword test itself does not check the next character, so any word
     /// boundary has to come from S.
     /// </summary>
-    private int thisAccess(int pos, string text)
+    private int __GENERATED_PEG__RULE__thisAccess__(int pos, string text)
     {
       string chars = text;
       int __res;
@@ -573,12 +572,12 @@ namespace CSharpParser
       if (__pos < 0)
         __res = -1;
       else
-        __res = S(__pos, text);
+        __res = __GENERATED_PEG__RULE__S__(__pos, text);
       //"this" S
       return __res;
     }
 
-    private int baseAccess(int pos, string text)
+    private int __GENERATED_PEG__RULE__baseAccess__(int pos, string text)
     {
       string chars = text;
       int __res;
@@ -588,37 +587,37 @@ namespace CSharpParser
       if (__pos < 0)
         __res = -1;
       else
-        __res = S(__pos, text);
+        __res = __GENERATED_PEG__RULE__S__(__pos, text);
       //"base" S
       return __res;
     }
 
-    private int predefinedAccess(int pos, string text)
+    private int __GENERATED_PEG__RULE__predefinedAccess__(int pos, string text)
     {
       //predefinedType
-      return predefinedType(pos, text);
+      return __GENERATED_PEG__RULE__predefinedType__(pos, text);
     }
 
     /// <summary>
     /// Object creation with an argument list, for example "Foo(a, b) { ... }". The arguments and
     /// the initializer are both optional.
     /// </summary>
-    private int newObject_1(int pos, string text)
+    private int __GENERATED_PEG__RULE__newObject_1__(int pos, string text)
     {
       int __res;
-      int __pos = anyNonArrayType(pos, text);
+      int __pos = __GENERATED_PEG__RULE__anyNonArrayType__(pos, text);
       if (__pos < 0)
         __res = -1;
       else if ((__pos >= text.Length) || (text[__pos] != '('))
         __res = -1;
       else
       {
-        __pos = s(unchecked((__pos + 1)), text);
+        __pos = __GENERATED_PEG__RULE__s__(unchecked((__pos + 1)), text);
         if (__pos < 0)
           __res = -1;
         else
         {
-          int args_pos = argumentList(__pos, text);
+          int args_pos = __GENERATED_PEG__RULE__argumentList__(__pos, text);
           // A missing argument list leaves __pos on the '(' that follows s. This allows "Foo()".
           if (args_pos >= 0)
             __pos = args_pos;
@@ -626,14 +625,14 @@ namespace CSharpParser
             __res = -1;
           else
           {
-            __pos = s(unchecked((__pos + 1)), text);
+            __pos = __GENERATED_PEG__RULE__s__(unchecked((__pos + 1)), text);
             if (__pos < 0)
               __res = -1;
             else
             {
               // A failing initializer is not an error here. The result then ends after ')' and its
               // whitespace.
-              int init_pos = complexInitializer(__pos, text);
+              int init_pos = __GENERATED_PEG__RULE__complexInitializer__(__pos, text);
               if (init_pos < 0)
                 __res = __pos;
               else
@@ -650,10 +649,10 @@ namespace CSharpParser
     /// One or more expressions separated by commas. A comma that is not followed by an expression
     /// ends the list before the comma, and the comma is left unconsumed.
     /// </summary>
-    private int expressionList(int pos, string text)
+    private int __GENERATED_PEG__RULE__expressionList__(int pos, string text)
     {
       int __res;
-      int __pos = expression(pos, text);
+      int __pos = __GENERATED_PEG__RULE__expression__(pos, text);
       if (__pos < 0)
         __res = -1;
       else
@@ -667,9 +666,9 @@ namespace CSharpParser
             res = -1;
           else
           {
-            res = s(unchecked((__pos + 1)), text);
+            res = __GENERATED_PEG__RULE__s__(unchecked((__pos + 1)), text);
             if (res >= 0)
-              res = expression(res, text);
+              res = __GENERATED_PEG__RULE__expression__(res, text);
           }
           if (res < 0)
             break;
@@ -685,41 +684,41 @@ namespace CSharpParser
     /// Array creation with sizes, for example "int[n] [] { ... }". Further rank specifiers and the
     /// initializer are optional.
     /// </summary>
-    private int newArray_1(int pos, string text)
+    private int __GENERATED_PEG__RULE__newArray_1__(int pos, string text)
     {
       int __res;
-      int __pos = anyNonArrayType(pos, text);
+      int __pos = __GENERATED_PEG__RULE__anyNonArrayType__(pos, text);
       if (__pos < 0)
         __res = -1;
       else if ((__pos >= text.Length) || (text[__pos] != '['))
         __res = -1;
       else
       {
-        __pos = s(unchecked((__pos + 1)), text);
+        __pos = __GENERATED_PEG__RULE__s__(unchecked((__pos + 1)), text);
         if (__pos < 0)
           __res = -1;
         else
         {
-          __pos = expressionList(__pos, text);
+          __pos = __GENERATED_PEG__RULE__expressionList__(__pos, text);
           if (__pos < 0)
             __res = -1;
           else if ((__pos >= text.Length) || (text[__pos] != ']'))
             __res = -1;
           else
           {
-            __pos = s(unchecked((__pos + 1)), text);
+            __pos = __GENERATED_PEG__RULE__s__(unchecked((__pos + 1)), text);
             if (__pos < 0)
               __res = -1;
             else
             {
               for (;;)
               {
-                int res = rankSpecifier(__pos, text);
+                int res = __GENERATED_PEG__RULE__rankSpecifier__(__pos, text);
                 if (res < 0)
                   break;
                 __pos = res;
               }
-              int init_pos = complexInitializer(__pos, text);
+              int init_pos = __GENERATED_PEG__RULE__complexInitializer__(__pos, text);
               if (init_pos < 0)
                 __res = __pos;
               else
@@ -736,10 +735,10 @@ namespace CSharpParser
     /// Array creation without sizes, for example "int[] { 1 }". It needs at least one rank
     /// specifier and an initializer.
     /// </summary>
-    private int newArray_2(int pos, string text)
+    private int __GENERATED_PEG__RULE__newArray_2__(int pos, string text)
     {
       int __res;
-      int __pos = anyNonArrayType(pos, text);
+      int __pos = __GENERATED_PEG__RULE__anyNonArrayType__(pos, text);
       if (__pos < 0)
         __res = -1;
       else
@@ -747,7 +746,7 @@ namespace CSharpParser
         int __cnt = 0;
         for (;;)
         {
-          int res = rankSpecifier(__pos, text);
+          int res = __GENERATED_PEG__RULE__rankSpecifier__(__pos, text);
           if (res < 0)
             break;
           __pos = res;
@@ -758,7 +757,7 @@ namespace CSharpParser
         if (__cnt < 1)
           __res = -1;
         else
-          __res = complexInitializer(__pos, text);
+          __res = __GENERATED_PEG__RULE__complexInitializer__(__pos, text);
       }
       //anyNonArrayType rankSpecifier+ complexInitializer
       return __res;
@@ -767,14 +766,14 @@ namespace CSharpParser
     /// <summary>
     /// Object creation with an initializer but no parentheses, for example "Foo { X = 1 }".
     /// </summary>
-    private int newObject_2(int pos, string text)
+    private int __GENERATED_PEG__RULE__newObject_2__(int pos, string text)
     {
       int __res;
-      int __pos = anyNonArrayType(pos, text);
+      int __pos = __GENERATED_PEG__RULE__anyNonArrayType__(pos, text);
       if (__pos < 0)
         __res = -1;
       else
-        __res = complexInitializer(__pos, text);
+        __res = __GENERATED_PEG__RULE__complexInitializer__(__pos, text);
       //anyNonArrayType complexInitializer
       return __res;
     }
@@ -782,14 +781,14 @@ namespace CSharpParser
     /// <summary>
     /// Implicitly typed array, for example "[] { 1, 2 }".
     /// </summary>
-    private int newArray_3(int pos, string text)
+    private int __GENERATED_PEG__RULE__newArray_3__(int pos, string text)
     {
       int __res;
-      int __pos = rankSpecifier(pos, text);
+      int __pos = __GENERATED_PEG__RULE__rankSpecifier__(pos, text);
       if (__pos < 0)
         __res = -1;
       else
-        __res = complexInitializer(__pos, text);
+        __res = __GENERATED_PEG__RULE__complexInitializer__(__pos, text);
       //rankSpecifier complexInitializer
       return __res;
     }
@@ -798,10 +797,10 @@ namespace CSharpParser
     /// Anonymous object, for example "{ A = 1 }". It is reached only when none of the typed forms
     /// match.
     /// </summary>
-    private int newAnonymous(int pos, string text)
+    private int __GENERATED_PEG__RULE__newAnonymous__(int pos, string text)
     {
       //complexInitializer
-      return complexInitializer(pos, text);
+      return __GENERATED_PEG__RULE__complexInitializer__(pos, text);
     }
 
     /// <summary>
@@ -809,7 +808,7 @@ namespace CSharpParser
     /// come before newArray_3 and newAnonymous, which have no type. Each alternative restarts from
     /// the same position after the keyword.
     /// </summary>
-    private int newExpression(int pos, string text)
+    private int __GENERATED_PEG__RULE__newExpression__(int pos, string text)
     {
       string chars = text;
       int __res;
@@ -820,24 +819,24 @@ namespace CSharpParser
         __res = -1;
       else
       {
-        __pos = S(__pos, text);
+        __pos = __GENERATED_PEG__RULE__S__(__pos, text);
         if (__pos < 0)
           __res = -1;
         else
         {
           // newObject_1 comes before newObject_2 so that "Foo(...)" keeps its argument list and is
           // not taken as a bare type.
-          int seed = newObject_1(__pos, text);
+          int seed = __GENERATED_PEG__RULE__newObject_1__(__pos, text);
           if (seed < 0)
-            seed = newArray_1(__pos, text);
+            seed = __GENERATED_PEG__RULE__newArray_1__(__pos, text);
           if (seed < 0)
-            seed = newArray_2(__pos, text);
+            seed = __GENERATED_PEG__RULE__newArray_2__(__pos, text);
           if (seed < 0)
-            seed = newObject_2(__pos, text);
+            seed = __GENERATED_PEG__RULE__newObject_2__(__pos, text);
           if (seed < 0)
-            seed = newArray_3(__pos, text);
+            seed = __GENERATED_PEG__RULE__newArray_3__(__pos, text);
           if (seed < 0)
-            seed = newAnonymous(__pos, text);
+            seed = __GENERATED_PEG__RULE__newAnonymous__(__pos, text);
           __res = seed;
         }
       }
@@ -848,7 +847,7 @@ namespace CSharpParser
     /// <summary>
     /// "typeof" S "(" s anyType ")" s. Each step passes -1 straight through.
     /// </summary>
-    private int typeofExpression(int pos, string text)
+    private int __GENERATED_PEG__RULE__typeofExpression__(int pos, string text)
     {
       string chars = text;
       int __res;
@@ -859,25 +858,25 @@ namespace CSharpParser
         __res = -1;
       else
       {
-        __pos = S(__pos, text);
+        __pos = __GENERATED_PEG__RULE__S__(__pos, text);
         if (__pos < 0)
           __res = -1;
         else if ((__pos >= text.Length) || (text[__pos] != '('))
           __res = -1;
         else
         {
-          __pos = s(unchecked((__pos + 1)), text);
+          __pos = __GENERATED_PEG__RULE__s__(unchecked((__pos + 1)), text);
           if (__pos < 0)
             __res = -1;
           else
           {
-            __pos = anyType(__pos, text);
+            __pos = __GENERATED_PEG__RULE__anyType__(__pos, text);
             if (__pos < 0)
               __res = -1;
             else if ((__pos >= text.Length) || (text[__pos] != ')'))
               __res = -1;
             else
-              __res = s(unchecked((__pos + 1)), text);
+              __res = __GENERATED_PEG__RULE__s__(unchecked((__pos + 1)), text);
           }
         }
       }
@@ -888,7 +887,7 @@ namespace CSharpParser
     /// <summary>
     /// "checked" S "(" s expression ")" s. The operand is a full expression, not a type.
     /// </summary>
-    private int checkedExpression(int pos, string text)
+    private int __GENERATED_PEG__RULE__checkedExpression__(int pos, string text)
     {
       string chars = text;
       int __res;
@@ -899,25 +898,25 @@ namespace CSharpParser
         __res = -1;
       else
       {
-        __pos = S(__pos, text);
+        __pos = __GENERATED_PEG__RULE__S__(__pos, text);
         if (__pos < 0)
           __res = -1;
         else if ((__pos >= text.Length) || (text[__pos] != '('))
           __res = -1;
         else
         {
-          __pos = s(unchecked((__pos + 1)), text);
+          __pos = __GENERATED_PEG__RULE__s__(unchecked((__pos + 1)), text);
           if (__pos < 0)
             __res = -1;
           else
           {
-            __pos = expression(__pos, text);
+            __pos = __GENERATED_PEG__RULE__expression__(__pos, text);
             if (__pos < 0)
               __res = -1;
             else if ((__pos >= text.Length) || (text[__pos] != ')'))
               __res = -1;
             else
-              __res = s(unchecked((__pos + 1)), text);
+              __res = __GENERATED_PEG__RULE__s__(unchecked((__pos + 1)), text);
           }
         }
       }
@@ -928,7 +927,7 @@ namespace CSharpParser
     /// <summary>
     /// Same shape as checkedExpression, with the nine-letter keyword checked through pos + 8.
     /// </summary>
-    private int uncheckedExpression(int pos, string text)
+    private int __GENERATED_PEG__RULE__uncheckedExpression__(int pos, string text)
     {
       string chars = text;
       int __res;
@@ -939,25 +938,25 @@ namespace CSharpParser
         __res = -1;
       else
       {
-        __pos = S(__pos, text);
+        __pos = __GENERATED_PEG__RULE__S__(__pos, text);
         if (__pos < 0)
           __res = -1;
         else if ((__pos >= text.Length) || (text[__pos] != '('))
           __res = -1;
         else
         {
-          __pos = s(unchecked((__pos + 1)), text);
+          __pos = __GENERATED_PEG__RULE__s__(unchecked((__pos + 1)), text);
           if (__pos < 0)
             __res = -1;
           else
           {
-            __pos = expression(__pos, text);
+            __pos = __GENERATED_PEG__RULE__expression__(__pos, text);
             if (__pos < 0)
               __res = -1;
             else if ((__pos >= text.Length) || (text[__pos] != ')'))
               __res = -1;
             else
-              __res = s(unchecked((__pos + 1)), text);
+              __res = __GENERATED_PEG__RULE__s__(unchecked((__pos + 1)), text);
           }
         }
       }
@@ -969,7 +968,7 @@ namespace CSharpParser
     /// "default" S "(" s anyType ")" s. The parenthesised type is required, so "default" alone does
     /// not match.
     /// </summary>
-    private int defaultValueExpression(int pos, string text)
+    private int __GENERATED_PEG__RULE__defaultValueExpression__(int pos, string text)
     {
       string chars = text;
       int __res;
@@ -980,25 +979,25 @@ namespace CSharpParser
         __res = -1;
       else
       {
-        __pos = S(__pos, text);
+        __pos = __GENERATED_PEG__RULE__S__(__pos, text);
         if (__pos < 0)
           __res = -1;
         else if ((__pos >= text.Length) || (text[__pos] != '('))
           __res = -1;
         else
         {
-          __pos = s(unchecked((__pos + 1)), text);
+          __pos = __GENERATED_PEG__RULE__s__(unchecked((__pos + 1)), text);
           if (__pos < 0)
             __res = -1;
           else
           {
-            __pos = anyType(__pos, text);
+            __pos = __GENERATED_PEG__RULE__anyType__(__pos, text);
             if (__pos < 0)
               __res = -1;
             else if ((__pos >= text.Length) || (text[__pos] != ')'))
               __res = -1;
             else
-              __res = s(unchecked((__pos + 1)), text);
+              __res = __GENERATED_PEG__RULE__s__(unchecked((__pos + 1)), text);
           }
         }
       }
@@ -1010,7 +1009,7 @@ namespace CSharpParser
     /// Matches "out" or "ref" followed by S. Both keywords are three letters long, so either match
     /// ends at pos + 3 before S is applied.
     /// </summary>
-    private int explicitAnonymousFunctionParameterModifier(int pos, string text)
+    private int __GENERATED_PEG__RULE__explicitAnonymousFunctionParameterModifier__(int pos, string text)
     {
       string chars = text;
       int __res;
@@ -1022,7 +1021,7 @@ namespace CSharpParser
       if (__pos < 0)
         __res = -1;
       else
-        __res = S(__pos, text);
+        __res = __GENERATED_PEG__RULE__S__(__pos, text);
       //("out" / "ref") S
       return __res;
     }
@@ -1030,30 +1029,30 @@ namespace CSharpParser
     /// <summary>
     /// The modifier is optional. When it fails, parsing continues from pos itself.
     /// </summary>
-    private int explicitAnonymousFunctionParameter(int pos, string text)
+    private int __GENERATED_PEG__RULE__explicitAnonymousFunctionParameter__(int pos, string text)
     {
       int __res;
       {
         int __pos;
-        int seed = explicitAnonymousFunctionParameterModifier(pos, text);
+        int seed = __GENERATED_PEG__RULE__explicitAnonymousFunctionParameterModifier__(pos, text);
         if (seed < 0)
           __pos = pos;
         else
           __pos = seed;
-        __pos = anyType(__pos, text);
+        __pos = __GENERATED_PEG__RULE__anyType__(__pos, text);
         if (__pos < 0)
           __res = -1;
         else
-          __res = identifier(__pos, text);
+          __res = __GENERATED_PEG__RULE__identifier__(__pos, text);
       }
       //explicitAnonymousFunctionParameterModifier? anyType identifier
       return __res;
     }
 
-    private int explicitAnonymousFunctionParameterList(int pos, string text)
+    private int __GENERATED_PEG__RULE__explicitAnonymousFunctionParameterList__(int pos, string text)
     {
       int __res;
-      int __pos = explicitAnonymousFunctionParameter(pos, text);
+      int __pos = __GENERATED_PEG__RULE__explicitAnonymousFunctionParameter__(pos, text);
       if (__pos < 0)
         __res = -1;
       else
@@ -1065,9 +1064,9 @@ namespace CSharpParser
             res = -1;
           else
           {
-            res = s(unchecked((__pos + 1)), text);
+            res = __GENERATED_PEG__RULE__s__(unchecked((__pos + 1)), text);
             if (res >= 0)
-              res = explicitAnonymousFunctionParameter(res, text);
+              res = __GENERATED_PEG__RULE__explicitAnonymousFunctionParameter__(res, text);
           }
           if (res < 0)
             break;
@@ -1083,23 +1082,23 @@ namespace CSharpParser
     /// Parenthesised explicit parameter list. An empty list "( )" is accepted because the parameter
     /// list is optional.
     /// </summary>
-    private int explicitAnonymousFunctionSignature(int pos, string text)
+    private int __GENERATED_PEG__RULE__explicitAnonymousFunctionSignature__(int pos, string text)
     {
       int __res;
       if ((pos < text.Length) && (text[pos] == '('))
       {
-        int __pos = s(unchecked((pos + 1)), text);
+        int __pos = __GENERATED_PEG__RULE__s__(unchecked((pos + 1)), text);
         if (__pos < 0)
           __res = -1;
         else
         {
-          int seed = explicitAnonymousFunctionParameterList(__pos, text);
+          int seed = __GENERATED_PEG__RULE__explicitAnonymousFunctionParameterList__(__pos, text);
           if (seed >= 0)
             __pos = seed;
           if ((__pos >= text.Length) || (text[__pos] != ')'))
             __res = -1;
           else
-            __res = s(unchecked((__pos + 1)), text);
+            __res = __GENERATED_PEG__RULE__s__(unchecked((__pos + 1)), text);
         }
       }
       else
@@ -1112,10 +1111,10 @@ namespace CSharpParser
     /// identifier ':' then a statement. The check on the following character rejects "::", so a
     /// qualified alias is not taken as a label.
     /// </summary>
-    private int labeledStatement(int pos, string text)
+    private int __GENERATED_PEG__RULE__labeledStatement__(int pos, string text)
     {
       int __res;
-      int __pos = identifier(pos, text);
+      int __pos = __GENERATED_PEG__RULE__identifier__(pos, text);
       if (__pos < 0)
         __res = -1;
       else if ((__pos >= text.Length) || (text[__pos] != ':'))
@@ -1129,11 +1128,11 @@ namespace CSharpParser
           __res = -1;
         else
         {
-          __pos = s(__pos, text);
+          __pos = __GENERATED_PEG__RULE__s__(__pos, text);
           if (__pos < 0)
             __res = -1;
           else
-            __res = statement(__pos, text);
+            __res = __GENERATED_PEG__RULE__statement__(__pos, text);
         }
       }
       //identifier ':' !':' s statement
@@ -1144,21 +1143,21 @@ namespace CSharpParser
     /// A name '=' constant expression. No whitespace is consumed between the identifier and '=', so
     /// any gap there has to be consumed by identifier.
     /// </summary>
-    private int constantDeclarator(int pos, string text)
+    private int __GENERATED_PEG__RULE__constantDeclarator__(int pos, string text)
     {
       int __res;
-      int __pos = identifier(pos, text);
+      int __pos = __GENERATED_PEG__RULE__identifier__(pos, text);
       if (__pos < 0)
         __res = -1;
       else if ((__pos >= text.Length) || (text[__pos] != '='))
         __res = -1;
       else
       {
-        __pos = s(unchecked((__pos + 1)), text);
+        __pos = __GENERATED_PEG__RULE__s__(unchecked((__pos + 1)), text);
         if (__pos < 0)
           __res = -1;
         else
-          __res = constantExpression(__pos, text);
+          __res = __GENERATED_PEG__RULE__constantExpression__(__pos, text);
       }
       //identifier '=' s constantExpression
       return __res;
@@ -1167,10 +1166,10 @@ namespace CSharpParser
     /// <summary>
     /// One or more declarators separated by commas. A trailing comma is left unconsumed.
     /// </summary>
-    private int constantDeclarators(int pos, string text)
+    private int __GENERATED_PEG__RULE__constantDeclarators__(int pos, string text)
     {
       int __res;
-      int __pos = constantDeclarator(pos, text);
+      int __pos = __GENERATED_PEG__RULE__constantDeclarator__(pos, text);
       if (__pos < 0)
         __res = -1;
       else
@@ -1182,9 +1181,9 @@ namespace CSharpParser
             res = -1;
           else
           {
-            res = s(unchecked((__pos + 1)), text);
+            res = __GENERATED_PEG__RULE__s__(unchecked((__pos + 1)), text);
             if (res >= 0)
-              res = constantDeclarator(res, text);
+              res = __GENERATED_PEG__RULE__constantDeclarator__(res, text);
           }
           if (res < 0)
             break;
@@ -1199,7 +1198,7 @@ namespace CSharpParser
     /// <summary>
     /// "const" S anyType constantDeclarators. Nothing here consumes the closing semicolon.
     /// </summary>
-    private int localConstantDeclaration(int pos, string text)
+    private int __GENERATED_PEG__RULE__localConstantDeclaration__(int pos, string text)
     {
       string chars = text;
       int __res;
@@ -1210,16 +1209,16 @@ namespace CSharpParser
         __res = -1;
       else
       {
-        __pos = S(__pos, text);
+        __pos = __GENERATED_PEG__RULE__S__(__pos, text);
         if (__pos < 0)
           __res = -1;
         else
         {
-          __pos = anyType(__pos, text);
+          __pos = __GENERATED_PEG__RULE__anyType__(__pos, text);
           if (__pos < 0)
             __res = -1;
           else
-            __res = constantDeclarators(__pos, text);
+            __res = __GENERATED_PEG__RULE__constantDeclarators__(__pos, text);
         }
       }
       //"const" S anyType constantDeclarators

@@ -1,6 +1,3 @@
-using Nemerle;
-using Nemerle.Collections;
-using Nemerle.Utility;
 using Nemerle.Peg;
 
 namespace CSharpParser

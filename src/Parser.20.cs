@@ -1,5 +1,4 @@
 namespace CSharpParser {
-  using Nemerle.Collections;
   public partial class Parser {
 
     private int __GENERATED_PEG__RULE__checkedStatement__(int pos, string text) {

@@ -1,4 +1,3 @@
-using Nemerle.Collections;
 using Nemerle.Core;
 using Nemerle.Peg;
 

@@ -1,8 +1,6 @@
 #pragma warning disable 162
 #pragma warning disable 219
-using Nemerle.Collections;
 using Nemerle.Peg;
-using Nemerle;
 using System;
 using System.Collections.Generic;
 

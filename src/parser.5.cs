@@ -1,7 +1,5 @@
 using System;
-using Nemerle.Utility;
 using Nemerle.Peg;
-using Nemerle.Collections;
 
 namespace CSharpParser
 {
