@@ -288,6 +288,9 @@ namespace CSharpParser
     private int __GENERATED_PEG__Memeoize_Pos__hexadecimalIntegerLiteral__;
     private int __GENERATED_PEG__Memeoize_End__hexadecimalIntegerLiteral__;
     private Literal __GENERATED_PEG__Memeoize_Res__hexadecimalIntegerLiteral__;
+    private int __GENERATED_PEG__Memeoize_Pos__identifier__;
+    private int __GENERATED_PEG__Memeoize_End__identifier__;
+    private Identifier __GENERATED_PEG__Memeoize_Res__identifier__;
     private int __GENERATED_PEG__Memeoize_Pos__indexerArguments__;
     private int __GENERATED_PEG__Memeoize_End__indexerArguments__;
     private Tuple<list<FunctionArgument>, bool> __GENERATED_PEG__Memeoize_Res__indexerArguments__;
@@ -1029,6 +1032,7 @@ namespace CSharpParser
       __GENERATED_PEG__Memeoize_Pos__groupClause__ = -1;
       __GENERATED_PEG__Memeoize_Pos__hexadecimalEscapeSequence__ = -1;
       __GENERATED_PEG__Memeoize_Pos__hexadecimalIntegerLiteral__ = -1;
+      __GENERATED_PEG__Memeoize_Pos__identifier__ = -1;
       __GENERATED_PEG__Memeoize_Pos__indexerArguments__ = -1;
       __GENERATED_PEG__Memeoize_Pos__indexerDeclaration__ = -1;
       __GENERATED_PEG__Memeoize_Pos__integerLiteral__ = -1;
