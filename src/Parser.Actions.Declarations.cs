@@ -128,7 +128,7 @@ namespace CSharpParser
         case "interface":
           return new TypeDeclaration.Interface(attributeList, modifierList, name, typeParameterList, baseTypeList, constraintList, body.Value);
         default:
-          throw new System.ArgumentException("not a class, struct or interface keyword: " + GetText(keyword));
+          throw new System.ArgumentException("not class, struct or interface: " + GetText(keyword));
       }
     }
 
@@ -373,14 +373,16 @@ namespace CSharpParser
       if (typeArguments is option<object>.Some some)
       {
         // The rule has stored this part's end just before calling this action.
+        int end = __GENERATED_PEG__Memeoize_End__typeMemberIdentifierPart__;
         part = new Expr.GenericType(reference, DeclarationParts.TypeArgumentsOf(some.Value));
-        part.Location = new Location(_parsingSource, name.StartPos, __GENERATED_PEG__Memeoize_End__typeMemberIdentifierPart__);
+        part.Location = new Location(_parsingSource, name.StartPos, end);
       }
       return new Tuple<Identifier, object>(name, part);
     }
 
     /// <summary>
-    /// "alias::A.B&lt;T&gt;.C" becomes Member(Member(Member(Alias(alias), Ref(A)), GenericType(Ref(B), [T])), Ref(C)).
+    /// "alias::A.B&lt;T&gt;.C" becomes
+    /// Member(Member(Member(Alias(alias), Ref(A)), GenericType(Ref(B), [T])), Ref(C)).
     /// </summary>
     private Expr typeMemberIdentifier(option<Tuple<Identifier, NToken>> alias, Tuple<Identifier, object> firstPart, List<Tuple<NToken, Tuple<Identifier, object>>> otherParts)
     {

@@ -180,7 +180,7 @@ namespace CSharpParser
       }
     }
 
-    /// <summary>"Type a = 1, b;" (each declarator: name and initializer, as the variable declarator rule gives them).</summary>
+    /// <summary>"Type a = 1, b;" (each declarator: name and initializer).</summary>
     public sealed class Field : TypeMember
     {
       public readonly list<CustomAttribute> Attributes;
@@ -197,7 +197,7 @@ namespace CSharpParser
       }
     }
 
-    /// <summary>A method; Name may be qualified for an explicit interface member ("IFoo.Bar").</summary>
+    /// <summary>A method; Name is qualified for an explicit interface member ("IFoo.Bar").</summary>
     public sealed class Method : TypeMember
     {
       public readonly list<CustomAttribute> Attributes;
@@ -411,7 +411,7 @@ namespace CSharpParser
     }
   }
 
-  /// <summary>A get / set accessor of a property or indexer, or an add / remove accessor of an event.</summary>
+  /// <summary>A get / set accessor (property, indexer) or an add / remove accessor (event).</summary>
   public abstract partial class PropertyAccessor
   {
     public sealed class Get : PropertyAccessor
