@@ -132,21 +132,21 @@ namespace CSharpParser
     {
       string chars = text;
       int __res;
-      // The length test asks for room for all four digits even when fewer are present, so this
-      // escape is checked only when pos + 5 falls inside the text.
-      if (((unchecked((pos + 5)) < chars.Length) && (chars[pos] == '\\') && (chars[unchecked((pos + 1))] == 'x')))
+      // The length test asks for room for the first digit only; the optional digits after it read
+      // '\0', which is no hex digit, past the end of the text.
+      if (((unchecked((pos + 2)) < chars.Length) && (chars[pos] == '\\') && (chars[unchecked((pos + 1))] == 'x')))
       {
         int __pos;
         char c2 = chars[unchecked((pos + 2))];
         if ((((c2 >= '0') && ((c2 <= '9') || (c2 == 'A') || (c2 == 'B') || (c2 == 'C') || (c2 == 'D') || (c2 == 'E') || (c2 == 'F') || (c2 == 'a') || (c2 == 'b') || (c2 == 'c') || (c2 == 'd') || (c2 == 'e') || (c2 == 'f')))))
         {
-          char c3 = chars[unchecked((pos + 3))];
+          char c3 = pos + 3 < chars.Length ? chars[unchecked((pos + 3))] : '\0';
           if ((((c3 >= '0') && ((c3 <= '9') || (c3 == 'A') || (c3 == 'B') || (c3 == 'C') || (c3 == 'D') || (c3 == 'E') || (c3 == 'F') || (c3 == 'a') || (c3 == 'b') || (c3 == 'c') || (c3 == 'd') || (c3 == 'e') || (c3 == 'f')))))
           {
-            char c4 = chars[unchecked((pos + 4))];
+            char c4 = pos + 4 < chars.Length ? chars[unchecked((pos + 4))] : '\0';
             if ((((c4 >= '0') && ((c4 <= '9') || (c4 == 'A') || (c4 == 'B') || (c4 == 'C') || (c4 == 'D') || (c4 == 'E') || (c4 == 'F') || (c4 == 'a') || (c4 == 'b') || (c4 == 'c') || (c4 == 'd') || (c4 == 'e') || (c4 == 'f')))))
             {
-              char c5 = chars[unchecked((pos + 5))];
+              char c5 = pos + 5 < chars.Length ? chars[unchecked((pos + 5))] : '\0';
               // The else branches return the position after the last digit that matched, not -1,
               // because the second, third and fourth digits are optional. Only a missing first
               // digit fails.

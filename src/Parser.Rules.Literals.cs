@@ -252,6 +252,10 @@ namespace CSharpParser
 
     #region Types (value forms; the recognizer forms are in CSharpParser.Generated.cs)
 
+    // These rules are re-entered at other positions while they run ("A<B<C>>"), and a nested run
+    // leaves its own position in the memo: so each stores pos again with its end and result, or a
+    // later call at the nested position would replay this run's end.
+
     // qualifiedIdentifierPartTypeArguments: object = "<"s typeArguments ">"s
     private int __GENERATED_PEG__RULE__qualifiedIdentifierPartTypeArguments__(int pos, ref object result, string text)
     {
@@ -280,6 +284,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__qualifiedIdentifierPartTypeArguments__ = pos;
       __GENERATED_PEG__Memeoize_End__qualifiedIdentifierPartTypeArguments__ = end;
       if (end >= 0)
       {
@@ -319,6 +324,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__qualifiedIdentifierPartOpenTypeArguments__ = pos;
       __GENERATED_PEG__Memeoize_End__qualifiedIdentifierPartOpenTypeArguments__ = end;
       if (end >= 0)
       {
@@ -368,6 +374,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__qualifiedIdentifierPart__ = pos;
       __GENERATED_PEG__Memeoize_End__qualifiedIdentifierPart__ = end;
       if (end >= 0)
       {
@@ -434,6 +441,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__qualifiedIdentifier__ = pos;
       __GENERATED_PEG__Memeoize_End__qualifiedIdentifier__ = end;
       if (end >= 0)
       {
@@ -461,6 +469,7 @@ namespace CSharpParser
 
       int end = __GENERATED_PEG__RULE__qualifiedIdentifier__(pos, ref name, text);
 
+      __GENERATED_PEG__Memeoize_Pos__typeName__ = pos;
       __GENERATED_PEG__Memeoize_End__typeName__ = end;
       if (end >= 0)
       {
@@ -506,6 +515,7 @@ namespace CSharpParser
         keyword = new NToken(pos, keywordEnd);
       int end = keywordEnd < 0 ? -1 : __GENERATED_PEG__RULE__S__(keywordEnd, text);
 
+      __GENERATED_PEG__Memeoize_Pos__predefinedType__ = pos;
       __GENERATED_PEG__Memeoize_End__predefinedType__ = end;
       if (end >= 0)
       {
@@ -550,6 +560,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__anyType__ = pos;
       __GENERATED_PEG__Memeoize_End__anyType__ = end;
       if (end >= 0)
       {
@@ -577,6 +588,7 @@ namespace CSharpParser
 
       int end = __GENERATED_PEG__RULE__anyType__(pos, ref type, text);
 
+      __GENERATED_PEG__Memeoize_Pos__typeArgument__ = pos;
       __GENERATED_PEG__Memeoize_End__typeArgument__ = end;
       if (end >= 0)
       {
@@ -620,6 +632,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__typeArguments__ = pos;
       __GENERATED_PEG__Memeoize_End__typeArguments__ = end;
       if (end >= 0)
       {
