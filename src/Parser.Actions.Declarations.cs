@@ -42,15 +42,6 @@ namespace CSharpParser
         return value is option<T>.Some some ? some.Value : null;
       }
 
-      /// <summary>
-      /// The type arguments of a name part: the list of closed arguments ("&lt;int, T&gt;"), or,
-      /// for open ones ("&lt;,&gt;"), an empty list.
-      /// </summary>
-      public static list<Expr> TypeArgumentsOf(object typeArguments)
-      {
-        return typeArguments as list<Expr> ?? Empty<Expr>();
-      }
-
       /// <summary>"target.name", located from the start of target to the end of name.</summary>
       public static Expr MemberOf(SourceSnapshot source, Expr target, Expr name)
       {
@@ -363,7 +354,9 @@ namespace CSharpParser
 
     /// <summary>
     /// Builds the part's name right away: Expr.Ref of the identifier, wrapped in Expr.GenericType
-    /// when type arguments follow. The tuple carries that Expr in place of the raw arguments.
+    /// when closed type arguments follow (a list&lt;Expr&gt;) or in Expr.OpenGenericType when open
+    /// ones do ("&lt;,&gt;": their count, an int). The tuple carries that Expr in place of the
+    /// raw arguments.
     /// </summary>
     private Tuple<Identifier, object> typeMemberIdentifierPart(Identifier name, option<object> typeArguments)
     {
@@ -372,9 +365,12 @@ namespace CSharpParser
       Expr part = reference;
       if (typeArguments is option<object>.Some some)
       {
+        if (some.Value is list<Expr> arguments)
+          part = new Expr.GenericType(reference, arguments);
+        else
+          part = new Expr.OpenGenericType(reference, (int)some.Value);
         // The rule has stored this part's end just before calling this action.
         int end = __GENERATED_PEG__Memeoize_End__typeMemberIdentifierPart__;
-        part = new Expr.GenericType(reference, DeclarationParts.TypeArgumentsOf(some.Value));
         part.Location = new Location(_parsingSource, name.StartPos, end);
       }
       return new Tuple<Identifier, object>(name, part);
