@@ -303,6 +303,9 @@ namespace CSharpParser
     private int __GENERATED_PEG__Memeoize_Pos__hexadecimalIntegerLiteral__;
     private int __GENERATED_PEG__Memeoize_End__hexadecimalIntegerLiteral__;
     private Literal __GENERATED_PEG__Memeoize_Res__hexadecimalIntegerLiteral__;
+    private int __GENERATED_PEG__Memeoize_Pos__identifier__;
+    private int __GENERATED_PEG__Memeoize_End__identifier__;
+    private Identifier __GENERATED_PEG__Memeoize_Res__identifier__;
     private int __GENERATED_PEG__Memeoize_Pos__ifStatement__;
     private int __GENERATED_PEG__Memeoize_End__ifStatement__;
     private Statement __GENERATED_PEG__Memeoize_Res__ifStatement__;
@@ -1058,6 +1061,7 @@ namespace CSharpParser
       __GENERATED_PEG__Memeoize_Pos__groupClause__ = -1;
       __GENERATED_PEG__Memeoize_Pos__hexadecimalEscapeSequence__ = -1;
       __GENERATED_PEG__Memeoize_Pos__hexadecimalIntegerLiteral__ = -1;
+      __GENERATED_PEG__Memeoize_Pos__identifier__ = -1;
       __GENERATED_PEG__Memeoize_Pos__ifStatement__ = -1;
       __GENERATED_PEG__Memeoize_Pos__indexerArguments__ = -1;
       __GENERATED_PEG__Memeoize_Pos__indexerDeclaration__ = -1;
