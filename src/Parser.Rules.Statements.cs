@@ -7,6 +7,11 @@ namespace CSharpParser
 {
   public partial class Parser
   {
+    // Except emptyStatement, these rules are re-entered at other positions while they run (an if
+    // in an if, a lambda body in an expression), and a nested run leaves its own position in the
+    // memo: so each stores pos again with its end and result, or a later call at the nested
+    // position would replay this run's end.
+
     #region emptyStatement: Statement = semicolon;
     private int __GENERATED_PEG__RULE__emptyStatement__(int pos, ref Statement result, string text)
     {
@@ -50,6 +55,7 @@ namespace CSharpParser
       __GENERATED_PEG__Memeoize_Pos__expressionStatement__ = pos;
       int exprEnd = __GENERATED_PEG__RULE__statementExpression__(pos, ref expr, text);
       int end = exprEnd < 0 ? -1 : __GENERATED_PEG__RULE__semicolon__(exprEnd, ref semicolon, text);
+      __GENERATED_PEG__Memeoize_Pos__expressionStatement__ = pos;
       __GENERATED_PEG__Memeoize_End__expressionStatement__ = end;
       if (end >= 0)
       {
@@ -86,6 +92,7 @@ namespace CSharpParser
       if (declarationEnd < 0)
         declarationEnd = __GENERATED_PEG__RULE__localVariableDeclaration__(pos, ref declaration, text);
       int end = declarationEnd < 0 ? -1 : __GENERATED_PEG__RULE__semicolon__(declarationEnd, ref semicolon, text);
+      __GENERATED_PEG__Memeoize_Pos__declarationStatement__ = pos;
       __GENERATED_PEG__Memeoize_End__declarationStatement__ = end;
       if (end >= 0)
       {
@@ -167,6 +174,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__ifStatement__ = pos;
       __GENERATED_PEG__Memeoize_End__ifStatement__ = end;
       if (end >= 0)
       {
@@ -210,6 +218,7 @@ namespace CSharpParser
         end = bodyStart < 0 ? -1 : __GENERATED_PEG__RULE__statement__(bodyStart, ref body, text);
       }
 
+      __GENERATED_PEG__Memeoize_Pos__labeledStatement__ = pos;
       __GENERATED_PEG__Memeoize_End__labeledStatement__ = end;
       if (end >= 0)
       {
@@ -252,6 +261,7 @@ namespace CSharpParser
         end = typeEnd < 0 ? -1 : __GENERATED_PEG__RULE__constantDeclarators__(typeEnd, ref constants, text);
       }
 
+      __GENERATED_PEG__Memeoize_Pos__localConstantDeclaration__ = pos;
       __GENERATED_PEG__Memeoize_End__localConstantDeclaration__ = end;
       if (end >= 0)
       {
@@ -291,6 +301,7 @@ namespace CSharpParser
         end = valueStart < 0 ? -1 : __GENERATED_PEG__RULE__constantExpression__(valueStart, ref value, text);
       }
 
+      __GENERATED_PEG__Memeoize_Pos__constantDeclarator__ = pos;
       __GENERATED_PEG__Memeoize_End__constantDeclarator__ = end;
       if (end >= 0)
       {
@@ -345,6 +356,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__constantDeclarators__ = pos;
       __GENERATED_PEG__Memeoize_End__constantDeclarators__ = end;
       if (end >= 0)
       {
