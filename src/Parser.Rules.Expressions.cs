@@ -7,6 +7,11 @@ namespace CSharpParser
 {
   public partial class Parser
   {
+    // prefixExpression, lambdaExpression and anonymousFunctionBody* are re-entered at other
+    // positions while they run ("-(-x)", a lambda in a lambda's body), and a nested run leaves its
+    // own position in the memo: so each stores pos again with its end and result, or a later call
+    // at the nested position would replay this run's end.
+
     #region prefixOperator: Identifier = ('!' / "++" / '+' / "--" / '-' / '~' / '&' !'&' / '*') s;
     /// <summary>
     /// The same text as the recognizer form in Parser.17.cs: "++" and "--" before '+' and '-', and
@@ -143,6 +148,7 @@ namespace CSharpParser
       // prefixes, the whole rule fails.
       int end = __GENERATED_PEG__RULE__postfixExpression__(current, ref operand, text);
 
+      __GENERATED_PEG__Memeoize_Pos__prefixExpression__ = pos;
       __GENERATED_PEG__Memeoize_End__prefixExpression__ = end;
       if (end >= 0)
       {
@@ -542,6 +548,7 @@ namespace CSharpParser
       Expr body = null;
       int end = __GENERATED_PEG__RULE__expression__(pos, ref body, text);
 
+      __GENERATED_PEG__Memeoize_Pos__anonymousFunctionBody_expression__ = pos;
       __GENERATED_PEG__Memeoize_End__anonymousFunctionBody_expression__ = end;
       if (end >= 0)
       {
@@ -569,6 +576,7 @@ namespace CSharpParser
       Statement body = null;
       int end = __GENERATED_PEG__RULE__block__(pos, ref body, text);
 
+      __GENERATED_PEG__Memeoize_Pos__anonymousFunctionBody_block__ = pos;
       __GENERATED_PEG__Memeoize_End__anonymousFunctionBody_block__ = end;
       if (end >= 0)
       {
@@ -599,6 +607,7 @@ namespace CSharpParser
       if (end < 0)
         end = __GENERATED_PEG__RULE__anonymousFunctionBody_block__(pos, ref body, text);
 
+      __GENERATED_PEG__Memeoize_Pos__anonymousFunctionBody__ = pos;
       __GENERATED_PEG__Memeoize_End__anonymousFunctionBody__ = end;
       if (end >= 0)
       {
@@ -637,6 +646,7 @@ namespace CSharpParser
       if (end >= 0)
         end = __GENERATED_PEG__RULE__anonymousFunctionBody__(end, ref body, text);
 
+      __GENERATED_PEG__Memeoize_Pos__lambdaExpression__ = pos;
       __GENERATED_PEG__Memeoize_End__lambdaExpression__ = end;
       if (end >= 0)
       {
