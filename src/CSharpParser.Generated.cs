@@ -449,6 +449,7 @@ namespace CSharpParser {
         if (end >= 0)
           typeToken = new NToken(typeEnd, end);
       }
+      __GENERATED_PEG__Memeoize_Pos__anyNonArrayTypeNullableHack__ = pos;
       __GENERATED_PEG__Memeoize_End__anyNonArrayTypeNullableHack__ = end;
       if (end >= 0)
       {
@@ -493,6 +494,7 @@ namespace CSharpParser {
         separators.Add(separator);
         current = next;
       }
+      __GENERATED_PEG__Memeoize_Pos__dimSeparators__ = pos;
       __GENERATED_PEG__Memeoize_End__dimSeparators__ = current;
       // Always true here, because current starts at pos and only moves forward. Empty input yields
       // an empty separator list.
@@ -541,6 +543,7 @@ namespace CSharpParser {
           }
         }
       }
+      __GENERATED_PEG__Memeoize_Pos__rankSpecifier__ = pos;
       __GENERATED_PEG__Memeoize_End__rankSpecifier__ = end;
       if (end >= 0)
       {
@@ -570,6 +573,7 @@ namespace CSharpParser {
       if (starEnd >= 0)
         starToken = new NToken(pos, starEnd);
       int end = starEnd < 0 ? -1 : __GENERATED_PEG__RULE__s__(starEnd, text);
+      __GENERATED_PEG__Memeoize_Pos__pointerSpecifier__ = pos;
       __GENERATED_PEG__Memeoize_End__pointerSpecifier__ = end;
       if (end >= 0)
       {

@@ -100,6 +100,7 @@ namespace CSharpParser
             }
             // A failed suffix is cached as -1 too, so the next rule probing this position skips
             // the switch.
+            __GENERATED_PEG__Memeoize_Pos__realTypeSuffix__ = afterExponent;
             __GENERATED_PEG__Memeoize_End__realTypeSuffix__ = suffixEnd;
             if (suffixEnd >= 0)
             {
@@ -123,6 +124,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__realLiteral_1__ = pos;
       __GENERATED_PEG__Memeoize_End__realLiteral_1__ = end;
       if (end >= 0)
       {
@@ -180,6 +182,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__exponentPart__ = pos;
       __GENERATED_PEG__Memeoize_End__exponentPart__ = end;
       if (end >= 0)
       {
@@ -249,6 +252,7 @@ namespace CSharpParser
                   break;
               }
             }
+            __GENERATED_PEG__Memeoize_Pos__realTypeSuffix__ = exponentEnd;
             __GENERATED_PEG__Memeoize_End__realTypeSuffix__ = suffixEnd;
             if (suffixEnd >= 0)
             {
@@ -272,6 +276,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__realLiteral_2__ = pos;
       __GENERATED_PEG__Memeoize_End__realLiteral_2__ = end;
       if (end >= 0)
       {
@@ -334,6 +339,7 @@ namespace CSharpParser
                 break;
             }
           }
+          __GENERATED_PEG__Memeoize_Pos__realTypeSuffix__ = digitsEnd;
           __GENERATED_PEG__Memeoize_End__realTypeSuffix__ = suffixEnd;
           if (suffixEnd >= 0)
           {
@@ -348,6 +354,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__realLiteral_3__ = pos;
       __GENERATED_PEG__Memeoize_End__realLiteral_3__ = end;
       if (end >= 0)
       {
@@ -387,6 +394,7 @@ namespace CSharpParser
       // Whitespace is consumed after the literal, so the returned end includes it.
       int end = literalEnd < 0 ? -1 : __GENERATED_PEG__RULE__s__(literalEnd, text);
 
+      __GENERATED_PEG__Memeoize_Pos__realLiteral__ = pos;
       __GENERATED_PEG__Memeoize_End__realLiteral__ = end;
       if (end >= 0)
       {
@@ -460,6 +468,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__hexadecimalIntegerLiteral__ = pos;
       __GENERATED_PEG__Memeoize_End__hexadecimalIntegerLiteral__ = end;
       if (end >= 0)
       {
@@ -492,6 +501,7 @@ namespace CSharpParser
       if (end >= 0)
         __GENERATED_PEG__Location_Var = new NToken(pos, end);
 
+      __GENERATED_PEG__Memeoize_Pos__integerTypeSuffix__ = pos;
       __GENERATED_PEG__Memeoize_End__integerTypeSuffix__ = end;
       if (end >= 0)
       {
@@ -541,6 +551,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__decimalIntegerLiteral__ = pos;
       __GENERATED_PEG__Memeoize_End__decimalIntegerLiteral__ = end;
       if (end >= 0)
       {
@@ -574,6 +585,7 @@ namespace CSharpParser
         literalEnd = __GENERATED_PEG__RULE__decimalIntegerLiteral__(pos, ref integerLiteral__Scope_Var, text);
       int end = literalEnd < 0 ? -1 : __GENERATED_PEG__RULE__s__(literalEnd, text);
 
+      __GENERATED_PEG__Memeoize_Pos__integerLiteral__ = pos;
       __GENERATED_PEG__Memeoize_End__integerLiteral__ = end;
       if (end >= 0)
       {
@@ -626,6 +638,7 @@ namespace CSharpParser
       if (end >= 0)
         __GENERATED_PEG__Location_Var = new NToken(pos, end);
 
+      __GENERATED_PEG__Memeoize_Pos__singleCharacter__ = pos;
       __GENERATED_PEG__Memeoize_End__singleCharacter__ = end;
       if (end >= 0)
       {

@@ -44,6 +44,7 @@ namespace CSharpParser {
                 end = pos + 1 < text.Length && text[pos] == '\\' && "\"'0\\abfnrtv".IndexOf(text[pos + 1]) >= 0 ? pos + 2 : -1;
                 if (end >= 0)
                     escape = new NToken(pos, end);
+                __GENERATED_PEG__Memeoize_Pos__simpleEscapeSequence__ = pos;
                 __GENERATED_PEG__Memeoize_End__simpleEscapeSequence__ = end;
                 if (end >= 0)
                 {
@@ -69,6 +70,7 @@ namespace CSharpParser {
 
             // The result is cached even on failure (-1), so a retry at the same pos costs only a
             // lookup.
+            __GENERATED_PEG__Memeoize_Pos__character__ = pos;
             __GENERATED_PEG__Memeoize_End__character__ = end;
             if (end >= 0)
             {
@@ -127,6 +129,7 @@ namespace CSharpParser {
                 }
             }
 
+            __GENERATED_PEG__Memeoize_Pos__characterLiteral__ = pos;
             __GENERATED_PEG__Memeoize_End__characterLiteral__ = end;
             if (end >= 0)
             {
@@ -185,6 +188,7 @@ namespace CSharpParser {
                 }
             }
 
+            __GENERATED_PEG__Memeoize_Pos__unicodeEscapeSequence_u__ = pos;
             __GENERATED_PEG__Memeoize_End__unicodeEscapeSequence_u__ = end;
             if (end >= 0)
             {
@@ -239,6 +243,7 @@ namespace CSharpParser {
                 }
             }
 
+            __GENERATED_PEG__Memeoize_Pos__unicodeEscapeSequence_U__ = pos;
             __GENERATED_PEG__Memeoize_End__unicodeEscapeSequence_U__ = end;
             if (end >= 0)
             {
@@ -272,6 +277,7 @@ namespace CSharpParser {
             if (end < 0)
                 end = __GENERATED_PEG__RULE__unicodeEscapeSequence_U__(pos, ref token, text);
 
+            __GENERATED_PEG__Memeoize_Pos__unicodeEscapeSequence__ = pos;
             __GENERATED_PEG__Memeoize_End__unicodeEscapeSequence__ = end;
             if (end >= 0)
             {
@@ -328,6 +334,7 @@ namespace CSharpParser {
                 }
             }
 
+            __GENERATED_PEG__Memeoize_Pos__hexadecimalEscapeSequence__ = pos;
             __GENERATED_PEG__Memeoize_End__hexadecimalEscapeSequence__ = end;
             if (end >= 0)
             {
@@ -374,6 +381,7 @@ namespace CSharpParser {
             if (end >= 0)
                 sequence = new NToken(pos, end);
 
+            __GENERATED_PEG__Memeoize_Pos__regularStringLiteralCharacterSequence__ = pos;
             __GENERATED_PEG__Memeoize_End__regularStringLiteralCharacterSequence__ = end;
             if (end >= 0)
             {
@@ -419,6 +427,7 @@ namespace CSharpParser {
                 end = pos + 1 < text.Length && text[pos] == '\\' && "\"'0\\abfnrtv".IndexOf(text[pos + 1]) >= 0 ? pos + 2 : -1;
                 if (end >= 0)
                     escape = new NToken(pos, end);
+                __GENERATED_PEG__Memeoize_Pos__simpleEscapeSequence__ = pos;
                 __GENERATED_PEG__Memeoize_End__simpleEscapeSequence__ = end;
                 if (end >= 0)
                 {
@@ -442,6 +451,7 @@ namespace CSharpParser {
             if (end < 0)
                 end = __GENERATED_PEG__RULE__regularStringLiteralCharacterSequence__(pos, ref token, text);
 
+            __GENERATED_PEG__Memeoize_Pos__regularStringLiteralPart__ = pos;
             __GENERATED_PEG__Memeoize_End__regularStringLiteralPart__ = end;
             if (end >= 0)
             {

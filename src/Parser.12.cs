@@ -53,6 +53,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__regularStringLiteral__ = pos;
       __GENERATED_PEG__Memeoize_End__regularStringLiteral__ = newPos;
       if (newPos >= 0)
       {
@@ -100,6 +101,7 @@ namespace CSharpParser
         {
           quotes = new NToken(pos, newPos);
         }
+        __GENERATED_PEG__Memeoize_Pos__quoteEscapeSequence__ = pos;
         __GENERATED_PEG__Memeoize_End__quoteEscapeSequence__ = newPos;
         if (newPos >= 0)
         {
@@ -145,6 +147,7 @@ namespace CSharpParser
           {
             characters = new NToken(pos, newPos);
           }
+          __GENERATED_PEG__Memeoize_Pos__verbatimStringLiteralCharacterSequence__ = pos;
           __GENERATED_PEG__Memeoize_End__verbatimStringLiteralCharacterSequence__ = newPos;
           if (newPos >= 0)
           {
@@ -158,6 +161,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__verbatimStringLiteralPart__ = pos;
       __GENERATED_PEG__Memeoize_End__verbatimStringLiteralPart__ = newPos;
       if (newPos >= 0)
       {
@@ -211,6 +215,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__verbatimStringLiteral__ = pos;
       __GENERATED_PEG__Memeoize_End__verbatimStringLiteral__ = newPos;
       if (newPos >= 0)
       {
@@ -248,6 +253,7 @@ namespace CSharpParser
       if (newPos >= 0)
         newPos = __GENERATED_PEG__RULE__s__(newPos, text);
 
+      __GENERATED_PEG__Memeoize_Pos__stringLiteral__ = pos;
       __GENERATED_PEG__Memeoize_End__stringLiteral__ = newPos;
       if (newPos >= 0)
       {
@@ -290,6 +296,7 @@ namespace CSharpParser
       if (newPos < 0)
         newPos = __GENERATED_PEG__RULE__stringLiteral__(pos, ref value, text);
 
+      __GENERATED_PEG__Memeoize_Pos__literal__ = pos;
       __GENERATED_PEG__Memeoize_End__literal__ = newPos;
       if (newPos >= 0)
       {
@@ -320,6 +327,7 @@ namespace CSharpParser
       int newPos = __GENERATED_PEG__RULE__literal__(pos, ref value, text);
       // The end is stored before the node is built. A failure is recorded as the negative position
       // returned by literal.
+      __GENERATED_PEG__Memeoize_Pos__literalExpression__ = pos;
       __GENERATED_PEG__Memeoize_End__literalExpression__ = newPos;
       if (newPos >= 0)
       {
@@ -371,6 +379,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__parenthesizedExpression__ = pos;
       __GENERATED_PEG__Memeoize_End__parenthesizedExpression__ = newPos;
       if (newPos >= 0)
       {
@@ -411,6 +420,7 @@ namespace CSharpParser
         newPos = __GENERATED_PEG__RULE__S__(newPos, text);
       }
 
+      __GENERATED_PEG__Memeoize_Pos__thisAccess__ = pos;
       __GENERATED_PEG__Memeoize_End__thisAccess__ = newPos;
       if (newPos >= 0)
       {
@@ -447,6 +457,7 @@ namespace CSharpParser
         newPos = __GENERATED_PEG__RULE__S__(newPos, text);
       }
 
+      __GENERATED_PEG__Memeoize_Pos__baseAccess__ = pos;
       __GENERATED_PEG__Memeoize_End__baseAccess__ = newPos;
       if (newPos >= 0)
       {
@@ -477,6 +488,7 @@ namespace CSharpParser
       // The result is only the predefined type wrapped as an access node. Its Location is copied
       // from the type's span.
       int newPos = __GENERATED_PEG__RULE__predefinedType__(pos, ref type, text);
+      __GENERATED_PEG__Memeoize_Pos__predefinedAccess__ = pos;
       __GENERATED_PEG__Memeoize_End__predefinedAccess__ = newPos;
       if (newPos >= 0)
       {
@@ -566,6 +578,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__newObject_1__ = pos;
       __GENERATED_PEG__Memeoize_End__newObject_1__ = newPos;
       if (newPos >= 0)
       {
@@ -627,6 +640,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__expressionList__ = pos;
       __GENERATED_PEG__Memeoize_End__expressionList__ = newPos;
       if (newPos >= 0)
       {
@@ -715,6 +729,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__newArray_1__ = pos;
       __GENERATED_PEG__Memeoize_End__newArray_1__ = newPos;
       if (newPos >= 0)
       {

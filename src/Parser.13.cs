@@ -50,6 +50,7 @@ namespace CSharpParser
                     res = __GENERATED_PEG__RULE__complexInitializer__(res, ref initializer, text);
             }
 
+            __GENERATED_PEG__Memeoize_Pos__newArray_2__ = pos;
             __GENERATED_PEG__Memeoize_End__newArray_2__ = res;
             if (res >= 0)
             {
@@ -98,6 +99,7 @@ namespace CSharpParser
                 res = endPos;
             }
 
+            __GENERATED_PEG__Memeoize_Pos__anyNonArrayType__ = pos;
             __GENERATED_PEG__Memeoize_End__anyNonArrayType__ = res;
             if (res >= 0)
             {
@@ -129,6 +131,7 @@ namespace CSharpParser
             if (res >= 0)
                 res = __GENERATED_PEG__RULE__complexInitializer__(res, ref initializer, text);
 
+            __GENERATED_PEG__Memeoize_Pos__newObject_2__ = pos;
             __GENERATED_PEG__Memeoize_End__newObject_2__ = res;
             if (res >= 0)
             {
@@ -160,6 +163,7 @@ namespace CSharpParser
             if (res >= 0)
                 res = __GENERATED_PEG__RULE__complexInitializer__(res, ref initializer, text);
 
+            __GENERATED_PEG__Memeoize_Pos__newArray_3__ = pos;
             __GENERATED_PEG__Memeoize_End__newArray_3__ = res;
             if (res >= 0)
             {
@@ -188,6 +192,7 @@ namespace CSharpParser
 
             int res = __GENERATED_PEG__RULE__complexInitializer__(pos, ref initializer, text);
 
+            __GENERATED_PEG__Memeoize_Pos__newAnonymous__ = pos;
             __GENERATED_PEG__Memeoize_End__newAnonymous__ = res;
             if (res >= 0)
             {
@@ -248,6 +253,7 @@ namespace CSharpParser
                     res = __GENERATED_PEG__RULE__newAnonymous__(start, ref expr, text);
             }
 
+            __GENERATED_PEG__Memeoize_Pos__newExpression__ = pos;
             __GENERATED_PEG__Memeoize_End__newExpression__ = res;
             if (res >= 0)
             {
@@ -318,6 +324,7 @@ namespace CSharpParser
                 }
             }
 
+            __GENERATED_PEG__Memeoize_Pos__typeofExpression__ = pos;
             __GENERATED_PEG__Memeoize_End__typeofExpression__ = res;
             if (res >= 0)
             {
@@ -382,6 +389,7 @@ namespace CSharpParser
                 }
             }
 
+            __GENERATED_PEG__Memeoize_Pos__checkedExpression__ = pos;
             __GENERATED_PEG__Memeoize_End__checkedExpression__ = res;
             if (res >= 0)
             {
@@ -447,6 +455,7 @@ namespace CSharpParser
                 }
             }
 
+            __GENERATED_PEG__Memeoize_Pos__uncheckedExpression__ = pos;
             __GENERATED_PEG__Memeoize_End__uncheckedExpression__ = res;
             if (res >= 0)
             {
@@ -510,6 +519,7 @@ namespace CSharpParser
                 }
             }
 
+            __GENERATED_PEG__Memeoize_Pos__defaultValueExpression__ = pos;
             __GENERATED_PEG__Memeoize_End__defaultValueExpression__ = res;
             if (res >= 0)
             {
@@ -557,6 +567,7 @@ namespace CSharpParser
                 res = __GENERATED_PEG__RULE__S__(res, text);
             }
 
+            __GENERATED_PEG__Memeoize_Pos__explicitAnonymousFunctionParameterModifier__ = pos;
             __GENERATED_PEG__Memeoize_End__explicitAnonymousFunctionParameterModifier__ = res;
             if (res >= 0)
             {
@@ -608,6 +619,7 @@ namespace CSharpParser
             if (res >= 0)
                 res = __GENERATED_PEG__RULE__identifier__(res, ref name, text);
 
+            __GENERATED_PEG__Memeoize_Pos__explicitAnonymousFunctionParameter__ = pos;
             __GENERATED_PEG__Memeoize_End__explicitAnonymousFunctionParameter__ = res;
             if (res >= 0)
             {
@@ -669,6 +681,7 @@ namespace CSharpParser
                 res = loopPos;
             }
 
+            __GENERATED_PEG__Memeoize_Pos__explicitAnonymousFunctionParameterList__ = pos;
             __GENERATED_PEG__Memeoize_End__explicitAnonymousFunctionParameterList__ = res;
             if (res >= 0)
             {

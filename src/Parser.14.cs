@@ -33,6 +33,7 @@ namespace CSharpParser
       // Both alternatives write into the same local; when the var form fails and the expression
       // form runs, whatever the var form left there may be overwritten.
       int end = varEnd >= 0 ? varEnd : __GENERATED_PEG__RULE__resourceAcquisition_expr__(pos, ref resource, text);
+      __GENERATED_PEG__Memeoize_Pos__resourceAcquisition__ = pos;
       __GENERATED_PEG__Memeoize_End__resourceAcquisition__ = end;
       if (end >= 0)
       {
@@ -109,6 +110,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__usingStatement__ = pos;
       __GENERATED_PEG__Memeoize_End__usingStatement__ = end;
       if (end >= 0)
       {
@@ -171,6 +173,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__yieldStatement_return__ = pos;
       __GENERATED_PEG__Memeoize_End__yieldStatement_return__ = end;
       if (end >= 0)
       {
@@ -223,6 +226,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__yieldStatement_break__ = pos;
       __GENERATED_PEG__Memeoize_End__yieldStatement_break__ = end;
       if (end >= 0)
       {
@@ -255,6 +259,7 @@ namespace CSharpParser
       __GENERATED_PEG__Memeoize_Pos__yieldStatement__ = pos;
       int returnEnd = __GENERATED_PEG__RULE__yieldStatement_return__(pos, ref statement, text);
       int end = returnEnd >= 0 ? returnEnd : __GENERATED_PEG__RULE__yieldStatement_break__(pos, ref statement, text);
+      __GENERATED_PEG__Memeoize_Pos__yieldStatement__ = pos;
       __GENERATED_PEG__Memeoize_End__yieldStatement__ = end;
       if (end >= 0)
       {
@@ -299,6 +304,7 @@ namespace CSharpParser
         end = blockStart < 0 ? -1 : __GENERATED_PEG__RULE__block__(blockStart, ref block, text);
       }
 
+      __GENERATED_PEG__Memeoize_Pos__unsafeStatement__ = pos;
       __GENERATED_PEG__Memeoize_End__unsafeStatement__ = end;
       if (end >= 0)
       {
@@ -338,6 +344,7 @@ namespace CSharpParser
         begin = new NToken(pos, keywordEnd);
       int end = keywordEnd < 0 ? -1 : __GENERATED_PEG__RULE__S__(keywordEnd, text);
 
+      __GENERATED_PEG__Memeoize_Pos__localVariableType_var__ = pos;
       __GENERATED_PEG__Memeoize_End__localVariableType_var__ = end;
       if (end >= 0)
       {
@@ -364,6 +371,7 @@ namespace CSharpParser
 
       __GENERATED_PEG__Memeoize_Pos__localVariableType_any__ = pos;
       int end = __GENERATED_PEG__RULE__anyType__(pos, ref anyType, text);
+      __GENERATED_PEG__Memeoize_Pos__localVariableType_any__ = pos;
       __GENERATED_PEG__Memeoize_End__localVariableType_any__ = end;
       if (end >= 0)
       {
@@ -395,6 +403,7 @@ namespace CSharpParser
       __GENERATED_PEG__Memeoize_Pos__localVariableType__ = pos;
       int varEnd = __GENERATED_PEG__RULE__localVariableType_var__(pos, ref type, text);
       int end = varEnd >= 0 ? varEnd : __GENERATED_PEG__RULE__localVariableType_any__(pos, ref type, text);
+      __GENERATED_PEG__Memeoize_Pos__localVariableType__ = pos;
       __GENERATED_PEG__Memeoize_End__localVariableType__ = end;
       if (end >= 0)
       {
@@ -467,6 +476,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__stackallocInitializer__ = pos;
       __GENERATED_PEG__Memeoize_End__stackallocInitializer__ = end;
       if (end >= 0)
       {
@@ -495,6 +505,7 @@ namespace CSharpParser
 
       __GENERATED_PEG__Memeoize_Pos__expressionInitializer__ = pos;
       int end = __GENERATED_PEG__RULE__expression__(pos, ref value, text);
+      __GENERATED_PEG__Memeoize_Pos__expressionInitializer__ = pos;
       __GENERATED_PEG__Memeoize_End__expressionInitializer__ = end;
       if (end >= 0)
       {
@@ -548,6 +559,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__propertyInitializer__ = pos;
       __GENERATED_PEG__Memeoize_End__propertyInitializer__ = end;
       if (end >= 0)
       {
@@ -592,6 +604,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__variableInitializer__ = pos;
       __GENERATED_PEG__Memeoize_End__variableInitializer__ = end;
       if (end >= 0)
       {
@@ -659,6 +672,7 @@ namespace CSharpParser
         end = current;
       }
 
+      __GENERATED_PEG__Memeoize_Pos__variableInitializerList__ = pos;
       __GENERATED_PEG__Memeoize_End__variableInitializerList__ = end;
       if (end >= 0)
       {

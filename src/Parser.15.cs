@@ -110,6 +110,7 @@ namespace CSharpParser
                 seqEnd = -1;
             }
 
+            __GENERATED_PEG__Memeoize_Pos__complexInitializer__ = pos;
             __GENERATED_PEG__Memeoize_End__complexInitializer__ = seqEnd;
             if (seqEnd >= 0)
             {
@@ -204,6 +205,7 @@ namespace CSharpParser
                 seqEnd = -1;
             }
 
+            __GENERATED_PEG__Memeoize_Pos__variableDeclarator__ = pos;
             __GENERATED_PEG__Memeoize_End__variableDeclarator__ = seqEnd;
             if (seqEnd >= 0)
             {
@@ -279,6 +281,7 @@ namespace CSharpParser
                 seqEnd = -1;
             }
 
+            __GENERATED_PEG__Memeoize_Pos__variableDeclarators__ = pos;
             __GENERATED_PEG__Memeoize_End__variableDeclarators__ = seqEnd;
             if (seqEnd >= 0)
             {
@@ -313,6 +316,7 @@ namespace CSharpParser
             // The location covers from pos, not from the start of a type token, so it includes
             // whatever localVariableType consumed first.
             int seqEnd = afterType < 0 ? -1 : __GENERATED_PEG__RULE__variableDeclarators__(afterType, ref declarators, text);
+            __GENERATED_PEG__Memeoize_Pos__localVariableDeclaration__ = pos;
             __GENERATED_PEG__Memeoize_End__localVariableDeclaration__ = seqEnd;
             if (seqEnd >= 0)
             {
@@ -390,6 +394,7 @@ namespace CSharpParser
                 }
             }
 
+            __GENERATED_PEG__Memeoize_Pos__fixedStatement__ = pos;
             __GENERATED_PEG__Memeoize_End__fixedStatement__ = seqEnd;
             if (seqEnd >= 0)
             {
@@ -450,6 +455,7 @@ namespace CSharpParser
             if (choiceEnd < 0)
                 choiceEnd = __GENERATED_PEG__RULE__fixedStatement__(pos, ref inner, text);
 
+            __GENERATED_PEG__Memeoize_Pos__embeddedStatement__ = pos;
             __GENERATED_PEG__Memeoize_End__embeddedStatement__ = choiceEnd;
             if (choiceEnd >= 0)
             {
@@ -490,6 +496,7 @@ namespace CSharpParser
                 choiceEnd = declarationEnd >= 0 ? declarationEnd : __GENERATED_PEG__RULE__embeddedStatement__(pos, ref inner, text);
             }
 
+            __GENERATED_PEG__Memeoize_Pos__statement__ = pos;
             __GENERATED_PEG__Memeoize_End__statement__ = choiceEnd;
             if (choiceEnd >= 0)
             {
@@ -650,6 +657,7 @@ namespace CSharpParser
             // rule optional.
             int seqEnd = count < 1 ? -1 : current;
 
+            __GENERATED_PEG__Memeoize_Pos__statementList__ = pos;
             __GENERATED_PEG__Memeoize_End__statementList__ = seqEnd;
             if (seqEnd >= 0)
             {
@@ -729,6 +737,7 @@ namespace CSharpParser
                 seqEnd = -1;
             }
 
+            __GENERATED_PEG__Memeoize_Pos__block__ = pos;
             __GENERATED_PEG__Memeoize_End__block__ = seqEnd;
             if (seqEnd >= 0)
             {
@@ -802,6 +811,7 @@ namespace CSharpParser
                 seqEnd = -1;
             }
 
+            __GENERATED_PEG__Memeoize_Pos__anonymousMethodExpression__ = pos;
             __GENERATED_PEG__Memeoize_End__anonymousMethodExpression__ = seqEnd;
             if (seqEnd >= 0)
             {

@@ -69,6 +69,7 @@ namespace CSharpParser {
 			}
 
 			// A failure is cached as -1 too, so a retry at this position fails at once.
+			__GENERATED_PEG__Memeoize_Pos__sizeofExpression__ = pos;
 			__GENERATED_PEG__Memeoize_End__sizeofExpression__ = end;
 			if (end >= 0)
 			{
@@ -117,6 +118,7 @@ namespace CSharpParser {
 			// at this position.
 			if (end < 0) end = __GENERATED_PEG__RULE__sizeofExpression__(pos, ref expr, text);
 
+			__GENERATED_PEG__Memeoize_Pos__otherExpression__ = pos;
 			__GENERATED_PEG__Memeoize_End__otherExpression__ = end;
 			if (end >= 0)
 			{
@@ -183,6 +185,7 @@ namespace CSharpParser {
 				}
 			}
 
+			__GENERATED_PEG__Memeoize_Pos__indexerArguments__ = pos;
 			__GENERATED_PEG__Memeoize_End__indexerArguments__ = end;
 			if (end >= 0)
 			{
@@ -227,6 +230,7 @@ namespace CSharpParser {
 				}
 			}
 
+			__GENERATED_PEG__Memeoize_Pos__argumentName__ = pos;
 			__GENERATED_PEG__Memeoize_End__argumentName__ = end;
 			if (end >= 0)
 			{
@@ -268,6 +272,7 @@ namespace CSharpParser {
 			// end then includes what S consumed.
 			int end = keywordEnd < 0 ? -1 : __GENERATED_PEG__RULE__S__(keywordEnd, text);
 
+			__GENERATED_PEG__Memeoize_Pos__argumentModfier__ = pos;
 			__GENERATED_PEG__Memeoize_End__argumentModfier__ = end;
 			if (end >= 0)
 			{
@@ -336,6 +341,7 @@ namespace CSharpParser {
 				end = __GENERATED_PEG__RULE__expression__(valueStart, ref value, text);
 			}
 
+			__GENERATED_PEG__Memeoize_Pos__argument__ = pos;
 			__GENERATED_PEG__Memeoize_End__argument__ = end;
 			if (end >= 0)
 			{
@@ -399,6 +405,7 @@ namespace CSharpParser {
 				end = current;
 			}
 
+			__GENERATED_PEG__Memeoize_Pos__argumentList__ = pos;
 			__GENERATED_PEG__Memeoize_End__argumentList__ = end;
 			if (end >= 0)
 			{
@@ -461,6 +468,7 @@ namespace CSharpParser {
 				}
 			}
 
+			__GENERATED_PEG__Memeoize_Pos__callArguments__ = pos;
 			__GENERATED_PEG__Memeoize_End__callArguments__ = end;
 			if (end >= 0)
 			{
@@ -512,6 +520,7 @@ namespace CSharpParser {
 				end = current;
 			}
 
+			__GENERATED_PEG__Memeoize_Pos__callOrIndexerExpression__ = pos;
 			__GENERATED_PEG__Memeoize_End__callOrIndexerExpression__ = end;
 			if (end >= 0)
 			{
@@ -550,6 +559,7 @@ namespace CSharpParser {
 				op = new NToken(pos, operatorEnd);
 			int end = operatorEnd < 0 ? -1 : __GENERATED_PEG__RULE__s__(operatorEnd, text);
 
+			__GENERATED_PEG__Memeoize_Pos__memberOperator__ = pos;
 			__GENERATED_PEG__Memeoize_End__memberOperator__ = end;
 			if (end >= 0)
 			{
@@ -603,6 +613,7 @@ namespace CSharpParser {
 				end = current;
 			}
 
+			__GENERATED_PEG__Memeoize_Pos__memberExpression__ = pos;
 			__GENERATED_PEG__Memeoize_End__memberExpression__ = end;
 			if (end >= 0)
 			{
@@ -642,6 +653,7 @@ namespace CSharpParser {
 				op = new NToken(pos, operatorEnd);
 			int end = operatorEnd < 0 ? -1 : __GENERATED_PEG__RULE__s__(operatorEnd, text);
 
+			__GENERATED_PEG__Memeoize_Pos__postfixOperator__ = pos;
 			__GENERATED_PEG__Memeoize_End__postfixOperator__ = end;
 			if (end >= 0)
 			{
@@ -690,6 +702,7 @@ namespace CSharpParser {
 				end = current;
 			}
 
+			__GENERATED_PEG__Memeoize_Pos__postfixExpression__ = pos;
 			__GENERATED_PEG__Memeoize_End__postfixExpression__ = end;
 			if (end >= 0)
 			{

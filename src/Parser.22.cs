@@ -33,6 +33,7 @@ namespace CSharpParser
 
       // The end is cached whether or not the match succeeded, so a later call at this position
       // returns -1 without re-parsing.
+      __GENERATED_PEG__Memeoize_Pos__typeSpecifier__ = pos;
       __GENERATED_PEG__Memeoize_End__typeSpecifier__ = end;
       if (end >= 0)
       {
@@ -81,6 +82,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__anyTypeNullableHack__ = pos;
       __GENERATED_PEG__Memeoize_End__anyTypeNullableHack__ = end;
       if (end >= 0)
       {
@@ -109,6 +111,7 @@ namespace CSharpParser
       Expr typeExpr = null;
       int end = __GENERATED_PEG__RULE__anyTypeNullableHack__(pos, ref typeExpr, text);
 
+      __GENERATED_PEG__Memeoize_Pos__anyTypeNullableHackAccess__ = pos;
       __GENERATED_PEG__Memeoize_End__anyTypeNullableHackAccess__ = end;
       if (end >= 0)
       {
@@ -167,6 +170,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__binaryOperatorExpression__ = pos;
       __GENERATED_PEG__Memeoize_End__binaryOperatorExpression__ = end;
       if (end >= 0)
       {
@@ -236,6 +240,7 @@ namespace CSharpParser
           branches = option<Tuple<NToken, Expr, NToken, Expr>>.None._N_constant_object;
       }
 
+      __GENERATED_PEG__Memeoize_Pos__conditionalExpression__ = pos;
       __GENERATED_PEG__Memeoize_End__conditionalExpression__ = end;
       if (end >= 0)
       {
@@ -303,6 +308,7 @@ namespace CSharpParser
       // The location covers only the operator characters.
       int end = opEnd < 0 ? -1 : __GENERATED_PEG__RULE__s__(opEnd, text);
 
+      __GENERATED_PEG__Memeoize_Pos__assignmentOperator__ = pos;
       __GENERATED_PEG__Memeoize_End__assignmentOperator__ = end;
       if (end >= 0)
       {
@@ -347,6 +353,7 @@ namespace CSharpParser
           assignment = option<Tuple<Identifier, Expr>>.None._N_constant_object;
       }
 
+      __GENERATED_PEG__Memeoize_Pos__assignmentExpression__ = pos;
       __GENERATED_PEG__Memeoize_End__assignmentExpression__ = end;
       if (end >= 0)
       {
@@ -377,6 +384,7 @@ namespace CSharpParser
       if (end < 0)
         end = __GENERATED_PEG__RULE__assignmentExpression__(pos, ref inner, text);
 
+      __GENERATED_PEG__Memeoize_Pos__expression__ = pos;
       __GENERATED_PEG__Memeoize_End__expression__ = end;
       if (end >= 0)
       {
@@ -413,6 +421,7 @@ namespace CSharpParser
       if (end >= 0)
         end = __GENERATED_PEG__RULE__expression__(end, ref value, text);
 
+      __GENERATED_PEG__Memeoize_Pos__defaultArgument__ = pos;
       __GENERATED_PEG__Memeoize_End__defaultArgument__ = end;
       if (end >= 0)
       {
@@ -485,6 +494,7 @@ namespace CSharpParser
           defaultOption = option<Expr>.None._N_constant_object;
       }
 
+      __GENERATED_PEG__Memeoize_Pos__formalParameter__ = pos;
       __GENERATED_PEG__Memeoize_End__formalParameter__ = end;
       if (end >= 0)
       {
@@ -537,6 +547,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__formalParameterList__ = pos;
       __GENERATED_PEG__Memeoize_End__formalParameterList__ = end;
       if (end >= 0)
       {
@@ -591,6 +602,7 @@ namespace CSharpParser
       if (end >= 0)
         end = __GENERATED_PEG__RULE__s__(end, text);
 
+      __GENERATED_PEG__Memeoize_Pos__typeParameterConstraint_ctor__ = pos;
       __GENERATED_PEG__Memeoize_End__typeParameterConstraint_ctor__ = end;
       if (end >= 0)
       {
@@ -636,6 +648,7 @@ namespace CSharpParser
       // matched.
       int end = keywordEnd < 0 ? -1 : __GENERATED_PEG__RULE__S__(keywordEnd, text);
 
+      __GENERATED_PEG__Memeoize_Pos__typeParameterConstraint_type__ = pos;
       __GENERATED_PEG__Memeoize_End__typeParameterConstraint_type__ = end;
       if (end >= 0)
       {

@@ -111,6 +111,7 @@ namespace CSharpParser
       // The end is stored whether the attempt succeeds or fails. The cached result is replaced
       // only on success, so after a failure the result slot still holds an older value, and the
       // End check above keeps it from being returned.
+      __GENERATED_PEG__Memeoize_Pos__externAliasDirective__ = pos;
       __GENERATED_PEG__Memeoize_End__externAliasDirective__ = passTrue1;
       if (passTrue1 >= 0)
       {
@@ -165,6 +166,7 @@ namespace CSharpParser
       }
       // i2 starts at pos and only takes success values, so the failure branch below is reached
       // only for a negative pos.
+      __GENERATED_PEG__Memeoize_Pos__externAliasDirectives__ = pos;
       __GENERATED_PEG__Memeoize_End__externAliasDirectives__ = i2;
       if (i2 >= 0)
       {
@@ -260,6 +262,7 @@ namespace CSharpParser
         }
         passTrue5 = __GENERATED_PEG__RULE__semicolon__(name, ref t_semi, text);
       } while (false);
+      __GENERATED_PEG__Memeoize_Pos__usingAliasDirective__ = pos;
       __GENERATED_PEG__Memeoize_End__usingAliasDirective__ = passTrue5;
       if (passTrue5 >= 0)
       {
@@ -328,6 +331,7 @@ namespace CSharpParser
         }
         passTrue19 = __GENERATED_PEG__RULE__semicolon__(name22, ref t_semi, text);
       } while (false);
+      __GENERATED_PEG__Memeoize_Pos__usingNamespaceDirective__ = pos;
       __GENERATED_PEG__Memeoize_End__usingNamespaceDirective__ = passTrue19;
       if (passTrue19 >= 0)
       {
@@ -369,6 +373,7 @@ namespace CSharpParser
       {
         p2526 = __GENERATED_PEG__RULE__usingNamespaceDirective__(pos, ref ud, text);
       }
+      __GENERATED_PEG__Memeoize_Pos__usingDirective__ = pos;
       __GENERATED_PEG__Memeoize_End__usingDirective__ = p2526;
       if (p2526 >= 0)
       {
@@ -418,6 +423,7 @@ namespace CSharpParser
         l27.Add(ud2829);
         i30 = passTrue31;
       }
+      __GENERATED_PEG__Memeoize_Pos__usingDirectives__ = pos;
       __GENERATED_PEG__Memeoize_End__usingDirectives__ = i30;
       if (i30 >= 0)
       {
@@ -479,6 +485,7 @@ namespace CSharpParser
       // The target needs both a keyword match and a successful S after it. If either fails, the
       // rule fails.
       int passTrue33 = choice35 < 0 ? -1 : __GENERATED_PEG__RULE__S__(choice35, text);
+      __GENERATED_PEG__Memeoize_Pos__globalAttributeTarget__ = pos;
       __GENERATED_PEG__Memeoize_End__globalAttributeTarget__ = passTrue33;
       if (passTrue33 >= 0)
       {
@@ -533,6 +540,7 @@ namespace CSharpParser
         t_ColonColon = new NToken(gat_pos43, passTrue45);
         passTrue42 = __GENERATED_PEG__RULE__s__(passTrue45, text);
       } while (false);
+      __GENERATED_PEG__Memeoize_Pos__globalAttributeTargetSpecifier__ = pos;
       __GENERATED_PEG__Memeoize_End__globalAttributeTargetSpecifier__ = passTrue42;
       if (passTrue42 >= 0)
       {
@@ -632,6 +640,7 @@ namespace CSharpParser
         t_RightBracket = new NToken(afterOptional, passTrue70);
         passTrue49 = __GENERATED_PEG__RULE__s__(passTrue70, text);
       } while (false);
+      __GENERATED_PEG__Memeoize_Pos__globalAttributeSection__ = pos;
       __GENERATED_PEG__Memeoize_End__globalAttributeSection__ = passTrue49;
       if (passTrue49 >= 0)
       {
@@ -680,6 +689,7 @@ namespace CSharpParser
         l73.Add(attr7475);
         i76 = passTrue77;
       }
+      __GENERATED_PEG__Memeoize_Pos__globalAttributes__ = pos;
       __GENERATED_PEG__Memeoize_End__globalAttributes__ = i76;
       if (i76 >= 0)
       {
@@ -763,6 +773,7 @@ namespace CSharpParser
         t_RightBrace = new NToken(nsMembers85, i_impl_786);
         passTrue84 = __GENERATED_PEG__RULE__s__(i_impl_786, text);
       } while (false);
+      __GENERATED_PEG__Memeoize_Pos__namespaceBody__ = pos;
       __GENERATED_PEG__Memeoize_End__namespaceBody__ = passTrue84;
       if (passTrue84 >= 0)
       {
@@ -846,6 +857,7 @@ namespace CSharpParser
           ___the_optional = new NToken(nsDecls103, passTrue98);
         }
       } while (false);
+      __GENERATED_PEG__Memeoize_Pos__namespaceDeclaration__ = pos;
       __GENERATED_PEG__Memeoize_End__namespaceDeclaration__ = passTrue98;
       if (passTrue98 >= 0)
       {

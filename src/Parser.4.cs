@@ -72,6 +72,7 @@ namespace CSharpParser
 
             // Storing End after the parse makes a later call at the same position return this
             // outcome, success or -1, without parsing again.
+            __GENERATED_PEG__Memeoize_Pos__typeBase__ = pos;
             __GENERATED_PEG__Memeoize_End__typeBase__ = end;
             if (end >= 0)
             {
@@ -220,6 +221,7 @@ namespace CSharpParser
             if (end >= 0)
                 end = __GENERATED_PEG__RULE__methodBody__(end, ref body, text);
 
+            __GENERATED_PEG__Memeoize_Pos__methodDeclaration__ = pos;
             __GENERATED_PEG__Memeoize_End__methodDeclaration__ = end;
             if (end >= 0)
             {
@@ -309,6 +311,7 @@ namespace CSharpParser
             if (end >= 0)
                 end = __GENERATED_PEG__RULE__s__(end, text);
 
+            __GENERATED_PEG__Memeoize_Pos__propertyDeclaration__ = pos;
             __GENERATED_PEG__Memeoize_End__propertyDeclaration__ = end;
             if (end >= 0)
             {
@@ -377,6 +380,7 @@ namespace CSharpParser
             if (end >= 0)
                 end = __GENERATED_PEG__RULE__semicolon__(end, ref semicolonToken, text);
 
+            __GENERATED_PEG__Memeoize_Pos__fieldDeclaration__ = pos;
             __GENERATED_PEG__Memeoize_End__fieldDeclaration__ = end;
             if (end >= 0)
             {
@@ -457,6 +461,7 @@ namespace CSharpParser
             if (end >= 0)
                 end = __GENERATED_PEG__RULE__semicolon__(end, ref semicolonToken, text);
 
+            __GENERATED_PEG__Memeoize_Pos__constantDeclaration__ = pos;
             __GENERATED_PEG__Memeoize_End__constantDeclaration__ = end;
             if (end >= 0)
             {
@@ -553,6 +558,7 @@ namespace CSharpParser
             if (end >= 0)
                 end = __GENERATED_PEG__RULE__s__(end, text);
 
+            __GENERATED_PEG__Memeoize_Pos__constructorInitializer__ = pos;
             __GENERATED_PEG__Memeoize_End__constructorInitializer__ = end;
             if (end >= 0)
             {
@@ -674,6 +680,7 @@ namespace CSharpParser
             if (end >= 0)
                 end = __GENERATED_PEG__RULE__methodBody__(end, ref body, text);
 
+            __GENERATED_PEG__Memeoize_Pos__constructorDeclaration__ = pos;
             __GENERATED_PEG__Memeoize_End__constructorDeclaration__ = end;
             if (end >= 0)
             {

@@ -32,6 +32,7 @@ namespace CSharpParser
       int newPos = __GENERATED_PEG__RULE__conversionOperatorDeclarator__(pos, ref declarator, text);
       if (newPos < 0)
         newPos = __GENERATED_PEG__RULE__overloadableOperatorDeclarator__(pos, ref declarator, text);
+      __GENERATED_PEG__Memeoize_Pos__operatorDeclarator__ = pos;
       __GENERATED_PEG__Memeoize_End__operatorDeclarator__ = newPos;
       // result is written only on success, so callers must ignore it whenever the return value is
       // negative.
@@ -136,6 +137,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__operatorDeclaration__ = pos;
       __GENERATED_PEG__Memeoize_End__operatorDeclaration__ = newPos;
       if (newPos >= 0)
       {
@@ -194,6 +196,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__typeMemberIdentifierPart__ = pos;
       __GENERATED_PEG__Memeoize_End__typeMemberIdentifierPart__ = newPos;
       if (newPos >= 0)
       {
@@ -285,6 +288,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__typeMemberIdentifier__ = pos;
       __GENERATED_PEG__Memeoize_End__typeMemberIdentifier__ = newPos;
       if (newPos >= 0)
       {
@@ -332,6 +336,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__accessorDeclarations_1__ = pos;
       __GENERATED_PEG__Memeoize_End__accessorDeclarations_1__ = newPos;
       if (newPos >= 0)
       {
@@ -402,6 +407,7 @@ namespace CSharpParser
           newPos = __GENERATED_PEG__RULE__methodBody__(afterSpace, ref body, text);
       }
 
+      __GENERATED_PEG__Memeoize_Pos__setAccessorDeclaration__ = pos;
       __GENERATED_PEG__Memeoize_End__setAccessorDeclaration__ = newPos;
       if (newPos >= 0)
       {
@@ -471,6 +477,7 @@ namespace CSharpParser
           newPos = __GENERATED_PEG__RULE__methodBody__(afterSpace, ref body, text);
       }
 
+      __GENERATED_PEG__Memeoize_Pos__getAccessorDeclaration__ = pos;
       __GENERATED_PEG__Memeoize_End__getAccessorDeclaration__ = newPos;
       if (newPos >= 0)
       {
@@ -519,6 +526,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__accessorDeclarations_2__ = pos;
       __GENERATED_PEG__Memeoize_End__accessorDeclarations_2__ = newPos;
       if (newPos >= 0)
       {
@@ -552,6 +560,7 @@ namespace CSharpParser
       int newPos = __GENERATED_PEG__RULE__accessorDeclarations_1__(pos, ref accessors, text);
       if (newPos < 0)
         newPos = __GENERATED_PEG__RULE__accessorDeclarations_2__(pos, ref accessors, text);
+      __GENERATED_PEG__Memeoize_Pos__accessorDeclarations__ = pos;
       __GENERATED_PEG__Memeoize_End__accessorDeclarations__ = newPos;
       if (newPos >= 0)
       {

@@ -198,6 +198,7 @@ namespace CSharpParser
 
             // The end is stored whether or not parsing succeeded, so the failure at this position
             // is cached too.
+            __GENERATED_PEG__Memeoize_Pos__indexerDeclaration__ = pos;
             __GENERATED_PEG__Memeoize_End__indexerDeclaration__ = newPos;
 
             if (newPos >= 0)
@@ -236,6 +237,7 @@ namespace CSharpParser
             if (newPos < 0)
                 newPos = __GENERATED_PEG__RULE__block__(pos, ref body, text);
 
+            __GENERATED_PEG__Memeoize_Pos__methodBody__ = pos;
             __GENERATED_PEG__Memeoize_End__methodBody__ = newPos;
 
             if (newPos >= 0)
@@ -364,6 +366,7 @@ namespace CSharpParser
             if (newPos >= 0)
                 newPos = __GENERATED_PEG__RULE__methodBody__(newPos, ref body, text);
 
+            __GENERATED_PEG__Memeoize_Pos__destructorDeclaration__ = pos;
             __GENERATED_PEG__Memeoize_End__destructorDeclaration__ = newPos;
 
             if (newPos >= 0)
@@ -397,6 +400,7 @@ namespace CSharpParser
             // the inner declaration.
             int newPos = __GENERATED_PEG__RULE__typeDeclaration__(pos, ref declaration, text);
 
+            __GENERATED_PEG__Memeoize_Pos__nestedTypeDeclaration__ = pos;
             __GENERATED_PEG__Memeoize_End__nestedTypeDeclaration__ = newPos;
 
             if (newPos >= 0)
@@ -461,6 +465,7 @@ namespace CSharpParser
                 }
             }
 
+            __GENERATED_PEG__Memeoize_Pos__fixedSizeBufferDeclarator__ = pos;
             __GENERATED_PEG__Memeoize_End__fixedSizeBufferDeclarator__ = newPos;
 
             if (newPos >= 0)
@@ -531,6 +536,7 @@ namespace CSharpParser
                 }
             }
 
+            __GENERATED_PEG__Memeoize_Pos__fixedSizeBufferDeclarators__ = pos;
             __GENERATED_PEG__Memeoize_End__fixedSizeBufferDeclarators__ = newPos;
 
             if (newPos >= 0)
@@ -620,6 +626,7 @@ namespace CSharpParser
             if (newPos >= 0)
                 newPos = __GENERATED_PEG__RULE__semicolon__(newPos, ref semicolon, text);
 
+            __GENERATED_PEG__Memeoize_Pos__fixedSizeBufferDeclaration__ = pos;
             __GENERATED_PEG__Memeoize_End__fixedSizeBufferDeclaration__ = newPos;
 
             if (newPos >= 0)
@@ -675,6 +682,7 @@ namespace CSharpParser
             if (newPos < 0)
                 newPos = __GENERATED_PEG__RULE__fixedSizeBufferDeclaration__(pos, ref member, text);
 
+            __GENERATED_PEG__Memeoize_Pos__typeMemberDeclaration__ = pos;
             __GENERATED_PEG__Memeoize_End__typeMemberDeclaration__ = newPos;
 
             if (newPos >= 0)

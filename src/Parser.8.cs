@@ -36,6 +36,7 @@ namespace CSharpParser
       }
 
       int end = current;
+      __GENERATED_PEG__Memeoize_Pos__typeMemberDeclarations__ = pos;
       __GENERATED_PEG__Memeoize_End__typeMemberDeclarations__ = end;
       if (end >= 0)
       {
@@ -87,6 +88,7 @@ namespace CSharpParser
         current = __GENERATED_PEG__RULE__s__(current, text);
 
       int end = current;
+      __GENERATED_PEG__Memeoize_Pos__typeBody__ = pos;
       __GENERATED_PEG__Memeoize_End__typeBody__ = end;
       if (end >= 0)
       {
@@ -244,6 +246,7 @@ namespace CSharpParser
       }
 
       int endPos = current;
+      __GENERATED_PEG__Memeoize_Pos__classStructInterfaceDeclaration__ = pos;
       __GENERATED_PEG__Memeoize_End__classStructInterfaceDeclaration__ = endPos;
       if (endPos >= 0)
       {
@@ -287,6 +290,7 @@ namespace CSharpParser
         current = __GENERATED_PEG__RULE__anyType__(current, ref integralType, text);
 
       int end = current;
+      __GENERATED_PEG__Memeoize_Pos__enumBase__ = pos;
       __GENERATED_PEG__Memeoize_End__enumBase__ = end;
       if (end >= 0)
       {
@@ -363,6 +367,7 @@ namespace CSharpParser
       }
 
       int end = current;
+      __GENERATED_PEG__Memeoize_Pos__enumMemberDeclaration__ = pos;
       __GENERATED_PEG__Memeoize_End__enumMemberDeclaration__ = end;
       if (end >= 0)
       {
@@ -441,6 +446,7 @@ namespace CSharpParser
       }
 
       int end = current;
+      __GENERATED_PEG__Memeoize_Pos__enumMemberDeclarations__ = pos;
       __GENERATED_PEG__Memeoize_End__enumMemberDeclarations__ = end;
       if (end >= 0)
       {
@@ -505,6 +511,7 @@ namespace CSharpParser
         current = __GENERATED_PEG__RULE__s__(current, text);
 
       int end = current;
+      __GENERATED_PEG__Memeoize_Pos__enumBody__ = pos;
       __GENERATED_PEG__Memeoize_End__enumBody__ = end;
       if (end >= 0)
       {
@@ -628,6 +635,7 @@ namespace CSharpParser
       }
 
       int endPos = current;
+      __GENERATED_PEG__Memeoize_Pos__enumDeclaration__ = pos;
       __GENERATED_PEG__Memeoize_End__enumDeclaration__ = endPos;
       if (endPos >= 0)
       {

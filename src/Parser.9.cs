@@ -55,6 +55,7 @@ namespace CSharpParser
 
       // The end is stored before the result, so a failure caches -1 and leaves the previous result
       // field untouched.
+      __GENERATED_PEG__Memeoize_Pos__oderings__ = pos;
       __GENERATED_PEG__Memeoize_End__oderings__ = end;
       if (end >= 0)
       {
@@ -89,6 +90,7 @@ namespace CSharpParser
           end = __GENERATED_PEG__RULE__oderings__(afterSpace, ref orderings, text);
       }
 
+      __GENERATED_PEG__Memeoize_Pos__orderbyClause__ = pos;
       __GENERATED_PEG__Memeoize_End__orderbyClause__ = end;
       if (end >= 0)
       {
@@ -126,6 +128,7 @@ namespace CSharpParser
       if (end < 0)
         end = __GENERATED_PEG__RULE__orderbyClause__(pos, ref clause, text);
 
+      __GENERATED_PEG__Memeoize_Pos__queryBodyClause__ = pos;
       __GENERATED_PEG__Memeoize_End__queryBodyClause__ = end;
       if (end >= 0)
       {
@@ -164,6 +167,7 @@ namespace CSharpParser
       // to record None rather than an empty list.
       int end = clauses.Count < 1 ? -1 : current;
 
+      __GENERATED_PEG__Memeoize_Pos__queryBodyClauses__ = pos;
       __GENERATED_PEG__Memeoize_End__queryBodyClauses__ = end;
       if (end >= 0)
       {
@@ -197,6 +201,7 @@ namespace CSharpParser
           end = __GENERATED_PEG__RULE__expression__(afterSpace, ref selected, text);
       }
 
+      __GENERATED_PEG__Memeoize_Pos__selectClause__ = pos;
       __GENERATED_PEG__Memeoize_End__selectClause__ = end;
       if (end >= 0)
       {
@@ -244,6 +249,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__groupClause__ = pos;
       __GENERATED_PEG__Memeoize_End__groupClause__ = end;
       if (end >= 0)
       {
@@ -273,6 +279,7 @@ namespace CSharpParser
       if (end < 0)
         end = __GENERATED_PEG__RULE__groupClause__(pos, ref clause, text);
 
+      __GENERATED_PEG__Memeoize_Pos__selectOrGroupClause__ = pos;
       __GENERATED_PEG__Memeoize_End__selectOrGroupClause__ = end;
       if (end >= 0)
       {
@@ -313,6 +320,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__queryContinuation__ = pos;
       __GENERATED_PEG__Memeoize_End__queryContinuation__ = end;
       if (end >= 0)
       {
@@ -369,6 +377,7 @@ namespace CSharpParser
           continuation = option<QueryExpr>.None._N_constant_object;
       }
 
+      __GENERATED_PEG__Memeoize_Pos__queryBody__ = pos;
       __GENERATED_PEG__Memeoize_End__queryBody__ = end;
       if (end >= 0)
       {
@@ -397,6 +406,7 @@ namespace CSharpParser
       // from clause succeeds.
       int end = afterFrom < 0 ? -1 : __GENERATED_PEG__RULE__queryBody__(afterFrom, ref body, text);
 
+      __GENERATED_PEG__Memeoize_Pos__queryExpression__ = pos;
       __GENERATED_PEG__Memeoize_End__queryExpression__ = end;
       if (end >= 0)
       {
@@ -473,6 +483,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__mayBeGenericArgumentList__ = pos;
       __GENERATED_PEG__Memeoize_End__mayBeGenericArgumentList__ = end;
       if (end >= 0)
       {
@@ -534,6 +545,7 @@ namespace CSharpParser
           genericArguments = option<list<Expr>>.None._N_constant_object;
       }
 
+      __GENERATED_PEG__Memeoize_Pos__simpleName__ = pos;
       __GENERATED_PEG__Memeoize_End__simpleName__ = end;
       if (end >= 0)
       {
@@ -571,6 +583,7 @@ namespace CSharpParser
         tok = new NToken(pos, afterKeyword);
       int end = afterKeyword < 0 ? -1 : __GENERATED_PEG__RULE__S__(afterKeyword, text);
 
+      __GENERATED_PEG__Memeoize_Pos__booleanLiteral__ = pos;
       __GENERATED_PEG__Memeoize_End__booleanLiteral__ = end;
       if (end >= 0)
       {
@@ -606,6 +619,7 @@ namespace CSharpParser
       // token stored in tok.
       int end = afterKeyword < 0 ? -1 : __GENERATED_PEG__RULE__S__(afterKeyword, text);
 
+      __GENERATED_PEG__Memeoize_Pos__nullLiteral__ = pos;
       __GENERATED_PEG__Memeoize_End__nullLiteral__ = end;
       if (end >= 0)
       {

@@ -37,6 +37,7 @@ namespace CSharpParser
       if (end >= 0 && __GENERATED_PEG__RULE__any__(end, text) >= 0)
         end = -1;
 
+      __GENERATED_PEG__Memeoize_Pos__start__ = pos;
       __GENERATED_PEG__Memeoize_End__start__ = end;
       if (end >= 0)
       {
@@ -79,6 +80,7 @@ namespace CSharpParser
       if (end >= 0)
         end = __GENERATED_PEG__RULE__namespaceMemberDeclarations__(end, ref members, text);
 
+      __GENERATED_PEG__Memeoize_Pos__compilationUnit__ = pos;
       __GENERATED_PEG__Memeoize_End__compilationUnit__ = end;
       if (end >= 0)
       {
@@ -122,6 +124,7 @@ namespace CSharpParser
       }
 
       int end = current;
+      __GENERATED_PEG__Memeoize_Pos__namespaceMemberDeclarations__ = pos;
       __GENERATED_PEG__Memeoize_End__namespaceMemberDeclarations__ = end;
       if (end >= 0)
       {
@@ -152,6 +155,7 @@ namespace CSharpParser
       if (end < 0)
         end = __GENERATED_PEG__RULE__namespaceTypeDeclaration__(pos, ref member, text);
 
+      __GENERATED_PEG__Memeoize_Pos__namespaceMemberDeclaration__ = pos;
       __GENERATED_PEG__Memeoize_End__namespaceMemberDeclaration__ = end;
       if (end >= 0)
       {
@@ -181,6 +185,7 @@ namespace CSharpParser
       TypeDeclaration declaration = null;
       int end = __GENERATED_PEG__RULE__typeDeclaration__(pos, ref declaration, text);
 
+      __GENERATED_PEG__Memeoize_Pos__namespaceTypeDeclaration__ = pos;
       __GENERATED_PEG__Memeoize_End__namespaceTypeDeclaration__ = end;
       if (end >= 0)
       {
@@ -218,6 +223,7 @@ namespace CSharpParser
       if (end < 0)
         end = __GENERATED_PEG__RULE__delegateDeclaration__(pos, ref declaration, text);
 
+      __GENERATED_PEG__Memeoize_Pos__typeDeclaration__ = pos;
       __GENERATED_PEG__Memeoize_End__typeDeclaration__ = end;
       if (end >= 0)
       {
@@ -379,6 +385,7 @@ namespace CSharpParser
         current = __GENERATED_PEG__RULE__s__(current, text);
 
       int end = current;
+      __GENERATED_PEG__Memeoize_Pos__delegateDeclaration__ = pos;
       __GENERATED_PEG__Memeoize_End__delegateDeclaration__ = end;
       if (end >= 0)
       {
@@ -422,6 +429,7 @@ namespace CSharpParser
       }
 
       int end = sections.Count > 0 ? current : -1;
+      __GENERATED_PEG__Memeoize_Pos__attributes__ = pos;
       __GENERATED_PEG__Memeoize_End__attributes__ = end;
       if (end >= 0)
       {
@@ -505,6 +513,7 @@ namespace CSharpParser
         current = __GENERATED_PEG__RULE__s__(current, text);
 
       int end = current;
+      __GENERATED_PEG__Memeoize_Pos__attributeSection__ = pos;
       __GENERATED_PEG__Memeoize_End__attributeSection__ = end;
       if (end >= 0)
       {
@@ -543,6 +552,7 @@ namespace CSharpParser
       if (end >= 0)
         end = __GENERATED_PEG__RULE__s__(end, text);
 
+      __GENERATED_PEG__Memeoize_Pos__attributeTargetSpecifier__ = pos;
       __GENERATED_PEG__Memeoize_End__attributeTargetSpecifier__ = end;
       if (end >= 0)
       {
@@ -593,6 +603,7 @@ namespace CSharpParser
         keyword = new NToken(pos, keywordEnd);
       int end = keywordEnd < 0 ? -1 : __GENERATED_PEG__RULE__S__(keywordEnd, text);
 
+      __GENERATED_PEG__Memeoize_Pos__attributeTarget__ = pos;
       __GENERATED_PEG__Memeoize_End__attributeTarget__ = end;
       if (end >= 0)
       {
@@ -648,6 +659,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__attributeList__ = pos;
       __GENERATED_PEG__Memeoize_End__attributeList__ = end;
       if (end >= 0)
       {
@@ -695,6 +707,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__attribute__ = pos;
       __GENERATED_PEG__Memeoize_End__attribute__ = end;
       if (end >= 0)
       {
@@ -760,6 +773,7 @@ namespace CSharpParser
         current = __GENERATED_PEG__RULE__s__(current, text);
 
       int end = current;
+      __GENERATED_PEG__Memeoize_Pos__attributeArguments__ = pos;
       __GENERATED_PEG__Memeoize_End__attributeArguments__ = end;
       if (end >= 0)
       {
@@ -800,6 +814,7 @@ namespace CSharpParser
 
       // One modifier at least: with none the rule fails, and its callers take that as None.
       int end = items.Count > 0 ? current : -1;
+      __GENERATED_PEG__Memeoize_Pos__modifiers__ = pos;
       __GENERATED_PEG__Memeoize_End__modifiers__ = end;
       if (end >= 0)
       {
@@ -849,6 +864,7 @@ namespace CSharpParser
         keyword = new NToken(pos, keywordEnd);
       int end = keywordEnd < 0 ? -1 : __GENERATED_PEG__RULE__S__(keywordEnd, text);
 
+      __GENERATED_PEG__Memeoize_Pos__modifier__ = pos;
       __GENERATED_PEG__Memeoize_End__modifier__ = end;
       if (end >= 0)
       {
@@ -895,6 +911,7 @@ namespace CSharpParser
         keyword = new NToken(pos, keywordEnd);
       int end = keywordEnd < 0 ? -1 : __GENERATED_PEG__RULE__S__(keywordEnd, text);
 
+      __GENERATED_PEG__Memeoize_Pos__parameterModifier__ = pos;
       __GENERATED_PEG__Memeoize_End__parameterModifier__ = end;
       if (end >= 0)
       {
@@ -965,6 +982,7 @@ namespace CSharpParser
         current = __GENERATED_PEG__RULE__s__(current, text);
 
       int end = current;
+      __GENERATED_PEG__Memeoize_Pos__typeParameterList__ = pos;
       __GENERATED_PEG__Memeoize_End__typeParameterList__ = end;
       if (end >= 0)
       {
@@ -1021,6 +1039,7 @@ namespace CSharpParser
 
       int end = __GENERATED_PEG__RULE__identifier__(current, ref name, text);
 
+      __GENERATED_PEG__Memeoize_Pos__typeParameter__ = pos;
       __GENERATED_PEG__Memeoize_End__typeParameter__ = end;
       if (end >= 0)
       {
@@ -1068,6 +1087,7 @@ namespace CSharpParser
         keyword = new NToken(pos, keywordEnd);
       int end = keywordEnd < 0 ? -1 : __GENERATED_PEG__RULE__S__(keywordEnd, text);
 
+      __GENERATED_PEG__Memeoize_Pos__varianceAnnotation__ = pos;
       __GENERATED_PEG__Memeoize_End__varianceAnnotation__ = end;
       if (end >= 0)
       {
@@ -1107,6 +1127,7 @@ namespace CSharpParser
 
       // One clause at least: with none the rule fails, and its callers take that as None.
       int end = clauses.Count > 0 ? current : -1;
+      __GENERATED_PEG__Memeoize_Pos__typeParameterConstraintsClauses__ = pos;
       __GENERATED_PEG__Memeoize_End__typeParameterConstraintsClauses__ = end;
       if (end >= 0)
       {
@@ -1158,6 +1179,7 @@ namespace CSharpParser
         current = __GENERATED_PEG__RULE__typeParameterConstraints__(current, ref constraints, text);
 
       int end = current;
+      __GENERATED_PEG__Memeoize_Pos__typeParameterConstraintsClause__ = pos;
       __GENERATED_PEG__Memeoize_End__typeParameterConstraintsClause__ = end;
       if (end >= 0)
       {
@@ -1209,6 +1231,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__typeParameterConstraints__ = pos;
       __GENERATED_PEG__Memeoize_End__typeParameterConstraints__ = end;
       if (end >= 0)
       {
@@ -1245,6 +1268,7 @@ namespace CSharpParser
       if (end < 0)
         end = __GENERATED_PEG__RULE__typeParameterConstraint_base__(pos, ref constraint, text);
 
+      __GENERATED_PEG__Memeoize_Pos__typeParameterConstraint__ = pos;
       __GENERATED_PEG__Memeoize_End__typeParameterConstraint__ = end;
       if (end >= 0)
       {
@@ -1274,6 +1298,7 @@ namespace CSharpParser
       Expr type = null;
       int end = __GENERATED_PEG__RULE__anyType__(pos, ref type, text);
 
+      __GENERATED_PEG__Memeoize_Pos__typeParameterConstraint_base__ = pos;
       __GENERATED_PEG__Memeoize_End__typeParameterConstraint_base__ = end;
       if (end >= 0)
       {

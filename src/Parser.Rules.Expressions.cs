@@ -53,6 +53,7 @@ namespace CSharpParser
         op = new NToken(pos, opEnd);
       int end = opEnd < 0 ? -1 : __GENERATED_PEG__RULE__s__(opEnd, text);
 
+      __GENERATED_PEG__Memeoize_Pos__prefixOperator__ = pos;
       __GENERATED_PEG__Memeoize_End__prefixOperator__ = end;
       if (end >= 0)
       {
@@ -98,6 +99,7 @@ namespace CSharpParser
           end = -1;
       }
 
+      __GENERATED_PEG__Memeoize_Pos__castOperator__ = pos;
       __GENERATED_PEG__Memeoize_End__castOperator__ = end;
       if (end >= 0)
       {
@@ -219,6 +221,7 @@ namespace CSharpParser
         op = new NToken(pos, opEnd);
       int end = opEnd < 0 ? -1 : __GENERATED_PEG__RULE__s__(opEnd, text);
 
+      __GENERATED_PEG__Memeoize_Pos__binaryOperator__ = pos;
       __GENERATED_PEG__Memeoize_End__binaryOperator__ = end;
       if (end >= 0)
       {
@@ -249,6 +252,7 @@ namespace CSharpParser
       // S: "as" and "is" are keywords, so "ask" or "isValid" is not one of them.
       int end = keywordEnd < 0 ? -1 : __GENERATED_PEG__RULE__S__(keywordEnd, text);
 
+      __GENERATED_PEG__Memeoize_Pos__typeTestingOperator__ = pos;
       __GENERATED_PEG__Memeoize_End__typeTestingOperator__ = end;
       if (end >= 0)
       {
@@ -306,6 +310,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__explicitAnonymousFunctionSignature__ = pos;
       __GENERATED_PEG__Memeoize_End__explicitAnonymousFunctionSignature__ = end;
       if (end >= 0)
       {
@@ -333,6 +338,7 @@ namespace CSharpParser
       Identifier name = null;
       int end = __GENERATED_PEG__RULE__identifier__(pos, ref name, text);
 
+      __GENERATED_PEG__Memeoize_Pos__implicitAnonymousFunctionParameter__ = pos;
       __GENERATED_PEG__Memeoize_End__implicitAnonymousFunctionParameter__ = end;
       if (end >= 0)
       {
@@ -383,6 +389,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__implicitAnonymousFunctionParameterList__ = pos;
       __GENERATED_PEG__Memeoize_End__implicitAnonymousFunctionParameterList__ = end;
       if (end >= 0)
       {
@@ -409,6 +416,7 @@ namespace CSharpParser
       FormalParameter parameter = null;
       int end = __GENERATED_PEG__RULE__implicitAnonymousFunctionParameter__(pos, ref parameter, text);
 
+      __GENERATED_PEG__Memeoize_Pos__implicitAnonymousFunctionSignature_1__ = pos;
       __GENERATED_PEG__Memeoize_End__implicitAnonymousFunctionSignature_1__ = end;
       if (end >= 0)
       {
@@ -465,6 +473,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__implicitAnonymousFunctionSignature_2__ = pos;
       __GENERATED_PEG__Memeoize_End__implicitAnonymousFunctionSignature_2__ = end;
       if (end >= 0)
       {
@@ -493,6 +502,7 @@ namespace CSharpParser
       if (end < 0)
         end = __GENERATED_PEG__RULE__implicitAnonymousFunctionSignature_2__(pos, ref parameters, text);
 
+      __GENERATED_PEG__Memeoize_Pos__implicitAnonymousFunctionSignature__ = pos;
       __GENERATED_PEG__Memeoize_End__implicitAnonymousFunctionSignature__ = end;
       if (end >= 0)
       {
@@ -522,6 +532,7 @@ namespace CSharpParser
       if (end < 0)
         end = __GENERATED_PEG__RULE__implicitAnonymousFunctionSignature__(pos, ref parameters, text);
 
+      __GENERATED_PEG__Memeoize_Pos__anonymousFunctionSignature__ = pos;
       __GENERATED_PEG__Memeoize_End__anonymousFunctionSignature__ = end;
       if (end >= 0)
       {

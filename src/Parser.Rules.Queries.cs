@@ -42,6 +42,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__fromClause__ = pos;
       __GENERATED_PEG__Memeoize_End__fromClause__ = end;
       if (end >= 0)
       {
@@ -82,6 +83,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__fromClause_1__ = pos;
       __GENERATED_PEG__Memeoize_End__fromClause_1__ = end;
       if (end >= 0)
       {
@@ -127,6 +129,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__fromClause_2__ = pos;
       __GENERATED_PEG__Memeoize_End__fromClause_2__ = end;
       if (end >= 0)
       {
@@ -173,6 +176,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__letClause__ = pos;
       __GENERATED_PEG__Memeoize_End__letClause__ = end;
       if (end >= 0)
       {
@@ -208,6 +212,7 @@ namespace CSharpParser
           end = __GENERATED_PEG__RULE__booleanExpression__(conditionStart, ref condition, text);
       }
 
+      __GENERATED_PEG__Memeoize_Pos__whereClause__ = pos;
       __GENERATED_PEG__Memeoize_End__whereClause__ = end;
       if (end >= 0)
       {
@@ -248,6 +253,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__joinClause__ = pos;
       __GENERATED_PEG__Memeoize_End__joinClause__ = end;
       if (end >= 0)
       {
@@ -285,6 +291,7 @@ namespace CSharpParser
       if (variableEnd >= 0)
         end = JoinClauseTail(variableEnd, text, ref inKeyword, ref source, ref onKeyword, ref leftKey, ref equalsKeyword, ref rightKey, ref into, ref lastPartEnd);
 
+      __GENERATED_PEG__Memeoize_Pos__joinClause_1__ = pos;
       __GENERATED_PEG__Memeoize_End__joinClause_1__ = end;
       if (end >= 0)
       {
@@ -327,6 +334,7 @@ namespace CSharpParser
           end = JoinClauseTail(variableEnd, text, ref inKeyword, ref source, ref onKeyword, ref leftKey, ref equalsKeyword, ref rightKey, ref into, ref lastPartEnd);
       }
 
+      __GENERATED_PEG__Memeoize_Pos__joinClause_2__ = pos;
       __GENERATED_PEG__Memeoize_End__joinClause_2__ = end;
       if (end >= 0)
       {
@@ -421,6 +429,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__ordering__ = pos;
       __GENERATED_PEG__Memeoize_End__ordering__ = end;
       if (end >= 0)
       {
@@ -457,6 +466,7 @@ namespace CSharpParser
       if (end >= 0)
         keyword = new NToken(pos, keywordEnd);
 
+      __GENERATED_PEG__Memeoize_Pos__orderingDirection__ = pos;
       __GENERATED_PEG__Memeoize_End__orderingDirection__ = end;
       if (end >= 0)
       {

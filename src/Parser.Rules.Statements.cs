@@ -25,6 +25,7 @@ namespace CSharpParser
 
       __GENERATED_PEG__Memeoize_Pos__emptyStatement__ = pos;
       int end = __GENERATED_PEG__RULE__semicolon__(pos, ref semicolon, text);
+      __GENERATED_PEG__Memeoize_Pos__emptyStatement__ = pos;
       __GENERATED_PEG__Memeoize_End__emptyStatement__ = end;
       if (end >= 0)
       {

@@ -39,6 +39,7 @@ namespace CSharpParser
       }
       if (_tmp >= 0)
         _tmp = __GENERATED_PEG__RULE__s__(_tmp, text);
+      __GENERATED_PEG__Memeoize_Pos__switchLabel_case__ = pos;
       __GENERATED_PEG__Memeoize_End__switchLabel_case__ = _tmp;
       if (_tmp >= 0)
       {
@@ -80,6 +81,7 @@ namespace CSharpParser
       }
       if (_tmp >= 0)
         _tmp = __GENERATED_PEG__RULE__s__(_tmp, text);
+      __GENERATED_PEG__Memeoize_Pos__switchLabel_default__ = pos;
       __GENERATED_PEG__Memeoize_End__switchLabel_default__ = _tmp;
       if (_tmp >= 0)
       {
@@ -123,6 +125,7 @@ namespace CSharpParser
           statements = option<list<Statement>>.None._N_constant_object;
         }
       }
+      __GENERATED_PEG__Memeoize_Pos__switchSection__ = pos;
       __GENERATED_PEG__Memeoize_End__switchSection__ = _tmp;
       if (_tmp >= 0)
       {
@@ -163,6 +166,7 @@ namespace CSharpParser
         _tmp_rep_count = _tmp_rep_count + 1;
       }
       int _tmp = _tmp_rep_count >= 1 ? _tmp_rep_cur_pos : -1;
+      __GENERATED_PEG__Memeoize_Pos__switchSections__ = pos;
       __GENERATED_PEG__Memeoize_End__switchSections__ = _tmp;
       if (_tmp >= 0)
       {
@@ -252,6 +256,7 @@ namespace CSharpParser
       }
       if (_tmp >= 0)
         _tmp = __GENERATED_PEG__RULE__s__(_tmp, text);
+      __GENERATED_PEG__Memeoize_Pos__switchStatement__ = pos;
       __GENERATED_PEG__Memeoize_End__switchStatement__ = _tmp;
       if (_tmp >= 0)
       {
@@ -281,6 +286,7 @@ namespace CSharpParser
       int _tmp = __GENERATED_PEG__RULE__ifStatement__(pos, ref st, text);
       if (_tmp < 0)
         _tmp = __GENERATED_PEG__RULE__switchStatement__(pos, ref st, text);
+      __GENERATED_PEG__Memeoize_Pos__selectionStatement__ = pos;
       __GENERATED_PEG__Memeoize_End__selectionStatement__ = _tmp;
       if (_tmp >= 0)
       {
@@ -339,6 +345,7 @@ namespace CSharpParser
         _tmp = __GENERATED_PEG__RULE__s__(_tmp, text);
       if (_tmp >= 0)
         _tmp = __GENERATED_PEG__RULE__embeddedStatement__(_tmp, ref st, text);
+      __GENERATED_PEG__Memeoize_Pos__whileStatement__ = pos;
       __GENERATED_PEG__Memeoize_End__whileStatement__ = _tmp;
       if (_tmp >= 0)
       {
@@ -410,6 +417,7 @@ namespace CSharpParser
         _tmp = __GENERATED_PEG__RULE__s__(_tmp, text);
       if (_tmp >= 0)
         _tmp = __GENERATED_PEG__RULE__semicolon__(_tmp, ref _tok, text);
+      __GENERATED_PEG__Memeoize_Pos__doStatement__ = pos;
       __GENERATED_PEG__Memeoize_End__doStatement__ = _tmp;
       if (_tmp >= 0)
       {
@@ -437,6 +445,7 @@ namespace CSharpParser
       }
       __GENERATED_PEG__Memeoize_Pos__forInitializer_var__ = pos;
       int _tmp = __GENERATED_PEG__RULE__localVariableDeclaration__(pos, ref variables, text);
+      __GENERATED_PEG__Memeoize_Pos__forInitializer_var__ = pos;
       __GENERATED_PEG__Memeoize_End__forInitializer_var__ = _tmp;
       if (_tmp >= 0)
       {
@@ -463,6 +472,7 @@ namespace CSharpParser
       }
       __GENERATED_PEG__Memeoize_Pos__forInitializer_expr__ = pos;
       int _tmp = __GENERATED_PEG__RULE__statementExpressionList__(pos, ref exprs, text);
+      __GENERATED_PEG__Memeoize_Pos__forInitializer_expr__ = pos;
       __GENERATED_PEG__Memeoize_End__forInitializer_expr__ = _tmp;
       if (_tmp >= 0)
       {
@@ -491,6 +501,7 @@ namespace CSharpParser
       int _tmp = __GENERATED_PEG__RULE__forInitializer_var__(pos, ref init, text);
       if (_tmp < 0)
         _tmp = __GENERATED_PEG__RULE__forInitializer_expr__(pos, ref init, text);
+      __GENERATED_PEG__Memeoize_Pos__forInitializer__ = pos;
       __GENERATED_PEG__Memeoize_End__forInitializer__ = _tmp;
       if (_tmp >= 0)
       {
@@ -517,6 +528,7 @@ namespace CSharpParser
       }
       __GENERATED_PEG__Memeoize_Pos__booleanExpression__ = pos;
       int _tmp = __GENERATED_PEG__RULE__expression__(pos, ref expression, text);
+      __GENERATED_PEG__Memeoize_Pos__booleanExpression__ = pos;
       __GENERATED_PEG__Memeoize_End__booleanExpression__ = _tmp;
       if (_tmp >= 0)
       {
@@ -544,6 +556,7 @@ namespace CSharpParser
       }
       __GENERATED_PEG__Memeoize_Pos__forCondition__ = pos;
       int _tmp = __GENERATED_PEG__RULE__booleanExpression__(pos, ref expression, text);
+      __GENERATED_PEG__Memeoize_Pos__forCondition__ = pos;
       __GENERATED_PEG__Memeoize_End__forCondition__ = _tmp;
       if (_tmp >= 0)
       {
@@ -571,6 +584,7 @@ namespace CSharpParser
       }
       __GENERATED_PEG__Memeoize_Pos__statementExpression__ = pos;
       int _tmp = __GENERATED_PEG__RULE__expression__(pos, ref expression, text);
+      __GENERATED_PEG__Memeoize_Pos__statementExpression__ = pos;
       __GENERATED_PEG__Memeoize_End__statementExpression__ = _tmp;
       if (_tmp >= 0)
       {

@@ -72,6 +72,7 @@ namespace CSharpParser
 
                 // The end is cached whether the match succeeded or failed, so a later failed
                 // lookup at this position is answered without re-parsing.
+                __GENERATED_PEG__Memeoize_Pos__statementExpressionList__ = pos;
                 __GENERATED_PEG__Memeoize_End__statementExpressionList__ = __last_pos;
                 if (!(__last_pos < 0))
                 {
@@ -103,6 +104,7 @@ namespace CSharpParser
                 // A for iterator is exactly a statement expression list. Its end and failure come
                 // straight from that rule.
                 int __num_pos = __GENERATED_PEG__RULE__statementExpressionList__(pos, ref loopStatements, text);
+                __GENERATED_PEG__Memeoize_Pos__forIterator__ = pos;
                 __GENERATED_PEG__Memeoize_End__forIterator__ = __num_pos;
                 if (!(__num_pos < 0))
                 {
@@ -235,6 +237,7 @@ namespace CSharpParser
                     }
                 }
 
+                __GENERATED_PEG__Memeoize_Pos__forStatement__ = pos;
                 __GENERATED_PEG__Memeoize_End__forStatement__ = __last_pos;
                 if (!(__last_pos < 0))
                 {
@@ -330,6 +333,7 @@ namespace CSharpParser
                     }
                 }
 
+                __GENERATED_PEG__Memeoize_Pos__foreachStatement__ = pos;
                 __GENERATED_PEG__Memeoize_End__foreachStatement__ = __last_pos;
                 if (!(__last_pos < 0))
                 {
@@ -374,6 +378,7 @@ namespace CSharpParser
                 else
                     __last_pos = __GENERATED_PEG__RULE__foreachStatement__(pos, ref st, text);
 
+                __GENERATED_PEG__Memeoize_Pos__iterationStatement__ = pos;
                 __GENERATED_PEG__Memeoize_End__iterationStatement__ = __last_pos;
                 if (!(__last_pos < 0))
                 {
@@ -416,6 +421,7 @@ namespace CSharpParser
                     __last_pos = pos1 < 0 ? -1 : __GENERATED_PEG__RULE__semicolon__(pos1, ref c, text);
                 }
 
+                __GENERATED_PEG__Memeoize_Pos__breakStatement__ = pos;
                 __GENERATED_PEG__Memeoize_End__breakStatement__ = __last_pos;
                 if (!(__last_pos < 0))
                 {
@@ -455,6 +461,7 @@ namespace CSharpParser
                     __last_pos = pos1 < 0 ? -1 : __GENERATED_PEG__RULE__semicolon__(pos1, ref c, text);
                 }
 
+                __GENERATED_PEG__Memeoize_Pos__continueStatement__ = pos;
                 __GENERATED_PEG__Memeoize_End__continueStatement__ = __last_pos;
                 if (!(__last_pos < 0))
                 {
@@ -485,6 +492,7 @@ namespace CSharpParser
                 // A constant expression is parsed as an ordinary expression. This rule only wraps
                 // it and copies its span.
                 int __num_pos = __GENERATED_PEG__RULE__expression__(pos, ref expr, text);
+                __GENERATED_PEG__Memeoize_Pos__constantExpression__ = pos;
                 __GENERATED_PEG__Memeoize_End__constantExpression__ = __num_pos;
                 if (!(__num_pos < 0))
                 {
@@ -545,6 +553,7 @@ namespace CSharpParser
                     }
                 }
 
+                __GENERATED_PEG__Memeoize_Pos__gotoStatement_case__ = pos;
                 __GENERATED_PEG__Memeoize_End__gotoStatement_case__ = __last_pos;
                 if (!(__last_pos < 0))
                 {
@@ -597,6 +606,7 @@ namespace CSharpParser
                     }
                 }
 
+                __GENERATED_PEG__Memeoize_Pos__gotoStatement_default__ = pos;
                 __GENERATED_PEG__Memeoize_End__gotoStatement_default__ = __last_pos;
                 if (!(__last_pos < 0))
                 {
@@ -642,6 +652,7 @@ namespace CSharpParser
                     }
                 }
 
+                __GENERATED_PEG__Memeoize_Pos__gotoStatement_id__ = pos;
                 __GENERATED_PEG__Memeoize_End__gotoStatement_id__ = __last_pos;
                 if (!(__last_pos < 0))
                 {
@@ -680,6 +691,7 @@ namespace CSharpParser
                 if (num_pos < 0) __last_pos = (num_pos = __GENERATED_PEG__RULE__gotoStatement_default__(pos, ref st, text)) >= 0 ? num_pos : __GENERATED_PEG__RULE__gotoStatement_id__(pos, ref st, text);
                 else __last_pos = num_pos;
 
+                __GENERATED_PEG__Memeoize_Pos__gotoStatement__ = pos;
                 __GENERATED_PEG__Memeoize_End__gotoStatement__ = __last_pos;
                 if (!(__last_pos < 0))
                 {

@@ -40,6 +40,7 @@ namespace CSharpParser
           end = __GENERATED_PEG__RULE__block__(afterSpace, ref body, text);
       }
 
+      __GENERATED_PEG__Memeoize_Pos__checkedStatement__ = pos;
       __GENERATED_PEG__Memeoize_End__checkedStatement__ = end;
       if (end >= 0)
       {

@@ -66,6 +66,7 @@ namespace CSharpParser
 
       // A failure is cached as well as a success, so the same rule is never retried at this
       // position.
+      __GENERATED_PEG__Memeoize_Pos__returnStatement__ = pos;
       __GENERATED_PEG__Memeoize_End__returnStatement__ = end;
       if (end >= 0)
       {
@@ -134,6 +135,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__throwStatement__ = pos;
       __GENERATED_PEG__Memeoize_End__throwStatement__ = end;
       if (end >= 0)
       {
@@ -174,6 +176,7 @@ namespace CSharpParser
       if (end < 0)
         end = __GENERATED_PEG__RULE__throwStatement__(pos, ref statement, text);
 
+      __GENERATED_PEG__Memeoize_Pos__jumpStatement__ = pos;
       __GENERATED_PEG__Memeoize_End__jumpStatement__ = end;
       if (end >= 0)
       {

@@ -66,6 +66,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__lockStatement__ = pos;
       __GENERATED_PEG__Memeoize_End__lockStatement__ = end;
       if (end >= 0)
       {
@@ -106,6 +107,7 @@ namespace CSharpParser
         end = closeFollows ? declarationEnd : -1;
       }
 
+      __GENERATED_PEG__Memeoize_Pos__resourceAcquisition_var__ = pos;
       __GENERATED_PEG__Memeoize_End__resourceAcquisition_var__ = end;
       if (end >= 0)
       {
@@ -137,6 +139,7 @@ namespace CSharpParser
       Expr expr = null;
       int end = __GENERATED_PEG__RULE__expression__(pos, ref expr, text);
 
+      __GENERATED_PEG__Memeoize_Pos__resourceAcquisition_expr__ = pos;
       __GENERATED_PEG__Memeoize_End__resourceAcquisition_expr__ = end;
       if (end >= 0)
       {

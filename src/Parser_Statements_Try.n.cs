@@ -101,6 +101,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__catchClause__ = pos;
       __GENERATED_PEG__Memeoize_End__catchClause__ = end;
       if (end >= 0)
       {
@@ -149,6 +150,7 @@ namespace CSharpParser
       // clauses ending at 40 and 75 give an end of 75.
       int end = count < 1 ? -1 : current;
 
+      __GENERATED_PEG__Memeoize_Pos__catchClauses__ = pos;
       __GENERATED_PEG__Memeoize_End__catchClauses__ = end;
       if (end >= 0)
       {
@@ -200,6 +202,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__tryStatement_catch__ = pos;
       __GENERATED_PEG__Memeoize_End__tryStatement_catch__ = end;
       if (end >= 0)
       {
@@ -246,6 +249,7 @@ namespace CSharpParser
           end = __GENERATED_PEG__RULE__block__(afterSpace, ref body, text);
       }
 
+      __GENERATED_PEG__Memeoize_Pos__finallyClause__ = pos;
       __GENERATED_PEG__Memeoize_End__finallyClause__ = end;
       if (end >= 0)
       {
@@ -278,6 +282,7 @@ namespace CSharpParser
       Statement finallyBlock = null;
       int end = __GENERATED_PEG__RULE__finallyClause__(pos, ref finallyBlock, text);
 
+      __GENERATED_PEG__Memeoize_Pos__tryStatement_finally__ = pos;
       __GENERATED_PEG__Memeoize_End__tryStatement_finally__ = end;
       if (end >= 0)
       {
@@ -334,6 +339,7 @@ namespace CSharpParser
         }
       }
 
+      __GENERATED_PEG__Memeoize_Pos__tryStatement__ = pos;
       __GENERATED_PEG__Memeoize_End__tryStatement__ = end;
       if (end >= 0)
       {

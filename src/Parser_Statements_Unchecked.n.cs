@@ -39,6 +39,7 @@ namespace CSharpParser
           end = __GENERATED_PEG__RULE__block__(afterSpace, ref body, text);
       }
 
+      __GENERATED_PEG__Memeoize_Pos__uncheckedStatement__ = pos;
       __GENERATED_PEG__Memeoize_End__uncheckedStatement__ = end;
       if (end >= 0)
       {

@@ -34,6 +34,7 @@ namespace CSharpParser
             // The end is cached for both success and failure. The value is cached only on success,
             // so a stale value can remain next to a negative end; the lookup above never reads it
             // in that case.
+            __GENERATED_PEG__Memeoize_Pos__eventAccessorDeclarations_1__ = pos;
             __GENERATED_PEG__Memeoize_End__eventAccessorDeclarations_1__ = __GENERATED_PEG__res_95;
             if (!(__GENERATED_PEG__res_95 < 0))
             {
@@ -92,6 +93,7 @@ namespace CSharpParser
             int __GENERATED_PEG__pos_91 = __GENERATED_PEG__tmp_89;
             // The body block is required. Without it the whole accessor fails and returns -1.
             int __GENERATED_PEG__res_92 = __GENERATED_PEG__pos_91 < 0 ? -1 : __GENERATED_PEG__RULE__block__(__GENERATED_PEG__pos_91, ref body, text);
+            __GENERATED_PEG__Memeoize_Pos__removeAccessorDeclaration__ = pos;
             __GENERATED_PEG__Memeoize_End__removeAccessorDeclaration__ = __GENERATED_PEG__res_92;
             if (!(__GENERATED_PEG__res_92 < 0))
             {
@@ -149,6 +151,7 @@ namespace CSharpParser
                 __GENERATED_PEG__tmp_83 = -1;
             int __GENERATED_PEG__pos_85 = __GENERATED_PEG__tmp_83;
             int __GENERATED_PEG__res_86 = __GENERATED_PEG__pos_85 < 0 ? -1 : __GENERATED_PEG__RULE__block__(__GENERATED_PEG__pos_85, ref body, text);
+            __GENERATED_PEG__Memeoize_Pos__addAccessorDeclaration__ = pos;
             __GENERATED_PEG__Memeoize_End__addAccessorDeclaration__ = __GENERATED_PEG__res_86;
             if (!(__GENERATED_PEG__res_86 < 0))
             {
@@ -182,6 +185,7 @@ namespace CSharpParser
             // add is tried only after a successful remove, starting where remove ended.
             int __GENERATED_PEG__pos_98 = __GENERATED_PEG__res_97 < 0 ? -1 : __GENERATED_PEG__RULE__addAccessorDeclaration__(__GENERATED_PEG__res_97, ref add, text);
             int __GENERATED_PEG__res_99 = __GENERATED_PEG__pos_98;
+            __GENERATED_PEG__Memeoize_Pos__eventAccessorDeclarations_2__ = pos;
             __GENERATED_PEG__Memeoize_End__eventAccessorDeclarations_2__ = __GENERATED_PEG__res_99;
             if (!(__GENERATED_PEG__res_99 < 0))
             {
@@ -216,6 +220,7 @@ namespace CSharpParser
             // alternatives share one result variable, and only a succeeding alternative assigns
             // it.
             int __GENERATED_PEG__res_102 = __GENERATED_PEG__res_101 >= 0 ? __GENERATED_PEG__res_101 : __GENERATED_PEG__RULE__eventAccessorDeclarations_2__(pos, ref res, text);
+            __GENERATED_PEG__Memeoize_Pos__eventAccessorDeclarations__ = pos;
             __GENERATED_PEG__Memeoize_End__eventAccessorDeclarations__ = __GENERATED_PEG__res_102;
             if (!(__GENERATED_PEG__res_102 < 0))
             {
@@ -341,6 +346,7 @@ namespace CSharpParser
                 else
                     __GENERATED_PEG__tmp_77 = -1;
                 int __GENERATED_PEG__res_90 = __GENERATED_PEG__tmp_77;
+                __GENERATED_PEG__Memeoize_Pos__eventDeclaration_1__ = pos;
                 __GENERATED_PEG__Memeoize_End__eventDeclaration_1__ = __GENERATED_PEG__res_90;
                 if (!(__GENERATED_PEG__res_90 < 0))
                 {
@@ -361,6 +367,7 @@ namespace CSharpParser
                 // position. That step was already reset to pos on failure, so in the code shown
                 // this branch records the failure consistently instead of leaving the cached end
                 // unset.
+                __GENERATED_PEG__Memeoize_Pos__eventDeclaration_1__ = pos;
                 __GENERATED_PEG__Memeoize_End__eventDeclaration_1__ = -1;
                 if (__GENERATED_PEG__MaxRollback___eventDeclaration_1__ < pos) {
                     __GENERATED_PEG__MaxRollback___eventDeclaration_1__ = pos;
@@ -442,6 +449,7 @@ namespace CSharpParser
                 else
                     __GENERATED_PEG__tmp_63 = -1;
                 int __GENERATED_PEG__res_68 = __GENERATED_PEG__tmp_63;
+                __GENERATED_PEG__Memeoize_Pos__eventDeclaration_2__ = pos;
                 __GENERATED_PEG__Memeoize_End__eventDeclaration_2__ = __GENERATED_PEG__res_68;
                 if (!(__GENERATED_PEG__res_68 < 0))
                 {
@@ -457,6 +465,7 @@ namespace CSharpParser
             }
             else
             {
+                __GENERATED_PEG__Memeoize_Pos__eventDeclaration_2__ = pos;
                 __GENERATED_PEG__Memeoize_End__eventDeclaration_2__ = -1;
                 if (__GENERATED_PEG__MaxRollback___eventDeclaration_2__ < pos) {
                     __GENERATED_PEG__MaxRollback___eventDeclaration_2__ = pos;
@@ -484,6 +493,7 @@ namespace CSharpParser
             // The fallback starts again from pos. The prefix rules it shares with the first
             // alternative hit their own caches only if they were last called at the same position.
             int __GENERATED_PEG__res_73 = __GENERATED_PEG__res_72 >= 0 ? __GENERATED_PEG__res_72 : __GENERATED_PEG__RULE__eventDeclaration_2__(pos, ref eventDeclarationValue, text);
+            __GENERATED_PEG__Memeoize_Pos__eventDeclaration__ = pos;
             __GENERATED_PEG__Memeoize_End__eventDeclaration__ = __GENERATED_PEG__res_73;
             if (!(__GENERATED_PEG__res_73 < 0))
             {
@@ -540,6 +550,7 @@ namespace CSharpParser
                             // The end is stored here on the one path that reaches the type. Each
                             // earlier failure branch stores -1 itself, because this line is not
                             // reached on those paths.
+                            __GENERATED_PEG__Memeoize_Pos__conversionOperatorDeclarator__ = pos;
                             __GENERATED_PEG__Memeoize_End__conversionOperatorDeclarator__ = __GENERATED_PEG__pos_87;
                             if (!(__GENERATED_PEG__pos_87 < 0))
                             {
@@ -558,6 +569,7 @@ namespace CSharpParser
                             // Each failure branch repeats the same steps: cache -1, raise
                             // MaxRollback, return -1. A new branch must do all three, or the cache
                             // slot keeps an end from an earlier attempt.
+                            __GENERATED_PEG__Memeoize_Pos__conversionOperatorDeclarator__ = pos;
                             __GENERATED_PEG__Memeoize_End__conversionOperatorDeclarator__ = -1;
                             if (__GENERATED_PEG__MaxRollback___conversionOperatorDeclarator__ < pos) {
                                 __GENERATED_PEG__MaxRollback___conversionOperatorDeclarator__ = pos;
@@ -567,6 +579,7 @@ namespace CSharpParser
                     }
                     else
                     {
+                        __GENERATED_PEG__Memeoize_Pos__conversionOperatorDeclarator__ = pos;
                         __GENERATED_PEG__Memeoize_End__conversionOperatorDeclarator__ = -1;
                         if (__GENERATED_PEG__MaxRollback___conversionOperatorDeclarator__ < pos) {
                             __GENERATED_PEG__MaxRollback___conversionOperatorDeclarator__ = pos;
@@ -576,6 +589,7 @@ namespace CSharpParser
                 }
                 else
                 {
+                    __GENERATED_PEG__Memeoize_Pos__conversionOperatorDeclarator__ = pos;
                     __GENERATED_PEG__Memeoize_End__conversionOperatorDeclarator__ = -1;
                     if (__GENERATED_PEG__MaxRollback___conversionOperatorDeclarator__ < pos) {
                         __GENERATED_PEG__MaxRollback___conversionOperatorDeclarator__ = pos;
@@ -585,6 +599,7 @@ namespace CSharpParser
             }
             else
             {
+                __GENERATED_PEG__Memeoize_Pos__conversionOperatorDeclarator__ = pos;
                 __GENERATED_PEG__Memeoize_End__conversionOperatorDeclarator__ = -1;
                 if (__GENERATED_PEG__MaxRollback___conversionOperatorDeclarator__ < pos) {
                     __GENERATED_PEG__MaxRollback___conversionOperatorDeclarator__ = pos;
@@ -634,6 +649,7 @@ namespace CSharpParser
             // The S after the operator is required. Without it the rule fails even when the
             // operator text itself matched.
             int __GENERATED_PEG__res_107 = __GENERATED_PEG__pos_106 < 0 ? -1 : __GENERATED_PEG__RULE__S__(__GENERATED_PEG__pos_106, text);
+            __GENERATED_PEG__Memeoize_Pos__overloadableOperator__ = pos;
             __GENERATED_PEG__Memeoize_End__overloadableOperator__ = __GENERATED_PEG__res_107;
             if (!(__GENERATED_PEG__res_107 < 0))
             {
@@ -682,6 +698,7 @@ namespace CSharpParser
                         int __GENERATED_PEG__pos_78 = __GENERATED_PEG__RULE__overloadableOperator__(__GENERATED_PEG__attemtp_pos_77, ref operatorName, text);
                         // The end is cached only on the path that reaches the operator. The
                         // earlier failure branches below store -1 themselves.
+                        __GENERATED_PEG__Memeoize_Pos__overloadableOperatorDeclarator__ = pos;
                         __GENERATED_PEG__Memeoize_End__overloadableOperatorDeclarator__ = __GENERATED_PEG__pos_78;
                         if (!(__GENERATED_PEG__pos_78 < 0))
                         {
@@ -696,6 +713,7 @@ namespace CSharpParser
                     }
                     else
                     {
+                        __GENERATED_PEG__Memeoize_Pos__overloadableOperatorDeclarator__ = pos;
                         __GENERATED_PEG__Memeoize_End__overloadableOperatorDeclarator__ = -1;
                         if (__GENERATED_PEG__MaxRollback___overloadableOperatorDeclarator__ < pos) {
                             __GENERATED_PEG__MaxRollback___overloadableOperatorDeclarator__ = pos;
@@ -705,6 +723,7 @@ namespace CSharpParser
                 }
                 else
                 {
+                    __GENERATED_PEG__Memeoize_Pos__overloadableOperatorDeclarator__ = pos;
                     __GENERATED_PEG__Memeoize_End__overloadableOperatorDeclarator__ = -1;
                     if (__GENERATED_PEG__MaxRollback___overloadableOperatorDeclarator__ < pos) {
                         __GENERATED_PEG__MaxRollback___overloadableOperatorDeclarator__ = pos;
@@ -714,6 +733,7 @@ namespace CSharpParser
             }
             else
             {
+                __GENERATED_PEG__Memeoize_Pos__overloadableOperatorDeclarator__ = pos;
                 __GENERATED_PEG__Memeoize_End__overloadableOperatorDeclarator__ = -1;
                 if (__GENERATED_PEG__MaxRollback___overloadableOperatorDeclarator__ < pos) {
                     __GENERATED_PEG__MaxRollback___overloadableOperatorDeclarator__ = pos;
