@@ -581,11 +581,9 @@ namespace CSharpParser
 
                         if (skipEnd < 0)
                         {
-                            // The block is read with its own recovery: the statement check
-                            // above already rejected it, so only a block that holds unreadable
-                            // text gets here, and the recognizer form would reject it too.
-                            Statement skippedBlock = null;
-                            int blockEnd = __GENERATED_PEG__RULE__block__(skipStart, ref skippedBlock, text);
+                            // The statement check above already rejected a block here, so it
+                            // holds unreadable text: it is read with its own recovery.
+                            int blockEnd = SkipRecoveredBlock(skipStart, text);
                             // The any rule is the last resort, so each step advances by at least
                             // one character until the end of the text, where it fails and the loop
                             // ends.

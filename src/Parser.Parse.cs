@@ -13,6 +13,7 @@ namespace CSharpParser
     {
       _parsingSource = source;
       ResetMemoize();
+      _recoveredBlockEnds.Clear();
       ResetMaxRollbackPos();
       CompilationUnit result = null;
       if (__GENERATED_PEG__RULE__start__(0, ref result, source.Text) >= 0)

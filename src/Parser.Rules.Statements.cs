@@ -371,5 +371,24 @@ namespace CSharpParser
       return end;
     }
     #endregion
+
+    /// <summary>
+    /// End of the block at pos read with statement recovery, or -1: statement recovery skips such a
+    /// block as one unit. Its end is kept by position until the next Parse, since every enclosing
+    /// recovery meets an inner block again, and reading it anew each time (the block memo holds only
+    /// the last position) takes exponential time on nested blocks whose '}' is missing.
+    /// </summary>
+    private int SkipRecoveredBlock(int pos, string text)
+    {
+      if (!_recoveredBlockEnds.TryGetValue(pos, out int end))
+      {
+        Statement block = null;
+        end = __GENERATED_PEG__RULE__block__(pos, ref block, text);
+        _recoveredBlockEnds[pos] = end;
+      }
+      return end;
+    }
+
+    private readonly Dictionary<int, int> _recoveredBlockEnds = new Dictionary<int, int>();
   }
 }

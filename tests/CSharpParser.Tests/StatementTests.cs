@@ -1,6 +1,9 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using CSharpParser;
+using Nemerle.Peg;
 using static CSharpParser.Tests.Parsing;
 
 namespace CSharpParser.Tests
@@ -34,6 +37,7 @@ return total;");
       var error = (Statement.Error)body[2];
       Assert.Equal("total = total +" + Newline(source), error.Text);
       Assert.Equal(error.Text, Text(source, error));
+      Assert.Equal(244, error.RuleId);
       Assert.Equal("total", Name(((Statement.Return)body[3]).Value));
     }
 
@@ -302,12 +306,21 @@ fixed (char* p = s, q = t) *p = 'a';");
     }
 
     [Fact]
+    public void FinishesRecoveryOverManyUnclosedBlocks()
+    {
+      // Each '{' below lacks its '}', so each enclosing recovery meets the inner blocks again.
+      var source = "class C { void M() { a(); " + string.Concat(Enumerable.Repeat("@@ f(x => { ## ); ", 40)) + "b(); } }";
+      var parse = Task.Run(() => new Parser().Parse(new SourceSnapshot(source)));
+      Assert.True(parse.Wait(TimeSpan.FromSeconds(30)));
+    }
+
+    [Fact]
     public void RecoversInsideNestedBlocksAndSwitchSections()
     {
       var (_, body) = Body(@"
 if (c) { x(); @@ }
 while (c) { { ## } y(); }
-switch (k) { case 1: %% break; default: z(); }
+switch (k) { case 1: f(); %% default: z(); }
 done();");
 
       Assert.Equal(4, body.Count);
@@ -320,9 +333,10 @@ done();");
 
       var sections = Assert.IsType<Statement.Switch>(body[2]).Sections;
       Assert.Equal(2, sections.Count);
+      // Skipping stops where a switch section starts.
       var first = Assert.IsType<SwitchCaseEntry.Case>(sections[0]).Body;
-      Assert.Equal("%% ", Assert.IsType<Statement.Error>(first[0]).Text);
-      Assert.IsType<Statement.Break>(first[1]);
+      Assert.IsType<Statement.Expression>(first[0]);
+      Assert.Equal("%% ", Assert.IsType<Statement.Error>(first[1]).Text);
       Assert.IsType<Statement.Expression>(Assert.Single(Assert.IsType<SwitchCaseEntry.Default>(sections[1]).Body));
 
       Assert.IsType<Statement.Expression>(body[3]);
