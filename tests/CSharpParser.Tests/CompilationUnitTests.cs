@@ -47,7 +47,9 @@ namespace Demo.App
     [InlineData("#region header\nclass A {}", 15)]
     [InlineData("#define X\r\nclass A {}", 11)]
     [InlineData("#line 1\rclass A {}", 8)]
+    [InlineData("#region x\u2029class A {}", 10)]
     [InlineData("// line\n/* block\n */ class A {} // after", 21)]
+    [InlineData("// line\u2028class A {}", 8)]
     public void SkipsLeadingDirectiveLineAndComments(string source, int classStart)
     {
       var unit = Parse(source);
