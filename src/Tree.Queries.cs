@@ -72,7 +72,7 @@ namespace CSharpParser
       public readonly Expr Source;
       public readonly Expr LeftKey;
       public readonly Expr RightKey;
-      public readonly Identifier Into;
+      public new readonly Identifier Into;
 
       public JoinInto(option<Expr> variableType, Identifier variable, Expr source, Expr leftKey, Expr rightKey, Identifier into)
       {
