@@ -41,8 +41,8 @@ namespace CSharpParser.Tests
     }
 
     [Theory]
-    // A type body left open: the members stop at the end of the text.
-    [InlineData("class A {", 9, TypeMemberDeclaration)]
+    // A namespace body left open: its members stop at the end of the text.
+    [InlineData("namespace N { class A { } ", 26, NamespaceMemberDeclaration)]
     // Text left after the unit: !any fails, the last namespace member stopped at the '}'.
     [InlineData("class A { } }", 12, NamespaceMemberDeclaration)]
     // An unclosed comment is not white space, so the rules stop where it opens.
