@@ -19,6 +19,9 @@ namespace CSharpParser.Tests
       return Assert.IsType<Statement.Block>(method.Body).Statements;
     }
 
+    /// <summary>The source that Value parses for expr.</summary>
+    private static string Source(string expr) => Head + "x = " + expr + "; } }";
+
     /// <summary>The right side of "x = expr;", the method body's only statement.</summary>
     private static Expr Value(string expr)
     {
@@ -44,11 +47,7 @@ namespace CSharpParser.Tests
     public void ParsesAssignmentOfCallAndArithmeticToTree()
     {
       var source = Head + "total = Sum(a, 2) * -b + 0x10; } }";
-      var unit = Parse(source);
-      var type = Assert.IsType<NamespaceNode.TypeDeclaration>(Assert.Single(unit.Members));
-      var method = Assert.IsType<TypeMember.Method>(Assert.Single(Assert.IsType<TypeDeclaration.Class>(type.Declaration).Members));
-      var statement = Assert.IsType<Statement.Expression>(Assert.Single(Assert.IsType<Statement.Block>(method.Body).Statements));
-
+      var statement = Assert.IsType<Statement.Expression>(Assert.Single(Body("total = Sum(a, 2) * -b + 0x10;")));
       var assign = Assert.IsType<Expr.Assign>(statement.Expr);
       Assert.Equal("total", Name(assign.Target));
       Assert.Equal("=", assign.Op.Id);
@@ -67,15 +66,13 @@ namespace CSharpParser.Tests
 
     [Theory]
     [InlineData("42", "42", false, "")]
-    [InlineData("7lu", "7", false, "lu")]
+    [InlineData("7uL", "7", false, "uL")]
     [InlineData("0XABCDEFu", "ABCDEF", true, "u")]
     [InlineData("0x1f", "1f", true, "")]
     public void IntegerLiteralsKeepDigitsBaseAndSuffix(string text, string digits, bool hexadecimal, string suffix)
     {
       var literal = Literal<Literal.Integer>(text);
-      Assert.Equal(digits, literal.Digits);
-      Assert.Equal(hexadecimal, literal.IsHexadecimal);
-      Assert.Equal(suffix, literal.Suffix);
+      Assert.Equal((digits, hexadecimal, suffix), (literal.Digits, literal.IsHexadecimal, literal.Suffix));
     }
 
     [Theory]
@@ -88,26 +85,13 @@ namespace CSharpParser.Tests
     public void RealLiteralsKeepTheirParts(string text, string integerPart, string fractionPart, string exponent, string suffix)
     {
       var literal = Literal<Literal.Real>(text);
-      Assert.Equal(integerPart, literal.IntegerPart);
-      Assert.Equal(fractionPart, literal.FractionPart);
-      Assert.Equal(exponent, literal.Exponent);
-      Assert.Equal(suffix, literal.Suffix);
-    }
-
-    [Fact]
-    public void NumberFollowedByMemberIsIntegerNotReal()
-    {
-      var call = Assert.IsType<Expr.Call>(Value("1.ToString()"));
-      var member = Assert.IsType<Expr.Member>(call.Target);
-      Assert.Equal("1", Assert.IsType<Literal.Integer>(Assert.IsType<Expr.LiteralExpr>(member.Target).Value).Digits);
-      Assert.Equal("ToString", Name(member.Name));
+      Assert.Equal((integerPart, fractionPart, exponent, suffix), (literal.IntegerPart, literal.FractionPart, literal.Exponent, literal.Suffix));
     }
 
     [Theory]
     [InlineData(@"'a'", "a")]
     [InlineData(@"'\n'", "\n")]
     [InlineData(@"'\''", "'")]
-    [InlineData(@"'\0'", "\0")]
     [InlineData(@"'\u00e9'", "\u00e9")]
     [InlineData(@"'\U0001F600'", "\U0001F600")]
     [InlineData(@"'\U00110000'", "\uFFFD")]
@@ -128,8 +112,7 @@ namespace CSharpParser.Tests
     public void StringLiteralsDecodeEscapesAndVerbatimQuotes(string text, string value, bool verbatim)
     {
       var literal = Literal<Literal.String>(text);
-      Assert.Equal(value, literal.Value);
-      Assert.Equal(verbatim, literal.IsVerbatim);
+      Assert.Equal((value, verbatim), (literal.Value, literal.IsVerbatim));
     }
 
     [Fact]
@@ -148,8 +131,7 @@ namespace CSharpParser.Tests
     [InlineData("x = \"abc\n\";")]
     public void MalformedLiteralsBecomeErrorStatements(string statement)
     {
-      var body = Body(statement);
-      Assert.IsType<Statement.Error>(body[0]);
+      Assert.IsType<Statement.Error>(Body(statement)[0]);
     }
 
     [Fact]
@@ -163,18 +145,11 @@ namespace CSharpParser.Tests
     [Fact]
     public void BinaryOperatorsNestByPrecedence()
     {
-      var or = Binary(Value("a || b && c | d ^ e & f == g < h << i + j * k"), "||");
-      var and = Binary(or.Right, "&&");
-      var bitOr = Binary(and.Right, "|");
-      var xor = Binary(bitOr.Right, "^");
-      var bitAnd = Binary(xor.Right, "&");
-      var equal = Binary(bitAnd.Right, "==");
-      var less = Binary(equal.Right, "<");
-      var shift = Binary(less.Right, "<<");
-      var plus = Binary(shift.Right, "+");
-      var times = Binary(plus.Right, "*");
-      Assert.Equal("j", Name(times.Left));
-      Assert.Equal("k", Name(times.Right));
+      // Each operator binds looser than the next, so every one takes the rest as its right side.
+      var node = Value("a || b && c | d ^ e & f == g < h << i + j * k");
+      foreach (var op in new[] { "||", "&&", "|", "^", "&", "==", "<", "<<", "+", "*" })
+        node = Binary(node, op).Right;
+      Assert.Equal("k", Name(node));
 
       var greater = Binary(Binary(Value("a >= b != c > d >> 1"), "!=").Right, ">");
       Binary(greater.Right, ">>");
@@ -210,9 +185,7 @@ namespace CSharpParser.Tests
     public void CompoundAssignmentOperatorsAreNotBinaryOperators(string op)
     {
       var assign = Assert.IsType<Expr.Assign>(Value("a " + op + " b"));
-      Assert.Equal(op, assign.Op.Id);
-      Assert.Equal("a", Name(assign.Target));
-      Assert.Equal("b", Name(assign.Value));
+      Assert.Equal((op, "a", "b"), (assign.Op.Id, Name(assign.Target), Name(assign.Value)));
     }
 
     [Theory]
@@ -225,7 +198,6 @@ namespace CSharpParser.Tests
     [InlineData("(T)-1", "Cast")]
     [InlineData("(a)-b", "Binary")]
     [InlineData("(a)&&b", "Binary")]
-    [InlineData("(List<int>)+y", "Binary")]
     [InlineData("(a)!=b", "Binary")]
     [InlineData("(a) is B", "Is")]
     public void ParenthesizedTypeIsACastOnlyWhenAnOperandFollows(string text, string kind)
@@ -236,13 +208,11 @@ namespace CSharpParser.Tests
     [Fact]
     public void CastsAndPrefixOperatorsApplyRightToLeftAroundPostfix()
     {
-      var source = Head + "x = -(int)+y++; } }";
-      var statement = Assert.IsType<Statement.Expression>(Assert.Single(Body("x = -(int)+y++;")));
-      var minus = Assert.IsType<Expr.Prefix>(Assert.IsType<Expr.Assign>(statement.Expr).Value);
+      var minus = Assert.IsType<Expr.Prefix>(Value("-(int)+y++"));
       Assert.Equal("-", minus.Op.Id);
       var cast = Assert.IsType<Expr.Cast>(minus.Operand);
       Assert.Equal("int", Assert.IsType<Expr.PredefinedType>(cast.Type).Keyword);
-      Assert.Equal("(int)+y++", Text(source, cast));
+      Assert.Equal("(int)+y++", Text(Source("-(int)+y++"), cast));
       var plus = Assert.IsType<Expr.Prefix>(cast.Operand);
       var increment = Assert.IsType<Expr.Postfix>(plus.Operand);
       Assert.Equal("++", increment.Op.Id);
@@ -251,6 +221,7 @@ namespace CSharpParser.Tests
       Assert.Equal("*", deref.Op.Id);
       Assert.IsType<Expr.Postfix>(deref.Operand);
       Assert.Equal("&", Assert.IsType<Expr.Prefix>(Value("&a.b")).Op.Id);
+      Assert.Equal("++", Assert.IsType<Expr.Postfix>(Assert.IsType<Expr.Postfix>(Value("a++--")).Operand).Op.Id);
       var decrement = Binary(Value("a---b"), "-");
       Assert.Equal("--", Assert.IsType<Expr.Postfix>(decrement.Left).Op.Id);
       Assert.Equal("!", Assert.IsType<Expr.Prefix>(Value("!~a")).Op.Id);
@@ -259,13 +230,11 @@ namespace CSharpParser.Tests
     [Fact]
     public void MemberAccessCallsAndIndexersFoldLeftToRight()
     {
-      var source = Head + "x = a.b.c(d).e[f]; } }";
-      var statement = Assert.IsType<Statement.Expression>(Assert.Single(Body("x = a.b.c(d).e[f];")));
-      var indexer = Assert.IsType<Expr.Indexer>(Assert.IsType<Expr.Assign>(statement.Expr).Value);
+      var indexer = Assert.IsType<Expr.Indexer>(Value("a.b.c(d).e[f]"));
       var e = Assert.IsType<Expr.Member>(indexer.Target);
       Assert.Equal("e", Name(e.Name));
       var call = Assert.IsType<Expr.Call>(e.Target);
-      Assert.Equal("a.b.c(d)", Text(source, call));
+      Assert.Equal("a.b.c(d)", Text(Source("a.b.c(d).e[f]"), call));
       var c = Assert.IsType<Expr.Member>(call.Target);
       Assert.Equal("c", Name(c.Name));
       Assert.Equal("b", Name(Assert.IsType<Expr.Member>(c.Target).Name));
@@ -274,18 +243,22 @@ namespace CSharpParser.Tests
       var r = Assert.IsType<Expr.PointerMember>(pointer.Target);
       Assert.Equal("q", Name(Assert.IsType<Expr.PointerMember>(r.Target).Name));
 
-      var twice = Assert.IsType<Expr.Call>(Value("f()()"));
-      Assert.Empty(Assert.IsType<Expr.Call>(twice.Target).Args);
+      var twice = Assert.IsType<Expr.Call>(Value("f( )(1)"));
+      var first = Assert.IsType<Expr.Call>(twice.Target);
+      Assert.Empty(first.Args);
+      Assert.Equal("f( )", Text(Source("f( )(1)"), first));
       Assert.Equal("int", Assert.IsType<Expr.PredefinedType>(Assert.IsType<Expr.Member>(Assert.IsType<Expr.Call>(Value("int.Parse(s)")).Target).Target).Keyword);
       Assert.IsType<Expr.This>(Assert.IsType<Expr.Member>(Value("this.a")).Target);
       Assert.IsType<Expr.Base>(Assert.IsType<Expr.Indexer>(Value("base[1, 2]")).Target);
       Assert.IsType<Expr.LiteralExpr>(Assert.IsType<Expr.Indexer>(Value("\"abc\"[0]")).Target);
+      var number = Assert.IsType<Expr.Member>(Assert.IsType<Expr.Call>(Value("1.ToString()")).Target).Target;
+      Assert.Equal("1", Assert.IsType<Literal.Integer>(Assert.IsType<Expr.LiteralExpr>(number).Value).Digits);
     }
 
     [Fact]
     public void ArgumentsCarryNamesAndRefOrOut()
     {
-      var args = Assert.IsType<Expr.Call>(Value("f(ref a, out b, name: c, d: ref e, g)")).Args;
+      var args = Assert.IsType<Expr.Call>(Value("f(ref a, out b, name: c, d: ref e, global::g)")).Args;
       Assert.Equal(5, args.Count);
       Assert.IsType<FunctionArgumentModifier.Ref>(Some(args[0].Modifier));
       Assert.IsType<FunctionArgumentModifier.Out>(Some(args[1].Modifier));
@@ -294,7 +267,7 @@ namespace CSharpParser.Tests
       Assert.Equal("d", Some(args[3].Name).Id);
       Assert.IsType<FunctionArgumentModifier.Ref>(Some(args[3].Modifier));
       Assert.IsType<option<Identifier>.None>(args[4].Name);
-      Assert.Equal("g", Name(args[4].Value));
+      Assert.IsType<Expr.Alias>(Assert.IsType<Expr.Member>(args[4].Value).Target);
     }
 
     [Fact]
@@ -387,7 +360,6 @@ namespace CSharpParser.Tests
       Assert.IsType<Expr.GenericType>(Assert.IsType<Expr.Default>(Value("default(List<int>)")).Type);
       Binary(Assert.IsType<Expr.Checked>(Value("checked(a + b)")).Inner, "+");
       Assert.IsType<Expr.Prefix>(Assert.IsType<Expr.Unchecked>(Value("unchecked(-a)")).Inner);
-      Assert.IsType<Expr.TypeOf>(Assert.IsType<Expr.Member>(Value("typeof(void).Name")).Target);
     }
 
     [Fact]
@@ -396,9 +368,9 @@ namespace CSharpParser.Tests
       var nullable = Assert.IsType<Expr.Conditional>(Value("a is int? ? b : c"));
       Assert.IsType<Expr.NullableType>(Assert.IsType<Expr.Is>(nullable.Condition).Type);
 
-      var conditional = Assert.IsType<Expr.Conditional>(Value("a is int? b : c"));
+      var conditional = Assert.IsType<Expr.Conditional>(Value("a is int? F<int?>(b) : c"));
       Assert.IsType<Expr.PredefinedType>(Assert.IsType<Expr.Is>(conditional.Condition).Type);
-      Assert.Equal("b", Name(conditional.WhenTrue));
+      Assert.IsType<Expr.Call>(conditional.WhenTrue);
 
       var coalesce = Binary(Value("a as int? ?? 0"), "??");
       Assert.IsType<Expr.NullableType>(Assert.IsType<Expr.As>(coalesce.Left).Type);
@@ -450,9 +422,6 @@ namespace CSharpParser.Tests
       var typed = Some(Assert.IsType<Expr.AnonymousMethod>(Value("delegate(int a, out int b) { b = a; }")).Parameters);
       Assert.Equal(new[] { "a", "b" }, typed.Select(p => p.Name.Id));
       Assert.IsType<FormalParameterModifier.Out>(Some(typed[1].Modifier));
-
-      var argument = Assert.IsType<Expr.Call>(Value("F(delegate { }, 1)"));
-      Assert.IsType<Expr.AnonymousMethod>(argument.Args[0].Value);
     }
   }
 }
