@@ -1,4 +1,3 @@
-using System.Linq;
 using CSharpParser;
 using Nemerle.Core;
 using Nemerle.Peg;
