@@ -296,11 +296,11 @@ namespace CSharpParser
     // by localVariableType itself.
     p = __GENERATED_PEG__RULE__identifier__(p, text);
     if (p < 0) return -1;
-    // Like the type, the identifier is expected to leave the position at "in"; only whitespace
-    // after "in" is skipped here.
+    // Like the type, the identifier is expected to leave the position at "in"; "in" must end a
+    // word, and the whitespace after it is skipped here.
     p = MatchKeyword(p, text, "in");
     if (p < 0) return -1;
-    p = __GENERATED_PEG__RULE__s__(p, text);
+    p = __GENERATED_PEG__RULE__S__(p, text);
     if (p < 0) return -1;
     p = __GENERATED_PEG__RULE__expression__(p, text);
     if (p < 0) return -1;

@@ -307,7 +307,7 @@ namespace CSharpParser
                                         if (!(in_pos < 0))
                                         {
                                             kwd1 = new NToken(__pos, in_pos);
-                                            int pos3 = __GENERATED_PEG__RULE__s__(in_pos, text);
+                                            int pos3 = __GENERATED_PEG__RULE__S__(in_pos, text);
                                             if (!(pos3 < 0))
                                             {
                                                 // The enumerated expression is followed directly by
