@@ -332,10 +332,10 @@ namespace CSharpParser
                 ids.Clear();
             }
 
-            // Only rules tied with the current maximum are collected, and a position of zero or
-            // below never adds an id. So when the best position is 0 the result is (0, empty
-            // list), and ids always holds exactly the rules that reached the returned position.
-            if (rollbackPos > 0 && maxRollbackPos == rollbackPos)
+            // Only rules tied with the current maximum are collected, and a position below zero
+            // never adds an id. So ids always holds exactly the rules that reached the returned
+            // position.
+            if (rollbackPos >= 0 && maxRollbackPos == rollbackPos)
                 ids.Add(rules[i, 1]);
         }
 

@@ -283,18 +283,15 @@ namespace Demo.App
     [InlineData("[assembly: A] using X;", 14, 310)]
     [InlineData("namespace A class B {}", 12, 90)]
     [InlineData("class A<> {}", 8, 248)]
-    [InlineData("classA {}", 0, -1)]
-    [InlineData("/* unclosed", 0, -1)]
+    [InlineData("classA {}", 0, 93)]
+    [InlineData("/* unclosed", 0, 93)]
     public void ReturnsNoneWhereTheUnitStops(string source, int position, int ruleId)
     {
       var parser = new Parser();
       Assert.IsType<option<CompilationUnit>.None>(parser.Parse(new SourceSnapshot(source)));
       var stop = parser.GetMaxRollbackPosAndIds();
       Assert.Equal(position, stop.Field0);
-      if (ruleId < 0)
-        Assert.Empty(stop.Field1);
-      else
-        Assert.Contains(ruleId, stop.Field1);
+      Assert.Contains(ruleId, stop.Field1);
 
       // The same parser starts afresh on the next text.
       var next = Assert.IsType<option<CompilationUnit>.Some>(parser.Parse(new SourceSnapshot("class B {}"))).Value;

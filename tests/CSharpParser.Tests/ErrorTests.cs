@@ -90,10 +90,12 @@ namespace CSharpParser.Tests
       Assert.Contains(GlobalAttributeSection, ids);
       Assert.Contains(ClassStructInterfaceDeclaration, ids);
 
-      // Nothing gets past the first character: the position is 0 and no rule is reported.
+      // Nothing gets past the first character: the position is 0, and the rules that stopped there
+      // are reported.
       (pos, ids) = Fail("garbage here");
       Assert.Equal(0, pos);
-      Assert.Empty(ids);
+      Assert.Contains(NamespaceMemberDeclaration, ids);
+      Assert.Contains(TypeDeclaration, ids);
     }
 
     [Fact]
