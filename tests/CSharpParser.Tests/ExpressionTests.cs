@@ -289,6 +289,13 @@ namespace CSharpParser.Tests
       var qualified = Assert.IsType<Expr.Member>(aliased.Target);
       Assert.Equal("A", Assert.IsType<Expr.Alias>(qualified.Target).Id.Id);
       Assert.IsType<Expr.GenericType>(qualified.Name);
+
+      // A generic call as a statement is first tried as a declaration, then read again as a call.
+      var statement = Assert.IsType<Statement.Expression>(Assert.Single(Body("F<List<int>>(a);")));
+      Assert.IsType<Expr.GenericType>(Assert.IsType<Expr.Call>(statement.Expr).Target);
+
+      var compared = Binary(Value("a < M<int>()"), "<");
+      Assert.IsType<Expr.GenericType>(Assert.IsType<Expr.Call>(compared.Right).Target);
     }
 
     [Fact]

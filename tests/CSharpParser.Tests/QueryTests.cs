@@ -182,6 +182,11 @@ namespace CSharpParser.Tests
 
       var selected = Assert.IsType<Expr.Query>(Assert.IsType<QueryExpr.Select>(query.Body[1]).Selected);
       Assert.Equal("w", Assert.IsType<QueryExpr.From>(selected.From).Variable.Id);
+
+      // A continuation after a nested query's select belongs to the nested query.
+      query = Query(Source("from a in b select from c in a select c into d select d"));
+      var nested = Assert.IsType<Expr.Query>(Assert.IsType<QueryExpr.Select>(Assert.Single(query.Body)).Selected);
+      Assert.Equal("d", Assert.IsType<QueryExpr.Into>(nested.Body[1]).Variable.Id);
     }
 
     [Fact]

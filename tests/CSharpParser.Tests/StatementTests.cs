@@ -315,6 +315,23 @@ fixed (char* p = s, q = t) *p = 'a';");
     }
 
     [Fact]
+    public void ReadsAgainTheStatementsInsideAFailedOneWhereRecoveryStops()
+    {
+      // The do loop fails at its condition; recovery stops at the for loop it held.
+      var (_, body) = Body("do for (;;) x(); while (##);");
+      Assert.Equal("do ", Assert.IsType<Statement.Error>(body[0]).Text);
+      Assert.IsType<Statement.Expression>(Assert.IsType<Statement.For>(body[1]).Body);
+
+      // The statement fails after its lambdas; recovery stops at the first lambda's block.
+      (_, body) = Body("return F(() => { return 1; }, () => { x(); }) ## ;");
+      Assert.IsType<Statement.Return>(Assert.Single(Assert.IsType<Statement.Block>(body[1]).Statements));
+
+      (_, body) = Body("new A(() => { new B(); }, () => { x(); }) ## ;");
+      var created = Assert.IsType<Statement.Expression>(Assert.Single(Assert.IsType<Statement.Block>(body[1]).Statements));
+      Assert.IsType<Expr.NewObject>(created.Expr);
+    }
+
+    [Fact]
     public void RecoversInsideNestedBlocksAndSwitchSections()
     {
       var (_, body) = Body(@"
