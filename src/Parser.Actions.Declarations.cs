@@ -5,8 +5,9 @@ using Nemerle.Peg;
 
 namespace CSharpParser
 {
-  // Semantic actions of the declaration rules (Parser.3.cs, Parser.4.cs, parser.5.cs, Parser.6.cs,
-  // Parser.7.cs, Parser.8.cs). Absent optional lists become empty lists.
+  // Semantic actions of the declaration rules (Parser.Rules.Namespaces.cs,
+  // Parser.Rules.Members.*.cs, Parser.Rules.TypeDeclarations.cs). Absent optional lists become
+  // empty lists.
   public partial class Parser
   {
     /// <summary>Small conversions shared by the declaration actions.</summary>
@@ -51,7 +52,7 @@ namespace CSharpParser
       }
     }
 
-    #region Namespaces, using directives, extern aliases (Parser.3.cs)
+    #region Namespaces, using directives, extern aliases (Parser.Rules.Namespaces.cs)
 
     private ExternAlias externAliasDirective(NToken externKeyword, NToken aliasKeyword, Identifier name, NToken semicolon)
     {
@@ -95,7 +96,7 @@ namespace CSharpParser
 
     #endregion
 
-    #region Types (Parser.4.cs, Parser.8.cs)
+    #region Types (Parser.Rules.Members.Methods.cs, Parser.Rules.TypeDeclarations.cs)
 
     private list<Expr> typeBase(NToken colon, Expr firstType, List<Tuple<NToken, Expr>> otherTypes)
     {
@@ -162,7 +163,7 @@ namespace CSharpParser
 
     #endregion
 
-    #region Members (Parser.4.cs, parser.5.cs, Parser.6.cs, Parser.7.cs)
+    #region Members (Parser.Rules.Members.*.cs)
 
     private TypeMember typeMemberDeclaration(TypeMember member)
     {
@@ -240,7 +241,7 @@ namespace CSharpParser
 
     #endregion
 
-    #region Events (parser.5.cs)
+    #region Events (Parser.Rules.Members.Events.cs)
 
     private TypeMember eventDeclaration(TypeMember declaration)
     {
@@ -286,7 +287,7 @@ namespace CSharpParser
 
     #endregion
 
-    #region Property accessors (Parser.6.cs)
+    #region Property accessors (Parser.Rules.Members.Operators.cs)
 
     /// <summary>The accessors as (get, set); a missing one is null.</summary>
     private Tuple<PropertyAccessor, PropertyAccessor> accessorDeclarations(Tuple<PropertyAccessor, PropertyAccessor> accessors)
@@ -317,7 +318,7 @@ namespace CSharpParser
 
     #endregion
 
-    #region Operators (parser.5.cs, Parser.6.cs)
+    #region Operators (Parser.Rules.Members.Events.cs, Parser.Rules.Members.Operators.cs)
 
     private TypeMember operatorDeclaration(option<list<CustomAttribute>> attributes, option<list<Modifier>> modifiers, Tuple<Identifier, Expr> declarator, NToken openParen, option<list<FormalParameter>> parameters, NToken closeParen, Statement body)
     {
@@ -350,7 +351,7 @@ namespace CSharpParser
 
     #endregion
 
-    #region Member names (Parser.6.cs)
+    #region Member names (Parser.Rules.Members.Operators.cs)
 
     /// <summary>
     /// Builds the part's name right away: Expr.Ref of the identifier, wrapped in Expr.GenericType

@@ -14,8 +14,8 @@ namespace CSharpParser
 
     #region prefixOperator: Identifier = ('!' / "++" / '+' / "--" / '-' / '~' / '&' !'&' / '*') s;
     /// <summary>
-    /// The same text as the recognizer form in Parser.17.cs: "++" and "--" before '+' and '-', and
-    /// a '&amp;' only when no second '&amp;' follows it.
+    /// The same text as the recognizer form in Parser.Recognizers.LambdasAndCasts.cs: "++" and
+    /// "--" before '+' and '-', and a '&amp;' only when no second '&amp;' follows it.
     /// </summary>
     private int __GENERATED_PEG__RULE__prefixOperator__(int pos, ref Identifier result, string text)
     {
@@ -70,9 +70,9 @@ namespace CSharpParser
     #region castOperator: VToken[Expr] = '(' s (castSuffix_1 / castSuffix_2 / castSuffix_3);
     /// <summary>
     /// Whether and where a cast ends (with castSuffix_3's look-ahead at its operand) is what the
-    /// recognizer form in Parser.17.cs says. In each of the three forms, predefinedType ")",
-    /// anyTypeWithSpecifier ")" and anyType ")", the type is exactly what anyType reads from the
-    /// same place, so anyType's value form gives the type.
+    /// recognizer form in Parser.Recognizers.LambdasAndCasts.cs says. In each of the three forms,
+    /// predefinedType ")", anyTypeWithSpecifier ")" and anyType ")", the type is exactly what
+    /// anyType reads from the same place, so anyType's value form gives the type.
     /// </summary>
     private int __GENERATED_PEG__RULE__castOperator__(int pos, ref VToken<Expr> result, string text)
     {
@@ -166,8 +166,8 @@ namespace CSharpParser
 
     #region binaryOperator: Tuple[Identifier, int, int] = ("!=" / '%' / '&' '&'? / '*' / '+' / '-' / '/' / '<' ('<' / '=')? / "==" / '>' ('=' / '>')? / "??" / '^' / '|' '|'?) s;
     /// <summary>
-    /// The same text as the recognizer form in Parser.21.cs: the longest of the operators that
-    /// share a first character. A '=' after the operator ("+=", "&lt;&lt;=") is left to the
+    /// The same text as the recognizer form in Parser.Recognizers.Operators.cs: the longest of the
+    /// operators that share a first character. A '=' after the operator ("+=", "&lt;&lt;=") is left to the
     /// operand that must follow, which cannot start with it, so that an assignment ends the loop
     /// of binaryOperatorExpression. The result is the operator with its precedence and
     /// associativity (see binaryOperator in Parser.Actions.Expressions.cs).

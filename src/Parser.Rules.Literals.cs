@@ -7,7 +7,7 @@ namespace CSharpParser
 {
   public partial class Parser
   {
-    #region Literals (recognizer forms; the value forms are in Parser.9.cs to Parser.12.cs)
+    #region Literals (recognizer forms; the value forms are in Parser.Rules.Literals.*.cs, Parser.Rules.Expressions.Primary.cs and Parser.Rules.Queries.Body.cs)
 
     // booleanLiteral = ("false" / "true") S
     private int __GENERATED_PEG__RULE__booleanLiteral__(int pos, string text)
@@ -199,7 +199,7 @@ namespace CSharpParser
 
     #endregion
 
-    #region Names (recognizer forms; the value forms are in Parser.9.cs)
+    #region Names (recognizer forms; the value forms are in Parser.Rules.Queries.Body.cs)
 
     // mayBeGenericArgumentList = "<"s typeArguments ">"s &('(' / ')' / ']' / '}' / ':' / ';' / ',' / '.' / '?' / "==" / "!=")
     private int __GENERATED_PEG__RULE__mayBeGenericArgumentList__(int pos, string text)
@@ -250,7 +250,7 @@ namespace CSharpParser
 
     #endregion
 
-    #region Types (value forms; the recognizer forms are in CSharpParser.Generated.cs)
+    #region Types (value forms; the recognizer forms are in Parser.Rules.TypeNames.cs)
 
     // These rules are re-entered at other positions while they run ("A<B<C>>"), and a nested run
     // leaves its own position in the memo: so each stores pos again with its end and result, or a
@@ -482,7 +482,7 @@ namespace CSharpParser
       return end;
     }
 
-    // The predefined type keywords, in the order the recognizer in CSharpParser.Generated.cs tries
+    // The predefined type keywords, in the order the recognizer in Parser.Rules.TypeNames.cs tries
     // them (none is a prefix of another).
     private static readonly string[] _predefinedTypes =
     {

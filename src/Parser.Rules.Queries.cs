@@ -7,10 +7,11 @@ namespace CSharpParser
 {
   public partial class Parser
   {
-    // The query clauses' value forms that Parser.9.cs calls, and the recognizer forms of the whole
-    // query expression (otherExpression's recognizer in Parser.20.cs calls queryExpression's).
-    // Contextual keywords are matched as letters followed by S, as in Parser.17.cs. A clause's
-    // location runs from its keyword to the end of its last part, without trailing white space.
+    // The query clauses' value forms that Parser.Rules.Queries.Body.cs calls, and the recognizer
+    // forms of the whole query expression (otherExpression's recognizer in
+    // Parser.Recognizers.Blocks.cs calls queryExpression's). Contextual keywords are matched as
+    // letters followed by S, as in Parser.Recognizers.LambdasAndCasts.cs. A clause's location runs
+    // from its keyword to the end of its last part, without trailing white space.
 
     #region Value forms
 
@@ -545,8 +546,9 @@ namespace CSharpParser
       return end < 0 ? __GENERATED_PEG__RULE__joinClause_2__(afterSpace, text) : end;
     }
 
-    // joinClause_2 = anyType joinClause_1;  (joinClause_1, in Parser.17.cs, starts at the range
-    // variable, so after the type the rest of the typed form is exactly joinClause_1)
+    // joinClause_2 = anyType joinClause_1;  (joinClause_1, in Parser.Recognizers.LambdasAndCasts.cs,
+    // starts at the range variable, so after the type the rest of the typed form is exactly
+    // joinClause_1)
     private int __GENERATED_PEG__RULE__joinClause_2__(int pos, string text)
     {
       int typeEnd = __GENERATED_PEG__RULE__anyType__(pos, text);

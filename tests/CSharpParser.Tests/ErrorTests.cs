@@ -9,7 +9,7 @@ namespace CSharpParser.Tests
 {
   public class ErrorTests
   {
-    // Rule ids from src/Parser.2.cs's table.
+    // Rule ids from src/Parser.MaxRollback.cs's table.
     const int NamespaceMemberDeclaration = 93, NamespaceDeclaration = 91, TypeDeclaration = 83;
     const int ClassStructInterfaceDeclaration = 298, EnumDeclaration = 303, DelegateDeclaration = 304;
     const int NamespaceTypeDeclaration = 92, Modifiers = 258, Modifier = 257, Attributes = 315, AttributeSection = 314;
