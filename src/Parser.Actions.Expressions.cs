@@ -151,7 +151,7 @@ namespace CSharpParser
       foreach (var suffix in suffixes)
       {
         int end = ClosingBracketEnd(result, suffix.Field0);
-        Expr applied = suffix.Field1 ? (Expr)new Expr.Call(result, suffix.Field0) : new Expr.Indexer(result, suffix.Field0);
+        Expr applied = suffix.Field1 ? new Expr.Call(result, suffix.Field0) : new Expr.Indexer(result, suffix.Field0);
         result = LocateFolded(applied, target.StartPos, end);
       }
       return result;
@@ -181,7 +181,7 @@ namespace CSharpParser
         case Expr.Indexer indexer:
           return LocateFolded(new Expr.Indexer(MemberAccessOf(target, throughPointer, indexer.Target), indexer.Args), target.StartPos, indexer.EndPos);
         default:
-          Expr access = throughPointer ? (Expr)new Expr.PointerMember(target, member) : new Expr.Member(target, member);
+          Expr access = throughPointer ? new Expr.PointerMember(target, member) : new Expr.Member(target, member);
           return LocateFolded(access, target.StartPos, member.EndPos);
       }
     }
@@ -216,7 +216,7 @@ namespace CSharpParser
       for (int i = prefixes.Count - 1; i >= 0; i--)
       {
         Expr applied = prefixes[i] is VToken<Expr> cast
-          ? (Expr)new Expr.Cast(cast.Value, result)
+          ? new Expr.Cast(cast.Value, result)
           : new Expr.Prefix((Identifier)prefixes[i], result);
         result = LocateFolded(applied, prefixes[i].StartPos, operand.EndPos);
       }

@@ -471,7 +471,7 @@ namespace CSharpParser
             if (newPos >= 0)
             {
                 result = fixedSizeBufferDeclarator(name, openBracket, size, closeBracket);
-                ((Located)result).Location = new Nemerle.Peg.Location(_parsingSource, name.StartPos, closeBracket.EndPos);
+                result.Location = new Nemerle.Peg.Location(_parsingSource, name.StartPos, closeBracket.EndPos);
                 __GENERATED_PEG__Memeoize_Res__fixedSizeBufferDeclarator__ = result;
             }
             else if (__GENERATED_PEG__MaxRollback___fixedSizeBufferDeclarator__ < pos)

@@ -210,7 +210,7 @@ namespace CSharpParser
             if (seqEnd >= 0)
             {
                 result = variableDeclarator(name, initializer);
-                ((Located)result).Location = new Nemerle.Peg.Location(_parsingSource, name.StartPos, seqEnd);
+                result.Location = new Nemerle.Peg.Location(_parsingSource, name.StartPos, seqEnd);
                 __GENERATED_PEG__Memeoize_Res__variableDeclarator__ = result;
             }
             else if (__GENERATED_PEG__MaxRollback___variableDeclarator__ < pos)

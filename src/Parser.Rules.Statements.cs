@@ -307,7 +307,7 @@ namespace CSharpParser
       if (end >= 0)
       {
         result = constantDeclarator(name, equalsToken, value);
-        ((Located)result).Location = new Location(_parsingSource, name.StartPos, value.EndPos);
+        result.Location = new Location(_parsingSource, name.StartPos, value.EndPos);
         __GENERATED_PEG__Memeoize_Res__constantDeclarator__ = result;
       }
       else if (__GENERATED_PEG__MaxRollback___constantDeclarator__ < pos)
