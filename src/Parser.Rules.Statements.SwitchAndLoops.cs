@@ -8,13 +8,13 @@ namespace CSharpParser
   public partial class Parser
   {
     /// <summary>
-    /// switchLabel_case(_case : NToken, expr : Expr, _colone : NToken) : option[Expr]
+    /// switchLabel_case(_case : NToken, expr : Expr, colon : NToken) : option[Expr]
     /// </summary>
     private int __GENERATED_PEG__RULE__switchLabel_case__(int pos, ref option<Expr> result, string text)
     {
       NToken _case = default(NToken);
       Expr expr = null;
-      NToken _colone = default(NToken);
+      NToken colon = default(NToken);
       if (__GENERATED_PEG__Memeoize_Pos__switchLabel_case__ == pos)
       {
         if (__GENERATED_PEG__Memeoize_End__switchLabel_case__ >= 0)
@@ -22,43 +22,43 @@ namespace CSharpParser
         return __GENERATED_PEG__Memeoize_End__switchLabel_case__;
       }
       __GENERATED_PEG__Memeoize_Pos__switchLabel_case__ = pos;
-      int _tmp_n = pos + 3 < text.Length && text[pos] == 'c' && text[pos + 1] == 'a' && text[pos + 2] == 's' && text[pos + 3] == 'e' ? pos + 4 : -1;
-      if (_tmp_n >= 0)
-        _case = new NToken(pos, _tmp_n);
-      int _tmp = _tmp_n;
-      if (_tmp >= 0)
-        _tmp = __GENERATED_PEG__RULE__S__(_tmp, text);
-      if (_tmp >= 0)
-        _tmp = __GENERATED_PEG__RULE__constantExpression__(_tmp, ref expr, text);
-      if (_tmp >= 0)
+      int next = pos + 3 < text.Length && text[pos] == 'c' && text[pos + 1] == 'a' && text[pos + 2] == 's' && text[pos + 3] == 'e' ? pos + 4 : -1;
+      if (next >= 0)
+        _case = new NToken(pos, next);
+      int end = next;
+      if (end >= 0)
+        end = __GENERATED_PEG__RULE__S__(end, text);
+      if (end >= 0)
+        end = __GENERATED_PEG__RULE__constantExpression__(end, ref expr, text);
+      if (end >= 0)
       {
-        _tmp_n = _tmp < text.Length && text[_tmp] == ':' ? _tmp + 1 : -1;
-        if (_tmp_n >= 0)
-          _colone = new NToken(_tmp, _tmp_n);
-        _tmp = _tmp_n;
+        next = end < text.Length && text[end] == ':' ? end + 1 : -1;
+        if (next >= 0)
+          colon = new NToken(end, next);
+        end = next;
       }
-      if (_tmp >= 0)
-        _tmp = __GENERATED_PEG__RULE__s__(_tmp, text);
+      if (end >= 0)
+        end = __GENERATED_PEG__RULE__s__(end, text);
       __GENERATED_PEG__Memeoize_Pos__switchLabel_case__ = pos;
-      __GENERATED_PEG__Memeoize_End__switchLabel_case__ = _tmp;
-      if (_tmp >= 0)
+      __GENERATED_PEG__Memeoize_End__switchLabel_case__ = end;
+      if (end >= 0)
       {
-        result = switchLabel_case(_case, expr, _colone);
+        result = switchLabel_case(_case, expr, colon);
         __GENERATED_PEG__Memeoize_Res__switchLabel_case__ = result;
       }
       else if (__GENERATED_PEG__MaxRollback___switchLabel_case__ < pos)
         __GENERATED_PEG__MaxRollback___switchLabel_case__ = pos;
 
-      return _tmp;
+      return end;
     }
 
     /// <summary>
-    /// switchLabel_default(_case : NToken, _colone : NToken) : option[Expr]
+    /// switchLabel_default(_case : NToken, colon : NToken) : option[Expr]
     /// </summary>
     private int __GENERATED_PEG__RULE__switchLabel_default__(int pos, ref option<Expr> result, string text)
     {
       NToken _case = default(NToken);
-      NToken _colone = default(NToken);
+      NToken colon = default(NToken);
       if (__GENERATED_PEG__Memeoize_Pos__switchLabel_default__ == pos)
       {
         if (__GENERATED_PEG__Memeoize_End__switchLabel_default__ >= 0)
@@ -66,32 +66,32 @@ namespace CSharpParser
         return __GENERATED_PEG__Memeoize_End__switchLabel_default__;
       }
       __GENERATED_PEG__Memeoize_Pos__switchLabel_default__ = pos;
-      int _tmp_n = pos + 6 < text.Length && text[pos] == 'd' && text[pos + 1] == 'e' && text[pos + 2] == 'f' && text[pos + 3] == 'a' && text[pos + 4] == 'u' && text[pos + 5] == 'l' && text[pos + 6] == 't' ? pos + 7 : -1;
-      if (_tmp_n >= 0)
-        _case = new NToken(pos, _tmp_n);
-      int _tmp = _tmp_n;
-      if (_tmp >= 0)
-        _tmp = __GENERATED_PEG__RULE__S__(_tmp, text);
-      if (_tmp >= 0)
+      int next = pos + 6 < text.Length && text[pos] == 'd' && text[pos + 1] == 'e' && text[pos + 2] == 'f' && text[pos + 3] == 'a' && text[pos + 4] == 'u' && text[pos + 5] == 'l' && text[pos + 6] == 't' ? pos + 7 : -1;
+      if (next >= 0)
+        _case = new NToken(pos, next);
+      int end = next;
+      if (end >= 0)
+        end = __GENERATED_PEG__RULE__S__(end, text);
+      if (end >= 0)
       {
-        _tmp_n = _tmp < text.Length && text[_tmp] == ':' ? _tmp + 1 : -1;
-        if (_tmp_n >= 0)
-          _colone = new NToken(_tmp, _tmp_n);
-        _tmp = _tmp_n;
+        next = end < text.Length && text[end] == ':' ? end + 1 : -1;
+        if (next >= 0)
+          colon = new NToken(end, next);
+        end = next;
       }
-      if (_tmp >= 0)
-        _tmp = __GENERATED_PEG__RULE__s__(_tmp, text);
+      if (end >= 0)
+        end = __GENERATED_PEG__RULE__s__(end, text);
       __GENERATED_PEG__Memeoize_Pos__switchLabel_default__ = pos;
-      __GENERATED_PEG__Memeoize_End__switchLabel_default__ = _tmp;
-      if (_tmp >= 0)
+      __GENERATED_PEG__Memeoize_End__switchLabel_default__ = end;
+      if (end >= 0)
       {
-        result = switchLabel_default(_case, _colone);
+        result = switchLabel_default(_case, colon);
         __GENERATED_PEG__Memeoize_Res__switchLabel_default__ = result;
       }
       else if (__GENERATED_PEG__MaxRollback___switchLabel_default__ < pos)
         __GENERATED_PEG__MaxRollback___switchLabel_default__ = pos;
 
-      return _tmp;
+      return end;
     }
 
     /// <summary>
@@ -108,17 +108,17 @@ namespace CSharpParser
         return __GENERATED_PEG__Memeoize_End__switchSection__;
       }
       __GENERATED_PEG__Memeoize_Pos__switchSection__ = pos;
-      int _tmp = __GENERATED_PEG__RULE__switchLabel_case__(pos, ref label, text);
-      if (_tmp < 0)
-        _tmp = __GENERATED_PEG__RULE__switchLabel_default__(pos, ref label, text);
-      if (_tmp >= 0)
+      int end = __GENERATED_PEG__RULE__switchLabel_case__(pos, ref label, text);
+      if (end < 0)
+        end = __GENERATED_PEG__RULE__switchLabel_default__(pos, ref label, text);
+      if (end >= 0)
       {
-        list<Statement> _tmp_lst = null;
-        int _tmp_n = __GENERATED_PEG__RULE__statementList__(_tmp, ref _tmp_lst, text);
-        if (_tmp_n >= 0)
+        list<Statement> sectionStatements = null;
+        int next = __GENERATED_PEG__RULE__statementList__(end, ref sectionStatements, text);
+        if (next >= 0)
         {
-          statements = new option<list<Statement>>.Some(_tmp_lst);
-          _tmp = _tmp_n;
+          statements = new option<list<Statement>>.Some(sectionStatements);
+          end = next;
         }
         else
         {
@@ -126,17 +126,17 @@ namespace CSharpParser
         }
       }
       __GENERATED_PEG__Memeoize_Pos__switchSection__ = pos;
-      __GENERATED_PEG__Memeoize_End__switchSection__ = _tmp;
-      if (_tmp >= 0)
+      __GENERATED_PEG__Memeoize_End__switchSection__ = end;
+      if (end >= 0)
       {
         result = switchSection(label, statements);
-        result.Location = new Nemerle.Peg.Location(_parsingSource, pos, _tmp);
+        result.Location = new Nemerle.Peg.Location(_parsingSource, pos, end);
         __GENERATED_PEG__Memeoize_Res__switchSection__ = result;
       }
       else if (__GENERATED_PEG__MaxRollback___switchSection__ < pos)
         __GENERATED_PEG__MaxRollback___switchSection__ = pos;
 
-      return _tmp;
+      return end;
     }
 
     /// <summary>
@@ -153,22 +153,22 @@ namespace CSharpParser
       }
       __GENERATED_PEG__Memeoize_Pos__switchSections__ = pos;
       sections = new SCG.List<SwitchCaseEntry>();
-      SwitchCaseEntry sections_item = null;
-      int _tmp_rep_cur_pos = pos;
-      int _tmp_rep_count = 0;
+      SwitchCaseEntry section = null;
+      int current = pos;
+      int count = 0;
       while (true)
       {
-        int _tmp_n = __GENERATED_PEG__RULE__switchSection__(_tmp_rep_cur_pos, ref sections_item, text);
-        if (_tmp_n < 0)
+        int next = __GENERATED_PEG__RULE__switchSection__(current, ref section, text);
+        if (next < 0)
           break;
-        sections.Add(sections_item);
-        _tmp_rep_cur_pos = _tmp_n;
-        _tmp_rep_count = _tmp_rep_count + 1;
+        sections.Add(section);
+        current = next;
+        count = count + 1;
       }
-      int _tmp = _tmp_rep_count >= 1 ? _tmp_rep_cur_pos : -1;
+      int end = count >= 1 ? current : -1;
       __GENERATED_PEG__Memeoize_Pos__switchSections__ = pos;
-      __GENERATED_PEG__Memeoize_End__switchSections__ = _tmp;
-      if (_tmp >= 0)
+      __GENERATED_PEG__Memeoize_End__switchSections__ = end;
+      if (end >= 0)
       {
         result = switchSections(sections);
         __GENERATED_PEG__Memeoize_Res__switchSections__ = result;
@@ -176,7 +176,7 @@ namespace CSharpParser
       else if (__GENERATED_PEG__MaxRollback___switchSections__ < pos)
         __GENERATED_PEG__MaxRollback___switchSections__ = pos;
 
-      return _tmp;
+      return end;
     }
 
     /// <summary>
@@ -198,67 +198,67 @@ namespace CSharpParser
         return __GENERATED_PEG__Memeoize_End__switchStatement__;
       }
       __GENERATED_PEG__Memeoize_Pos__switchStatement__ = pos;
-      int _tmp_n = pos + 5 < text.Length && text[pos] == 's' && text[pos + 1] == 'w' && text[pos + 2] == 'i' && text[pos + 3] == 't' && text[pos + 4] == 'c' && text[pos + 5] == 'h' ? pos + 6 : -1;
-      if (_tmp_n >= 0)
-        _switch = new NToken(pos, _tmp_n);
-      int _tmp = _tmp_n;
-      if (_tmp >= 0)
-        _tmp = __GENERATED_PEG__RULE__S__(_tmp, text);
-      if (_tmp >= 0)
+      int next = pos + 5 < text.Length && text[pos] == 's' && text[pos + 1] == 'w' && text[pos + 2] == 'i' && text[pos + 3] == 't' && text[pos + 4] == 'c' && text[pos + 5] == 'h' ? pos + 6 : -1;
+      if (next >= 0)
+        _switch = new NToken(pos, next);
+      int end = next;
+      if (end >= 0)
+        end = __GENERATED_PEG__RULE__S__(end, text);
+      if (end >= 0)
       {
-        _tmp_n = _tmp < text.Length && text[_tmp] == '(' ? _tmp + 1 : -1;
-        if (_tmp_n >= 0)
-          lparen = new NToken(_tmp, _tmp_n);
-        _tmp = _tmp_n;
+        next = end < text.Length && text[end] == '(' ? end + 1 : -1;
+        if (next >= 0)
+          lparen = new NToken(end, next);
+        end = next;
       }
-      if (_tmp >= 0)
-        _tmp = __GENERATED_PEG__RULE__s__(_tmp, text);
-      if (_tmp >= 0)
-        _tmp = __GENERATED_PEG__RULE__expression__(_tmp, ref expr, text);
-      if (_tmp >= 0)
+      if (end >= 0)
+        end = __GENERATED_PEG__RULE__s__(end, text);
+      if (end >= 0)
+        end = __GENERATED_PEG__RULE__expression__(end, ref expr, text);
+      if (end >= 0)
       {
-        _tmp_n = _tmp < text.Length && text[_tmp] == ')' ? _tmp + 1 : -1;
-        if (_tmp_n >= 0)
-          rparen = new NToken(_tmp, _tmp_n);
-        _tmp = _tmp_n;
+        next = end < text.Length && text[end] == ')' ? end + 1 : -1;
+        if (next >= 0)
+          rparen = new NToken(end, next);
+        end = next;
       }
-      if (_tmp >= 0)
-        _tmp = __GENERATED_PEG__RULE__s__(_tmp, text);
-      if (_tmp >= 0)
+      if (end >= 0)
+        end = __GENERATED_PEG__RULE__s__(end, text);
+      if (end >= 0)
       {
-        _tmp_n = _tmp < text.Length && text[_tmp] == '{' ? _tmp + 1 : -1;
-        if (_tmp_n >= 0)
-          lbrace = new NToken(_tmp, _tmp_n);
-        _tmp = _tmp_n;
+        next = end < text.Length && text[end] == '{' ? end + 1 : -1;
+        if (next >= 0)
+          lbrace = new NToken(end, next);
+        end = next;
       }
-      if (_tmp >= 0)
-        _tmp = __GENERATED_PEG__RULE__s__(_tmp, text);
-      if (_tmp >= 0)
+      if (end >= 0)
+        end = __GENERATED_PEG__RULE__s__(end, text);
+      if (end >= 0)
       {
-        list<SwitchCaseEntry> _tmp_lst = null;
-        _tmp_n = __GENERATED_PEG__RULE__switchSections__(_tmp, ref _tmp_lst, text);
-        if (_tmp_n >= 0)
+        list<SwitchCaseEntry> sectionList = null;
+        next = __GENERATED_PEG__RULE__switchSections__(end, ref sectionList, text);
+        if (next >= 0)
         {
-          sections = new option<list<SwitchCaseEntry>>.Some(_tmp_lst);
-          _tmp = _tmp_n;
+          sections = new option<list<SwitchCaseEntry>>.Some(sectionList);
+          end = next;
         }
         else
         {
           sections = option<list<SwitchCaseEntry>>.None._N_constant_object;
         }
       }
-      if (_tmp >= 0)
+      if (end >= 0)
       {
-        _tmp_n = _tmp < text.Length && text[_tmp] == '}' ? _tmp + 1 : -1;
-        if (_tmp_n >= 0)
-          rbrace = new NToken(_tmp, _tmp_n);
-        _tmp = _tmp_n;
+        next = end < text.Length && text[end] == '}' ? end + 1 : -1;
+        if (next >= 0)
+          rbrace = new NToken(end, next);
+        end = next;
       }
-      if (_tmp >= 0)
-        _tmp = __GENERATED_PEG__RULE__s__(_tmp, text);
+      if (end >= 0)
+        end = __GENERATED_PEG__RULE__s__(end, text);
       __GENERATED_PEG__Memeoize_Pos__switchStatement__ = pos;
-      __GENERATED_PEG__Memeoize_End__switchStatement__ = _tmp;
-      if (_tmp >= 0)
+      __GENERATED_PEG__Memeoize_End__switchStatement__ = end;
+      if (end >= 0)
       {
         result = switchStatement(_switch, lparen, expr, rparen, lbrace, sections, rbrace);
         result.Location = new Nemerle.Peg.Location(_parsingSource, _switch.StartPos, rbrace.EndPos);
@@ -267,7 +267,7 @@ namespace CSharpParser
       else if (__GENERATED_PEG__MaxRollback___switchStatement__ < pos)
         __GENERATED_PEG__MaxRollback___switchStatement__ = pos;
 
-      return _tmp;
+      return end;
     }
 
     /// <summary>
@@ -283,12 +283,12 @@ namespace CSharpParser
         return __GENERATED_PEG__Memeoize_End__selectionStatement__;
       }
       __GENERATED_PEG__Memeoize_Pos__selectionStatement__ = pos;
-      int _tmp = __GENERATED_PEG__RULE__ifStatement__(pos, ref st, text);
-      if (_tmp < 0)
-        _tmp = __GENERATED_PEG__RULE__switchStatement__(pos, ref st, text);
+      int end = __GENERATED_PEG__RULE__ifStatement__(pos, ref st, text);
+      if (end < 0)
+        end = __GENERATED_PEG__RULE__switchStatement__(pos, ref st, text);
       __GENERATED_PEG__Memeoize_Pos__selectionStatement__ = pos;
-      __GENERATED_PEG__Memeoize_End__selectionStatement__ = _tmp;
-      if (_tmp >= 0)
+      __GENERATED_PEG__Memeoize_End__selectionStatement__ = end;
+      if (end >= 0)
       {
         result = selectionStatement(st);
         result.Location = new Nemerle.Peg.Location(_parsingSource, st.StartPos, st.EndPos);
@@ -297,7 +297,7 @@ namespace CSharpParser
       else if (__GENERATED_PEG__MaxRollback___selectionStatement__ < pos)
         __GENERATED_PEG__MaxRollback___selectionStatement__ = pos;
 
-      return _tmp;
+      return end;
     }
 
     /// <summary>
@@ -317,37 +317,37 @@ namespace CSharpParser
         return __GENERATED_PEG__Memeoize_End__whileStatement__;
       }
       __GENERATED_PEG__Memeoize_Pos__whileStatement__ = pos;
-      int _tmp_n = pos + 4 < text.Length && text[pos] == 'w' && text[pos + 1] == 'h' && text[pos + 2] == 'i' && text[pos + 3] == 'l' && text[pos + 4] == 'e' ? pos + 5 : -1;
-      if (_tmp_n >= 0)
-        _while = new NToken(pos, _tmp_n);
-      int _tmp = _tmp_n;
-      if (_tmp >= 0)
-        _tmp = __GENERATED_PEG__RULE__S__(_tmp, text);
-      if (_tmp >= 0)
+      int next = pos + 4 < text.Length && text[pos] == 'w' && text[pos + 1] == 'h' && text[pos + 2] == 'i' && text[pos + 3] == 'l' && text[pos + 4] == 'e' ? pos + 5 : -1;
+      if (next >= 0)
+        _while = new NToken(pos, next);
+      int end = next;
+      if (end >= 0)
+        end = __GENERATED_PEG__RULE__S__(end, text);
+      if (end >= 0)
       {
-        _tmp_n = _tmp < text.Length && text[_tmp] == '(' ? _tmp + 1 : -1;
-        if (_tmp_n >= 0)
-          lparen = new NToken(_tmp, _tmp_n);
-        _tmp = _tmp_n;
+        next = end < text.Length && text[end] == '(' ? end + 1 : -1;
+        if (next >= 0)
+          lparen = new NToken(end, next);
+        end = next;
       }
-      if (_tmp >= 0)
-        _tmp = __GENERATED_PEG__RULE__s__(_tmp, text);
-      if (_tmp >= 0)
-        _tmp = __GENERATED_PEG__RULE__booleanExpression__(_tmp, ref expr, text);
-      if (_tmp >= 0)
+      if (end >= 0)
+        end = __GENERATED_PEG__RULE__s__(end, text);
+      if (end >= 0)
+        end = __GENERATED_PEG__RULE__booleanExpression__(end, ref expr, text);
+      if (end >= 0)
       {
-        _tmp_n = _tmp < text.Length && text[_tmp] == ')' ? _tmp + 1 : -1;
-        if (_tmp_n >= 0)
-          rparen = new NToken(_tmp, _tmp_n);
-        _tmp = _tmp_n;
+        next = end < text.Length && text[end] == ')' ? end + 1 : -1;
+        if (next >= 0)
+          rparen = new NToken(end, next);
+        end = next;
       }
-      if (_tmp >= 0)
-        _tmp = __GENERATED_PEG__RULE__s__(_tmp, text);
-      if (_tmp >= 0)
-        _tmp = __GENERATED_PEG__RULE__embeddedStatement__(_tmp, ref st, text);
+      if (end >= 0)
+        end = __GENERATED_PEG__RULE__s__(end, text);
+      if (end >= 0)
+        end = __GENERATED_PEG__RULE__embeddedStatement__(end, ref st, text);
       __GENERATED_PEG__Memeoize_Pos__whileStatement__ = pos;
-      __GENERATED_PEG__Memeoize_End__whileStatement__ = _tmp;
-      if (_tmp >= 0)
+      __GENERATED_PEG__Memeoize_End__whileStatement__ = end;
+      if (end >= 0)
       {
         result = whileStatement(_while, lparen, expr, rparen, st);
         result.Location = new Nemerle.Peg.Location(_parsingSource, _while.StartPos, st.EndPos);
@@ -356,11 +356,11 @@ namespace CSharpParser
       else if (__GENERATED_PEG__MaxRollback___whileStatement__ < pos)
         __GENERATED_PEG__MaxRollback___whileStatement__ = pos;
 
-      return _tmp;
+      return end;
     }
 
     /// <summary>
-    /// doStatement(_do : NToken, st : Statement, _while : NToken, lparen : NToken, condition : Expr, rparen : NToken, _tok : NToken) : Statement
+    /// doStatement(_do : NToken, st : Statement, _while : NToken, lparen : NToken, condition : Expr, rparen : NToken, semicolon : NToken) : Statement
     /// </summary>
     private int __GENERATED_PEG__RULE__doStatement__(int pos, ref Statement result, string text)
     {
@@ -370,7 +370,7 @@ namespace CSharpParser
       NToken lparen = default(NToken);
       Expr condition = null;
       NToken rparen = default(NToken);
-      NToken _tok = default(NToken);
+      NToken semicolon = default(NToken);
       if (__GENERATED_PEG__Memeoize_Pos__doStatement__ == pos)
       {
         if (__GENERATED_PEG__Memeoize_End__doStatement__ >= 0)
@@ -378,57 +378,57 @@ namespace CSharpParser
         return __GENERATED_PEG__Memeoize_End__doStatement__;
       }
       __GENERATED_PEG__Memeoize_Pos__doStatement__ = pos;
-      int _tmp_n = pos + 1 < text.Length && text[pos] == 'd' && text[pos + 1] == 'o' ? pos + 2 : -1;
-      if (_tmp_n >= 0)
-        _do = new NToken(pos, _tmp_n);
-      int _tmp = _tmp_n;
-      if (_tmp >= 0)
-        _tmp = __GENERATED_PEG__RULE__S__(_tmp, text);
-      if (_tmp >= 0)
-        _tmp = __GENERATED_PEG__RULE__embeddedStatement__(_tmp, ref st, text);
-      if (_tmp >= 0)
+      int next = pos + 1 < text.Length && text[pos] == 'd' && text[pos + 1] == 'o' ? pos + 2 : -1;
+      if (next >= 0)
+        _do = new NToken(pos, next);
+      int end = next;
+      if (end >= 0)
+        end = __GENERATED_PEG__RULE__S__(end, text);
+      if (end >= 0)
+        end = __GENERATED_PEG__RULE__embeddedStatement__(end, ref st, text);
+      if (end >= 0)
       {
-        _tmp_n = _tmp + 4 < text.Length && text[_tmp] == 'w' && text[_tmp + 1] == 'h' && text[_tmp + 2] == 'i' && text[_tmp + 3] == 'l' && text[_tmp + 4] == 'e' ? _tmp + 5 : -1;
-        if (_tmp_n >= 0)
-          _while = new NToken(_tmp, _tmp_n);
-        _tmp = _tmp_n;
+        next = end + 4 < text.Length && text[end] == 'w' && text[end + 1] == 'h' && text[end + 2] == 'i' && text[end + 3] == 'l' && text[end + 4] == 'e' ? end + 5 : -1;
+        if (next >= 0)
+          _while = new NToken(end, next);
+        end = next;
       }
-      if (_tmp >= 0)
-        _tmp = __GENERATED_PEG__RULE__S__(_tmp, text);
-      if (_tmp >= 0)
+      if (end >= 0)
+        end = __GENERATED_PEG__RULE__S__(end, text);
+      if (end >= 0)
       {
-        _tmp_n = _tmp < text.Length && text[_tmp] == '(' ? _tmp + 1 : -1;
-        if (_tmp_n >= 0)
-          lparen = new NToken(_tmp, _tmp_n);
-        _tmp = _tmp_n;
+        next = end < text.Length && text[end] == '(' ? end + 1 : -1;
+        if (next >= 0)
+          lparen = new NToken(end, next);
+        end = next;
       }
-      if (_tmp >= 0)
-        _tmp = __GENERATED_PEG__RULE__s__(_tmp, text);
-      if (_tmp >= 0)
-        _tmp = __GENERATED_PEG__RULE__booleanExpression__(_tmp, ref condition, text);
-      if (_tmp >= 0)
+      if (end >= 0)
+        end = __GENERATED_PEG__RULE__s__(end, text);
+      if (end >= 0)
+        end = __GENERATED_PEG__RULE__booleanExpression__(end, ref condition, text);
+      if (end >= 0)
       {
-        _tmp_n = _tmp < text.Length && text[_tmp] == ')' ? _tmp + 1 : -1;
-        if (_tmp_n >= 0)
-          rparen = new NToken(_tmp, _tmp_n);
-        _tmp = _tmp_n;
+        next = end < text.Length && text[end] == ')' ? end + 1 : -1;
+        if (next >= 0)
+          rparen = new NToken(end, next);
+        end = next;
       }
-      if (_tmp >= 0)
-        _tmp = __GENERATED_PEG__RULE__s__(_tmp, text);
-      if (_tmp >= 0)
-        _tmp = __GENERATED_PEG__RULE__semicolon__(_tmp, ref _tok, text);
+      if (end >= 0)
+        end = __GENERATED_PEG__RULE__s__(end, text);
+      if (end >= 0)
+        end = __GENERATED_PEG__RULE__semicolon__(end, ref semicolon, text);
       __GENERATED_PEG__Memeoize_Pos__doStatement__ = pos;
-      __GENERATED_PEG__Memeoize_End__doStatement__ = _tmp;
-      if (_tmp >= 0)
+      __GENERATED_PEG__Memeoize_End__doStatement__ = end;
+      if (end >= 0)
       {
-        result = doStatement(_do, st, _while, lparen, condition, rparen, _tok);
-        result.Location = new Nemerle.Peg.Location(_parsingSource, _do.StartPos, _tok.EndPos);
+        result = doStatement(_do, st, _while, lparen, condition, rparen, semicolon);
+        result.Location = new Nemerle.Peg.Location(_parsingSource, _do.StartPos, semicolon.EndPos);
         __GENERATED_PEG__Memeoize_Res__doStatement__ = result;
       }
       else if (__GENERATED_PEG__MaxRollback___doStatement__ < pos)
         __GENERATED_PEG__MaxRollback___doStatement__ = pos;
 
-      return _tmp;
+      return end;
     }
 
     /// <summary>
@@ -444,10 +444,10 @@ namespace CSharpParser
         return __GENERATED_PEG__Memeoize_End__forInitializer_var__;
       }
       __GENERATED_PEG__Memeoize_Pos__forInitializer_var__ = pos;
-      int _tmp = __GENERATED_PEG__RULE__localVariableDeclaration__(pos, ref variables, text);
+      int end = __GENERATED_PEG__RULE__localVariableDeclaration__(pos, ref variables, text);
       __GENERATED_PEG__Memeoize_Pos__forInitializer_var__ = pos;
-      __GENERATED_PEG__Memeoize_End__forInitializer_var__ = _tmp;
-      if (_tmp >= 0)
+      __GENERATED_PEG__Memeoize_End__forInitializer_var__ = end;
+      if (end >= 0)
       {
         result = forInitializer_var(variables);
         __GENERATED_PEG__Memeoize_Res__forInitializer_var__ = result;
@@ -455,7 +455,7 @@ namespace CSharpParser
       else if (__GENERATED_PEG__MaxRollback___forInitializer_var__ < pos)
         __GENERATED_PEG__MaxRollback___forInitializer_var__ = pos;
 
-      return _tmp;
+      return end;
     }
 
     /// <summary>
@@ -471,10 +471,10 @@ namespace CSharpParser
         return __GENERATED_PEG__Memeoize_End__forInitializer_expr__;
       }
       __GENERATED_PEG__Memeoize_Pos__forInitializer_expr__ = pos;
-      int _tmp = __GENERATED_PEG__RULE__statementExpressionList__(pos, ref exprs, text);
+      int end = __GENERATED_PEG__RULE__statementExpressionList__(pos, ref exprs, text);
       __GENERATED_PEG__Memeoize_Pos__forInitializer_expr__ = pos;
-      __GENERATED_PEG__Memeoize_End__forInitializer_expr__ = _tmp;
-      if (_tmp >= 0)
+      __GENERATED_PEG__Memeoize_End__forInitializer_expr__ = end;
+      if (end >= 0)
       {
         result = forInitializer_expr(exprs);
         __GENERATED_PEG__Memeoize_Res__forInitializer_expr__ = result;
@@ -482,7 +482,7 @@ namespace CSharpParser
       else if (__GENERATED_PEG__MaxRollback___forInitializer_expr__ < pos)
         __GENERATED_PEG__MaxRollback___forInitializer_expr__ = pos;
 
-      return _tmp;
+      return end;
     }
 
     /// <summary>
@@ -498,12 +498,12 @@ namespace CSharpParser
         return __GENERATED_PEG__Memeoize_End__forInitializer__;
       }
       __GENERATED_PEG__Memeoize_Pos__forInitializer__ = pos;
-      int _tmp = __GENERATED_PEG__RULE__forInitializer_var__(pos, ref init, text);
-      if (_tmp < 0)
-        _tmp = __GENERATED_PEG__RULE__forInitializer_expr__(pos, ref init, text);
+      int end = __GENERATED_PEG__RULE__forInitializer_var__(pos, ref init, text);
+      if (end < 0)
+        end = __GENERATED_PEG__RULE__forInitializer_expr__(pos, ref init, text);
       __GENERATED_PEG__Memeoize_Pos__forInitializer__ = pos;
-      __GENERATED_PEG__Memeoize_End__forInitializer__ = _tmp;
-      if (_tmp >= 0)
+      __GENERATED_PEG__Memeoize_End__forInitializer__ = end;
+      if (end >= 0)
       {
         result = forInitializer(init);
         __GENERATED_PEG__Memeoize_Res__forInitializer__ = result;
@@ -511,7 +511,7 @@ namespace CSharpParser
       else if (__GENERATED_PEG__MaxRollback___forInitializer__ < pos)
         __GENERATED_PEG__MaxRollback___forInitializer__ = pos;
 
-      return _tmp;
+      return end;
     }
 
     /// <summary>
@@ -527,10 +527,10 @@ namespace CSharpParser
         return __GENERATED_PEG__Memeoize_End__booleanExpression__;
       }
       __GENERATED_PEG__Memeoize_Pos__booleanExpression__ = pos;
-      int _tmp = __GENERATED_PEG__RULE__expression__(pos, ref expression, text);
+      int end = __GENERATED_PEG__RULE__expression__(pos, ref expression, text);
       __GENERATED_PEG__Memeoize_Pos__booleanExpression__ = pos;
-      __GENERATED_PEG__Memeoize_End__booleanExpression__ = _tmp;
-      if (_tmp >= 0)
+      __GENERATED_PEG__Memeoize_End__booleanExpression__ = end;
+      if (end >= 0)
       {
         result = booleanExpression(expression);
         result.Location = new Nemerle.Peg.Location(_parsingSource, expression.StartPos, expression.EndPos);
@@ -539,7 +539,7 @@ namespace CSharpParser
       else if (__GENERATED_PEG__MaxRollback___booleanExpression__ < pos)
         __GENERATED_PEG__MaxRollback___booleanExpression__ = pos;
 
-      return _tmp;
+      return end;
     }
 
     /// <summary>
@@ -555,10 +555,10 @@ namespace CSharpParser
         return __GENERATED_PEG__Memeoize_End__forCondition__;
       }
       __GENERATED_PEG__Memeoize_Pos__forCondition__ = pos;
-      int _tmp = __GENERATED_PEG__RULE__booleanExpression__(pos, ref expression, text);
+      int end = __GENERATED_PEG__RULE__booleanExpression__(pos, ref expression, text);
       __GENERATED_PEG__Memeoize_Pos__forCondition__ = pos;
-      __GENERATED_PEG__Memeoize_End__forCondition__ = _tmp;
-      if (_tmp >= 0)
+      __GENERATED_PEG__Memeoize_End__forCondition__ = end;
+      if (end >= 0)
       {
         result = forCondition(expression);
         result.Location = new Nemerle.Peg.Location(_parsingSource, expression.StartPos, expression.EndPos);
@@ -567,7 +567,7 @@ namespace CSharpParser
       else if (__GENERATED_PEG__MaxRollback___forCondition__ < pos)
         __GENERATED_PEG__MaxRollback___forCondition__ = pos;
 
-      return _tmp;
+      return end;
     }
 
     /// <summary>
@@ -583,10 +583,10 @@ namespace CSharpParser
         return __GENERATED_PEG__Memeoize_End__statementExpression__;
       }
       __GENERATED_PEG__Memeoize_Pos__statementExpression__ = pos;
-      int _tmp = __GENERATED_PEG__RULE__expression__(pos, ref expression, text);
+      int end = __GENERATED_PEG__RULE__expression__(pos, ref expression, text);
       __GENERATED_PEG__Memeoize_Pos__statementExpression__ = pos;
-      __GENERATED_PEG__Memeoize_End__statementExpression__ = _tmp;
-      if (_tmp >= 0)
+      __GENERATED_PEG__Memeoize_End__statementExpression__ = end;
+      if (end >= 0)
       {
         result = statementExpression(expression);
         result.Location = new Nemerle.Peg.Location(_parsingSource, expression.StartPos, expression.EndPos);
@@ -595,7 +595,7 @@ namespace CSharpParser
       else if (__GENERATED_PEG__MaxRollback___statementExpression__ < pos)
         __GENERATED_PEG__MaxRollback___statementExpression__ = pos;
 
-      return _tmp;
+      return end;
     }
 
   }
