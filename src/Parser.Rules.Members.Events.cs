@@ -25,18 +25,16 @@ namespace CSharpParser
             // therefore store an end, or a later call at this position would read an end from a
             // different attempt.
             __GENERATED_PEG__Memeoize_Pos__eventAccessorDeclarations_1__ = pos;
-            int __GENERATED_PEG__pos_92 = pos;
-            int __GENERATED_PEG__res_93 = __GENERATED_PEG__RULE__addAccessorDeclaration__(__GENERATED_PEG__pos_92, ref add, text);
+            int addEnd = __GENERATED_PEG__RULE__addAccessorDeclaration__(pos, ref add, text);
             // This is a sequence: remove is tried only where add stopped. -1 propagates as failure
             // without calling the second rule.
-            int __GENERATED_PEG__pos_94 = __GENERATED_PEG__res_93 < 0 ? -1 : __GENERATED_PEG__RULE__removeAccessorDeclaration__(__GENERATED_PEG__res_93, ref remove, text);
-            int __GENERATED_PEG__res_95 = __GENERATED_PEG__pos_94;
+            int end = addEnd < 0 ? -1 : __GENERATED_PEG__RULE__removeAccessorDeclaration__(addEnd, ref remove, text);
             // The end is cached for both success and failure. The value is cached only on success,
             // so a stale value can remain next to a negative end; the lookup above never reads it
             // in that case.
             __GENERATED_PEG__Memeoize_Pos__eventAccessorDeclarations_1__ = pos;
-            __GENERATED_PEG__Memeoize_End__eventAccessorDeclarations_1__ = __GENERATED_PEG__res_95;
-            if (!(__GENERATED_PEG__res_95 < 0))
+            __GENERATED_PEG__Memeoize_End__eventAccessorDeclarations_1__ = end;
+            if (!(end < 0))
             {
                 result = eventAccessorDeclarations_1(add, remove);
                 __GENERATED_PEG__Memeoize_Res__eventAccessorDeclarations_1__ = result;
@@ -44,7 +42,7 @@ namespace CSharpParser
             else if (__GENERATED_PEG__MaxRollback___eventAccessorDeclarations_1__ < pos) {
                 __GENERATED_PEG__MaxRollback___eventAccessorDeclarations_1__ = pos;
             }
-            return __GENERATED_PEG__res_95;
+            return end;
         }
 
         /// <summary>
@@ -66,36 +64,33 @@ namespace CSharpParser
             Nemerle.Core.list<CustomAttribute> attributesList = null;
             // Attributes are optional. If they fail, parsing continues from the original position
             // with None, so this step itself never makes the rule fail.
-            int __GENERATED_PEG__attemtp_pos_86 = __GENERATED_PEG__RULE__attributes__(pos, ref attributesList, text);
-            if (!(__GENERATED_PEG__attemtp_pos_86 < 0))
+            int afterAttributes = __GENERATED_PEG__RULE__attributes__(pos, ref attributesList, text);
+            if (!(afterAttributes < 0))
                 attributes = new Nemerle.Core.option<Nemerle.Core.list<CustomAttribute>>.Some(attributesList);
             else
             {
                 attributes = Nemerle.Core.option<Nemerle.Core.list<CustomAttribute>>.None._N_constant_object;
-                __GENERATED_PEG__attemtp_pos_86 = pos;
+                afterAttributes = pos;
             }
-            int __GENERATED_PEG__pos_87 = __GENERATED_PEG__attemtp_pos_86;
-            int __GENERATED_PEG__tmp_89;
-            if (!(__GENERATED_PEG__pos_87 < 0))
+            int afterSpace;
+            if (!(afterAttributes < 0))
             {
                 // "remove" is six characters, so index pos+5 must exist. On a match the position
                 // advances by 6. For example, "remove" at position 10 gives the token span 10..16.
-                int __GENERATED_PEG__pos_88 = !((__GENERATED_PEG__pos_87 + 5 < text.Length) && text[__GENERATED_PEG__pos_87] == 'r' && text[__GENERATED_PEG__pos_87 + 1] == 'e' && text[__GENERATED_PEG__pos_87 + 2] == 'm' && text[__GENERATED_PEG__pos_87 + 3] == 'o' && text[__GENERATED_PEG__pos_87 + 4] == 'v' && text[__GENERATED_PEG__pos_87 + 5] == 'e') ? -1 : __GENERATED_PEG__pos_87 + 6;
+                int keywordEnd = !((afterAttributes + 5 < text.Length) && text[afterAttributes] == 'r' && text[afterAttributes + 1] == 'e' && text[afterAttributes + 2] == 'm' && text[afterAttributes + 3] == 'o' && text[afterAttributes + 4] == 'v' && text[afterAttributes + 5] == 'e') ? -1 : afterAttributes + 6;
                 // The keyword token is set only on a match. Otherwise it keeps its default value,
                 // but the rule then fails and never uses it.
-                if (!(__GENERATED_PEG__pos_88 < 0))
-                    removeKeyword = new Nemerle.Peg.NToken(__GENERATED_PEG__pos_87, __GENERATED_PEG__pos_88);
-                int __GENERATED_PEG__pos_90 = __GENERATED_PEG__pos_88;
-                __GENERATED_PEG__tmp_89 = !(__GENERATED_PEG__pos_90 < 0) ? __GENERATED_PEG__RULE__S__(__GENERATED_PEG__pos_90, text) : -1;
+                if (!(keywordEnd < 0))
+                    removeKeyword = new Nemerle.Peg.NToken(afterAttributes, keywordEnd);
+                afterSpace = !(keywordEnd < 0) ? __GENERATED_PEG__RULE__S__(keywordEnd, text) : -1;
             }
             else
-                __GENERATED_PEG__tmp_89 = -1;
-            int __GENERATED_PEG__pos_91 = __GENERATED_PEG__tmp_89;
+                afterSpace = -1;
             // The body block is required. Without it the whole accessor fails and returns -1.
-            int __GENERATED_PEG__res_92 = __GENERATED_PEG__pos_91 < 0 ? -1 : __GENERATED_PEG__RULE__block__(__GENERATED_PEG__pos_91, ref body, text);
+            int end = afterSpace < 0 ? -1 : __GENERATED_PEG__RULE__block__(afterSpace, ref body, text);
             __GENERATED_PEG__Memeoize_Pos__removeAccessorDeclaration__ = pos;
-            __GENERATED_PEG__Memeoize_End__removeAccessorDeclaration__ = __GENERATED_PEG__res_92;
-            if (!(__GENERATED_PEG__res_92 < 0))
+            __GENERATED_PEG__Memeoize_End__removeAccessorDeclaration__ = end;
+            if (!(end < 0))
             {
                 result = removeAccessorDeclaration(attributes, removeKeyword, body);
                 // The location runs from the start of the attributes, or from the keyword if there
@@ -107,7 +102,7 @@ namespace CSharpParser
             else if (__GENERATED_PEG__MaxRollback___removeAccessorDeclaration__ < pos) {
                 __GENERATED_PEG__MaxRollback___removeAccessorDeclaration__ = pos;
             }
-            return __GENERATED_PEG__res_92;
+            return end;
         }
 
         /// <summary>
@@ -127,33 +122,30 @@ namespace CSharpParser
             }
             __GENERATED_PEG__Memeoize_Pos__addAccessorDeclaration__ = pos;
             Nemerle.Core.list<CustomAttribute> attributesList = null;
-            int __GENERATED_PEG__attemtp_pos_80 = __GENERATED_PEG__RULE__attributes__(pos, ref attributesList, text);
-            if (!(__GENERATED_PEG__attemtp_pos_80 < 0))
+            int afterAttributes = __GENERATED_PEG__RULE__attributes__(pos, ref attributesList, text);
+            if (!(afterAttributes < 0))
                 attributes = new Nemerle.Core.option<Nemerle.Core.list<CustomAttribute>>.Some(attributesList);
             else
             {
                 attributes = Nemerle.Core.option<Nemerle.Core.list<CustomAttribute>>.None._N_constant_object;
-                __GENERATED_PEG__attemtp_pos_80 = pos;
+                afterAttributes = pos;
             }
-            int __GENERATED_PEG__pos_81 = __GENERATED_PEG__attemtp_pos_80;
-            int __GENERATED_PEG__tmp_83;
-            if (!(__GENERATED_PEG__pos_81 < 0))
+            int afterSpace;
+            if (!(afterAttributes < 0))
             {
                 // "add" is three characters: index pos+2 must exist and the position advances by
                 // 3. For example, "add" at position 0 gives the token span 0..3.
-                int __GENERATED_PEG__pos_82 = !((__GENERATED_PEG__pos_81 + 2 < text.Length) && text[__GENERATED_PEG__pos_81] == 'a' && text[__GENERATED_PEG__pos_81 + 1] == 'd' && text[__GENERATED_PEG__pos_81 + 2] == 'd') ? -1 : __GENERATED_PEG__pos_81 + 3;
-                if (!(__GENERATED_PEG__pos_82 < 0))
-                    addKeyword = new Nemerle.Peg.NToken(__GENERATED_PEG__pos_81, __GENERATED_PEG__pos_82);
-                int __GENERATED_PEG__pos_84 = __GENERATED_PEG__pos_82;
-                __GENERATED_PEG__tmp_83 = !(__GENERATED_PEG__pos_84 < 0) ? __GENERATED_PEG__RULE__S__(__GENERATED_PEG__pos_84, text) : -1;
+                int keywordEnd = !((afterAttributes + 2 < text.Length) && text[afterAttributes] == 'a' && text[afterAttributes + 1] == 'd' && text[afterAttributes + 2] == 'd') ? -1 : afterAttributes + 3;
+                if (!(keywordEnd < 0))
+                    addKeyword = new Nemerle.Peg.NToken(afterAttributes, keywordEnd);
+                afterSpace = !(keywordEnd < 0) ? __GENERATED_PEG__RULE__S__(keywordEnd, text) : -1;
             }
             else
-                __GENERATED_PEG__tmp_83 = -1;
-            int __GENERATED_PEG__pos_85 = __GENERATED_PEG__tmp_83;
-            int __GENERATED_PEG__res_86 = __GENERATED_PEG__pos_85 < 0 ? -1 : __GENERATED_PEG__RULE__block__(__GENERATED_PEG__pos_85, ref body, text);
+                afterSpace = -1;
+            int end = afterSpace < 0 ? -1 : __GENERATED_PEG__RULE__block__(afterSpace, ref body, text);
             __GENERATED_PEG__Memeoize_Pos__addAccessorDeclaration__ = pos;
-            __GENERATED_PEG__Memeoize_End__addAccessorDeclaration__ = __GENERATED_PEG__res_86;
-            if (!(__GENERATED_PEG__res_86 < 0))
+            __GENERATED_PEG__Memeoize_End__addAccessorDeclaration__ = end;
+            if (!(end < 0))
             {
                 result = addAccessorDeclaration(attributes, addKeyword, body);
                 result.Location = new Location(_parsingSource, pos, body.EndPos);
@@ -162,7 +154,7 @@ namespace CSharpParser
             else if (__GENERATED_PEG__MaxRollback___addAccessorDeclaration__ < pos) {
                 __GENERATED_PEG__MaxRollback___addAccessorDeclaration__ = pos;
             }
-            return __GENERATED_PEG__res_86;
+            return end;
         }
 
         /// <summary>
@@ -180,14 +172,12 @@ namespace CSharpParser
                 return __GENERATED_PEG__Memeoize_End__eventAccessorDeclarations_2__;
             }
             __GENERATED_PEG__Memeoize_Pos__eventAccessorDeclarations_2__ = pos;
-            int __GENERATED_PEG__pos_96 = pos;
-            int __GENERATED_PEG__res_97 = __GENERATED_PEG__RULE__removeAccessorDeclaration__(__GENERATED_PEG__pos_96, ref remove, text);
+            int removeEnd = __GENERATED_PEG__RULE__removeAccessorDeclaration__(pos, ref remove, text);
             // add is tried only after a successful remove, starting where remove ended.
-            int __GENERATED_PEG__pos_98 = __GENERATED_PEG__res_97 < 0 ? -1 : __GENERATED_PEG__RULE__addAccessorDeclaration__(__GENERATED_PEG__res_97, ref add, text);
-            int __GENERATED_PEG__res_99 = __GENERATED_PEG__pos_98;
+            int end = removeEnd < 0 ? -1 : __GENERATED_PEG__RULE__addAccessorDeclaration__(removeEnd, ref add, text);
             __GENERATED_PEG__Memeoize_Pos__eventAccessorDeclarations_2__ = pos;
-            __GENERATED_PEG__Memeoize_End__eventAccessorDeclarations_2__ = __GENERATED_PEG__res_99;
-            if (!(__GENERATED_PEG__res_99 < 0))
+            __GENERATED_PEG__Memeoize_End__eventAccessorDeclarations_2__ = end;
+            if (!(end < 0))
             {
                 // The tuple stays in source order (remove, add). Any reordering into a fixed
                 // add/remove layout happens in eventAccessorDeclarations_2, not here.
@@ -197,7 +187,7 @@ namespace CSharpParser
             else if (__GENERATED_PEG__MaxRollback___eventAccessorDeclarations_2__ < pos) {
                 __GENERATED_PEG__MaxRollback___eventAccessorDeclarations_2__ = pos;
             }
-            return __GENERATED_PEG__res_99;
+            return end;
         }
 
         /// <summary>
@@ -206,7 +196,7 @@ namespace CSharpParser
         /// </summary>
         private int __GENERATED_PEG__RULE__eventAccessorDeclarations__(int pos, ref Nemerle.Builtins.Tuple<PropertyAccessor, PropertyAccessor> result, string text)
         {
-            Nemerle.Builtins.Tuple<PropertyAccessor, PropertyAccessor> res = default(Nemerle.Builtins.Tuple<PropertyAccessor, PropertyAccessor>);
+            Nemerle.Builtins.Tuple<PropertyAccessor, PropertyAccessor> accessors = default(Nemerle.Builtins.Tuple<PropertyAccessor, PropertyAccessor>);
             if (__GENERATED_PEG__Memeoize_Pos__eventAccessorDeclarations__ == pos)
             {
                 if (!(__GENERATED_PEG__Memeoize_End__eventAccessorDeclarations__ < 0))
@@ -214,23 +204,22 @@ namespace CSharpParser
                 return __GENERATED_PEG__Memeoize_End__eventAccessorDeclarations__;
             }
             __GENERATED_PEG__Memeoize_Pos__eventAccessorDeclarations__ = pos;
-            int __GENERATED_PEG__pos_100 = pos;
-            int __GENERATED_PEG__res_101 = __GENERATED_PEG__RULE__eventAccessorDeclarations_1__(__GENERATED_PEG__pos_100, ref res, text);
+            int firstEnd = __GENERATED_PEG__RULE__eventAccessorDeclarations_1__(pos, ref accessors, text);
             // The second alternative restarts at the original pos, not at a partial end. Both
             // alternatives share one result variable, and only a succeeding alternative assigns
             // it.
-            int __GENERATED_PEG__res_102 = __GENERATED_PEG__res_101 >= 0 ? __GENERATED_PEG__res_101 : __GENERATED_PEG__RULE__eventAccessorDeclarations_2__(pos, ref res, text);
+            int end = firstEnd >= 0 ? firstEnd : __GENERATED_PEG__RULE__eventAccessorDeclarations_2__(pos, ref accessors, text);
             __GENERATED_PEG__Memeoize_Pos__eventAccessorDeclarations__ = pos;
-            __GENERATED_PEG__Memeoize_End__eventAccessorDeclarations__ = __GENERATED_PEG__res_102;
-            if (!(__GENERATED_PEG__res_102 < 0))
+            __GENERATED_PEG__Memeoize_End__eventAccessorDeclarations__ = end;
+            if (!(end < 0))
             {
-                result = eventAccessorDeclarations(res);
+                result = eventAccessorDeclarations(accessors);
                 __GENERATED_PEG__Memeoize_Res__eventAccessorDeclarations__ = result;
             }
             else if (__GENERATED_PEG__MaxRollback___eventAccessorDeclarations__ < pos) {
                 __GENERATED_PEG__MaxRollback___eventAccessorDeclarations__ = pos;
             }
-            return __GENERATED_PEG__res_102;
+            return end;
         }
 
         /// <summary>
@@ -257,98 +246,92 @@ namespace CSharpParser
             Nemerle.Core.list<CustomAttribute> attributesList = null;
             // Attributes and modifiers are both optional. A failure falls back to the current
             // position, so the rule can start directly at the keyword.
-            int __GENERATED_PEG__attemtp_pos_67 = __GENERATED_PEG__RULE__attributes__(pos, ref attributesList, text);
-            if (!(__GENERATED_PEG__attemtp_pos_67 < 0))
+            int afterAttributes = __GENERATED_PEG__RULE__attributes__(pos, ref attributesList, text);
+            if (!(afterAttributes < 0))
                 attributes = new Nemerle.Core.option<Nemerle.Core.list<CustomAttribute>>.Some(attributesList);
             else
             {
                 attributes = Nemerle.Core.option<Nemerle.Core.list<CustomAttribute>>.None._N_constant_object;
-                __GENERATED_PEG__attemtp_pos_67 = pos;
+                afterAttributes = pos;
             }
-            int __GENERATED_PEG__pos_68 = __GENERATED_PEG__attemtp_pos_67;
-            if (!(__GENERATED_PEG__pos_68 < 0))
+            if (!(afterAttributes < 0))
             {
                 Nemerle.Core.list<Modifier> modifiersList = null;
-                int __GENERATED_PEG__attemtp_pos_69 = __GENERATED_PEG__RULE__modifiers__(__GENERATED_PEG__pos_68, ref modifiersList, text);
-                if (!(__GENERATED_PEG__attemtp_pos_69 < 0))
+                int afterModifiers = __GENERATED_PEG__RULE__modifiers__(afterAttributes, ref modifiersList, text);
+                if (!(afterModifiers < 0))
                     modifiers = new Nemerle.Core.option<Nemerle.Core.list<Modifier>>.Some(modifiersList);
                 else
                 {
                     modifiers = Nemerle.Core.option<Nemerle.Core.list<Modifier>>.None._N_constant_object;
-                    __GENERATED_PEG__attemtp_pos_69 = __GENERATED_PEG__pos_68;
+                    afterModifiers = afterAttributes;
                 }
-                int __GENERATED_PEG__pos_70 = __GENERATED_PEG__attemtp_pos_69;
-                int __GENERATED_PEG__tmp_77;
-                if (!(__GENERATED_PEG__pos_70 < 0))
+                int end;
+                if (!(afterModifiers < 0))
                 {
                     // "event" is five characters, so index pos+4 must exist.
-                    int __GENERATED_PEG__pos_71 = !((__GENERATED_PEG__pos_70 + 4 < text.Length) && text[__GENERATED_PEG__pos_70] == 'e' && text[__GENERATED_PEG__pos_70 + 1] == 'v' && text[__GENERATED_PEG__pos_70 + 2] == 'e' && text[__GENERATED_PEG__pos_70 + 3] == 'n' && text[__GENERATED_PEG__pos_70 + 4] == 't') ? -1 : __GENERATED_PEG__pos_70 + 5;
-                    if (!(__GENERATED_PEG__pos_71 < 0))
-                        eventKeyword = new Nemerle.Peg.NToken(__GENERATED_PEG__pos_70, __GENERATED_PEG__pos_71);
-                    int __GENERATED_PEG__pos_78 = __GENERATED_PEG__pos_71;
-                    if (!(__GENERATED_PEG__pos_78 < 0))
+                    int keywordEnd = !((afterModifiers + 4 < text.Length) && text[afterModifiers] == 'e' && text[afterModifiers + 1] == 'v' && text[afterModifiers + 2] == 'e' && text[afterModifiers + 3] == 'n' && text[afterModifiers + 4] == 't') ? -1 : afterModifiers + 5;
+                    if (!(keywordEnd < 0))
+                        eventKeyword = new Nemerle.Peg.NToken(afterModifiers, keywordEnd);
+                    if (!(keywordEnd < 0))
                     {
-                        int __GENERATED_PEG__attemtp_pos_79 = __GENERATED_PEG__RULE__S__(__GENERATED_PEG__pos_78, text);
-                        if (!(__GENERATED_PEG__attemtp_pos_79 < 0))
+                        int afterSpace = __GENERATED_PEG__RULE__S__(keywordEnd, text);
+                        if (!(afterSpace < 0))
                         {
-                            int __GENERATED_PEG__pos_80 = __GENERATED_PEG__RULE__anyType__(__GENERATED_PEG__attemtp_pos_79, ref type, text);
-                            if (!(__GENERATED_PEG__pos_80 < 0))
+                            int typeEnd = __GENERATED_PEG__RULE__anyType__(afterSpace, ref type, text);
+                            if (!(typeEnd < 0))
                             {
-                                int __GENERATED_PEG__pos_81 = __GENERATED_PEG__RULE__typeMemberIdentifier__(__GENERATED_PEG__pos_80, ref memberName, text);
-                                if (!(__GENERATED_PEG__pos_81 < 0))
+                                int nameEnd = __GENERATED_PEG__RULE__typeMemberIdentifier__(typeEnd, ref memberName, text);
+                                if (!(nameEnd < 0))
                                 {
                                     // A single '{' must follow the member name directly. Anything
                                     // between them has to be consumed by typeMemberIdentifier.
-                                    int __GENERATED_PEG__pos_82 = !((__GENERATED_PEG__pos_81 < text.Length) && text[__GENERATED_PEG__pos_81] == '{') ? -1 : __GENERATED_PEG__pos_81 + 1;
-                                    if (!(__GENERATED_PEG__pos_82 < 0))
-                                        openToken = new Nemerle.Peg.NToken(__GENERATED_PEG__pos_81, __GENERATED_PEG__pos_82);
-                                    int __GENERATED_PEG__pos_84 = __GENERATED_PEG__pos_82;
-                                    if (!(__GENERATED_PEG__pos_84 < 0))
+                                    int openEnd = !((nameEnd < text.Length) && text[nameEnd] == '{') ? -1 : nameEnd + 1;
+                                    if (!(openEnd < 0))
+                                        openToken = new Nemerle.Peg.NToken(nameEnd, openEnd);
+                                    if (!(openEnd < 0))
                                     {
-                                        int __GENERATED_PEG__attemtp_pos_85 = __GENERATED_PEG__RULE__s__(__GENERATED_PEG__pos_84, text);
-                                        if (!(__GENERATED_PEG__attemtp_pos_85 < 0))
+                                        int afterOpenSpace = __GENERATED_PEG__RULE__s__(openEnd, text);
+                                        if (!(afterOpenSpace < 0))
                                         {
                                             // Exactly one add and one remove accessor, in either
                                             // order. Zero, one, or a duplicated accessor fails
                                             // here.
-                                            int __GENERATED_PEG__pos_86 = __GENERATED_PEG__RULE__eventAccessorDeclarations__(__GENERATED_PEG__attemtp_pos_85, ref accessors, text);
-                                            if (!(__GENERATED_PEG__pos_86 < 0))
+                                            int accessorsEnd = __GENERATED_PEG__RULE__eventAccessorDeclarations__(afterOpenSpace, ref accessors, text);
+                                            if (!(accessorsEnd < 0))
                                             {
-                                                int __GENERATED_PEG__pos_87 = !((__GENERATED_PEG__pos_86 < text.Length) && text[__GENERATED_PEG__pos_86] == '}') ? -1 : __GENERATED_PEG__pos_86 + 1;
-                                                if (!(__GENERATED_PEG__pos_87 < 0))
-                                                    closeToken = new Nemerle.Peg.NToken(__GENERATED_PEG__pos_86, __GENERATED_PEG__pos_87);
-                                                int __GENERATED_PEG__pos_89 = __GENERATED_PEG__pos_87;
+                                                int closeEnd = !((accessorsEnd < text.Length) && text[accessorsEnd] == '}') ? -1 : accessorsEnd + 1;
+                                                if (!(closeEnd < 0))
+                                                    closeToken = new Nemerle.Peg.NToken(accessorsEnd, closeEnd);
                                                 // The trailing s after '}' is part of the match, so
                                                 // the returned end lies past that whitespace.
-                                                __GENERATED_PEG__tmp_77 = __GENERATED_PEG__pos_89 < 0 ? -1 : __GENERATED_PEG__RULE__s__(__GENERATED_PEG__pos_89, text);
+                                                end = closeEnd < 0 ? -1 : __GENERATED_PEG__RULE__s__(closeEnd, text);
                                             }
                                             else
-                                                __GENERATED_PEG__tmp_77 = -1;
+                                                end = -1;
                                         }
                                         else
-                                            __GENERATED_PEG__tmp_77 = -1;
+                                            end = -1;
                                     }
                                     else
-                                        __GENERATED_PEG__tmp_77 = -1;
+                                        end = -1;
                                 }
                                 else
-                                    __GENERATED_PEG__tmp_77 = -1;
+                                    end = -1;
                             }
                             else
-                                __GENERATED_PEG__tmp_77 = -1;
+                                end = -1;
                         }
                         else
-                            __GENERATED_PEG__tmp_77 = -1;
+                            end = -1;
                     }
                     else
-                        __GENERATED_PEG__tmp_77 = -1;
+                        end = -1;
                 }
                 else
-                    __GENERATED_PEG__tmp_77 = -1;
-                int __GENERATED_PEG__res_90 = __GENERATED_PEG__tmp_77;
+                    end = -1;
                 __GENERATED_PEG__Memeoize_Pos__eventDeclaration_1__ = pos;
-                __GENERATED_PEG__Memeoize_End__eventDeclaration_1__ = __GENERATED_PEG__res_90;
-                if (!(__GENERATED_PEG__res_90 < 0))
+                __GENERATED_PEG__Memeoize_End__eventDeclaration_1__ = end;
+                if (!(end < 0))
                 {
                     result = eventDeclaration_1(attributes, modifiers, eventKeyword, type, memberName, openToken, accessors, closeToken);
                     // The location ends at the closing brace rather than at the returned end, so
@@ -359,7 +342,7 @@ namespace CSharpParser
                 else if (__GENERATED_PEG__MaxRollback___eventDeclaration_1__ < pos) {
                     __GENERATED_PEG__MaxRollback___eventDeclaration_1__ = pos;
                 }
-                return __GENERATED_PEG__res_90;
+                return end;
             }
             else
             {
@@ -396,62 +379,58 @@ namespace CSharpParser
             }
             __GENERATED_PEG__Memeoize_Pos__eventDeclaration_2__ = pos;
             Nemerle.Core.list<CustomAttribute> attributesList = null;
-            int __GENERATED_PEG__attemtp_pos_52 = __GENERATED_PEG__RULE__attributes__(pos, ref attributesList, text);
-            if (!(__GENERATED_PEG__attemtp_pos_52 < 0))
+            int afterAttributes = __GENERATED_PEG__RULE__attributes__(pos, ref attributesList, text);
+            if (!(afterAttributes < 0))
                 attributes = new Nemerle.Core.option<Nemerle.Core.list<CustomAttribute>>.Some(attributesList);
             else
             {
                 attributes = Nemerle.Core.option<Nemerle.Core.list<CustomAttribute>>.None._N_constant_object;
-                __GENERATED_PEG__attemtp_pos_52 = pos;
+                afterAttributes = pos;
             }
-            int __GENERATED_PEG__pos_53 = __GENERATED_PEG__attemtp_pos_52;
-            if (!(__GENERATED_PEG__pos_53 < 0))
+            if (!(afterAttributes < 0))
             {
                 Nemerle.Core.list<Modifier> modifiersList = null;
-                int __GENERATED_PEG__attemtp_pos_54 = __GENERATED_PEG__RULE__modifiers__(__GENERATED_PEG__pos_53, ref modifiersList, text);
-                if (!(__GENERATED_PEG__attemtp_pos_54 < 0))
+                int afterModifiers = __GENERATED_PEG__RULE__modifiers__(afterAttributes, ref modifiersList, text);
+                if (!(afterModifiers < 0))
                     modifiers = new Nemerle.Core.option<Nemerle.Core.list<Modifier>>.Some(modifiersList);
                 else
                 {
                     modifiers = Nemerle.Core.option<Nemerle.Core.list<Modifier>>.None._N_constant_object;
-                    __GENERATED_PEG__attemtp_pos_54 = __GENERATED_PEG__pos_53;
+                    afterModifiers = afterAttributes;
                 }
-                int __GENERATED_PEG__pos_55 = __GENERATED_PEG__attemtp_pos_54;
-                int __GENERATED_PEG__tmp_63;
-                if (!(__GENERATED_PEG__pos_55 < 0))
+                int end;
+                if (!(afterModifiers < 0))
                 {
-                    int __GENERATED_PEG__pos_56 = !((__GENERATED_PEG__pos_55 + 4 < text.Length) && text[__GENERATED_PEG__pos_55] == 'e' && text[__GENERATED_PEG__pos_55 + 1] == 'v' && text[__GENERATED_PEG__pos_55 + 2] == 'e' && text[__GENERATED_PEG__pos_55 + 3] == 'n' && text[__GENERATED_PEG__pos_55 + 4] == 't') ? -1 : __GENERATED_PEG__pos_55 + 5;
-                    if (!(__GENERATED_PEG__pos_56 < 0))
-                        eventKeyword = new Nemerle.Peg.NToken(__GENERATED_PEG__pos_55, __GENERATED_PEG__pos_56);
-                    int __GENERATED_PEG__pos_64 = __GENERATED_PEG__pos_56;
-                    if (!(__GENERATED_PEG__pos_64 < 0))
+                    int keywordEnd = !((afterModifiers + 4 < text.Length) && text[afterModifiers] == 'e' && text[afterModifiers + 1] == 'v' && text[afterModifiers + 2] == 'e' && text[afterModifiers + 3] == 'n' && text[afterModifiers + 4] == 't') ? -1 : afterModifiers + 5;
+                    if (!(keywordEnd < 0))
+                        eventKeyword = new Nemerle.Peg.NToken(afterModifiers, keywordEnd);
+                    if (!(keywordEnd < 0))
                     {
-                        int __GENERATED_PEG__attemtp_pos_65 = __GENERATED_PEG__RULE__S__(__GENERATED_PEG__pos_64, text);
-                        if (!(__GENERATED_PEG__attemtp_pos_65 < 0))
+                        int afterSpace = __GENERATED_PEG__RULE__S__(keywordEnd, text);
+                        if (!(afterSpace < 0))
                         {
-                            int __GENERATED_PEG__pos_66 = __GENERATED_PEG__RULE__anyType__(__GENERATED_PEG__attemtp_pos_65, ref type, text);
-                            if (!(__GENERATED_PEG__pos_66 < 0))
+                            int typeEnd = __GENERATED_PEG__RULE__anyType__(afterSpace, ref type, text);
+                            if (!(typeEnd < 0))
                             {
                                 // variableDeclarators allows more than one declared name in a
                                 // single event statement.
-                                int __GENERATED_PEG__pos_67 = __GENERATED_PEG__RULE__variableDeclarators__(__GENERATED_PEG__pos_66, ref variables, text);
-                                __GENERATED_PEG__tmp_63 = __GENERATED_PEG__pos_67 < 0 ? -1 : __GENERATED_PEG__RULE__semicolon__(__GENERATED_PEG__pos_67, ref semicolon, text);
+                                int variablesEnd = __GENERATED_PEG__RULE__variableDeclarators__(typeEnd, ref variables, text);
+                                end = variablesEnd < 0 ? -1 : __GENERATED_PEG__RULE__semicolon__(variablesEnd, ref semicolon, text);
                             }
                             else
-                                __GENERATED_PEG__tmp_63 = -1;
+                                end = -1;
                         }
                         else
-                            __GENERATED_PEG__tmp_63 = -1;
+                            end = -1;
                     }
                     else
-                        __GENERATED_PEG__tmp_63 = -1;
+                        end = -1;
                 }
                 else
-                    __GENERATED_PEG__tmp_63 = -1;
-                int __GENERATED_PEG__res_68 = __GENERATED_PEG__tmp_63;
+                    end = -1;
                 __GENERATED_PEG__Memeoize_Pos__eventDeclaration_2__ = pos;
-                __GENERATED_PEG__Memeoize_End__eventDeclaration_2__ = __GENERATED_PEG__res_68;
-                if (!(__GENERATED_PEG__res_68 < 0))
+                __GENERATED_PEG__Memeoize_End__eventDeclaration_2__ = end;
+                if (!(end < 0))
                 {
                     result = eventDeclaration_2(attributes, modifiers, eventKeyword, type, variables, semicolon);
                     // The location ends at the end of the semicolon token.
@@ -461,7 +440,7 @@ namespace CSharpParser
                 else if (__GENERATED_PEG__MaxRollback___eventDeclaration_2__ < pos) {
                     __GENERATED_PEG__MaxRollback___eventDeclaration_2__ = pos;
                 }
-                return __GENERATED_PEG__res_68;
+                return end;
             }
             else
             {
@@ -488,14 +467,13 @@ namespace CSharpParser
                 return __GENERATED_PEG__Memeoize_End__eventDeclaration__;
             }
             __GENERATED_PEG__Memeoize_Pos__eventDeclaration__ = pos;
-            int __GENERATED_PEG__pos_71 = pos;
-            int __GENERATED_PEG__res_72 = __GENERATED_PEG__RULE__eventDeclaration_1__(__GENERATED_PEG__pos_71, ref eventDeclarationValue, text);
+            int firstEnd = __GENERATED_PEG__RULE__eventDeclaration_1__(pos, ref eventDeclarationValue, text);
             // The fallback starts again from pos. The prefix rules it shares with the first
             // alternative hit their own caches only if they were last called at the same position.
-            int __GENERATED_PEG__res_73 = __GENERATED_PEG__res_72 >= 0 ? __GENERATED_PEG__res_72 : __GENERATED_PEG__RULE__eventDeclaration_2__(pos, ref eventDeclarationValue, text);
+            int end = firstEnd >= 0 ? firstEnd : __GENERATED_PEG__RULE__eventDeclaration_2__(pos, ref eventDeclarationValue, text);
             __GENERATED_PEG__Memeoize_Pos__eventDeclaration__ = pos;
-            __GENERATED_PEG__Memeoize_End__eventDeclaration__ = __GENERATED_PEG__res_73;
-            if (!(__GENERATED_PEG__res_73 < 0))
+            __GENERATED_PEG__Memeoize_End__eventDeclaration__ = end;
+            if (!(end < 0))
             {
                 result = eventDeclaration(eventDeclarationValue);
                 // The location is copied from the chosen alternative's value, so its span matches
@@ -506,7 +484,7 @@ namespace CSharpParser
             else if (__GENERATED_PEG__MaxRollback___eventDeclaration__ < pos) {
                 __GENERATED_PEG__MaxRollback___eventDeclaration__ = pos;
             }
-            return __GENERATED_PEG__res_73;
+            return end;
         }
 
         /// <summary>
@@ -528,31 +506,29 @@ namespace CSharpParser
             // Both keywords are eight characters, so index pos+7 must exist and a match advances
             // by 8. "explicit" is checked before "implicit". They cannot both match the same text,
             // so the order does not change the result.
-            int __GENERATED_PEG__pos_81 = (pos + 7 < text.Length) && text[pos] == 'e' && text[pos + 1] == 'x' && text[pos + 2] == 'p' && text[pos + 3] == 'l' && text[pos + 4] == 'i' && text[pos + 5] == 'c' && text[pos + 6] == 'i' && text[pos + 7] == 't' ? pos + 8 : (pos + 7 < text.Length) && text[pos] == 'i' && text[pos + 1] == 'm' && text[pos + 2] == 'p' && text[pos + 3] == 'l' && text[pos + 4] == 'i' && text[pos + 5] == 'c' && text[pos + 6] == 'i' && text[pos + 7] == 't' ? pos + 8 : -1;
-            if (!(__GENERATED_PEG__pos_81 < 0))
-                kindKeyword = new Nemerle.Peg.NToken(pos, __GENERATED_PEG__pos_81);
-            int __GENERATED_PEG__pos_82 = __GENERATED_PEG__pos_81;
-            if (!(__GENERATED_PEG__pos_82 < 0))
+            int kindEnd = (pos + 7 < text.Length) && text[pos] == 'e' && text[pos + 1] == 'x' && text[pos + 2] == 'p' && text[pos + 3] == 'l' && text[pos + 4] == 'i' && text[pos + 5] == 'c' && text[pos + 6] == 'i' && text[pos + 7] == 't' ? pos + 8 : (pos + 7 < text.Length) && text[pos] == 'i' && text[pos + 1] == 'm' && text[pos + 2] == 'p' && text[pos + 3] == 'l' && text[pos + 4] == 'i' && text[pos + 5] == 'c' && text[pos + 6] == 'i' && text[pos + 7] == 't' ? pos + 8 : -1;
+            if (!(kindEnd < 0))
+                kindKeyword = new Nemerle.Peg.NToken(pos, kindEnd);
+            if (!(kindEnd < 0))
             {
-                int __GENERATED_PEG__attemtp_pos_83 = __GENERATED_PEG__RULE__S__(__GENERATED_PEG__pos_82, text);
-                if (!(__GENERATED_PEG__attemtp_pos_83 < 0))
+                int afterKindSpace = __GENERATED_PEG__RULE__S__(kindEnd, text);
+                if (!(afterKindSpace < 0))
                 {
-                    int __GENERATED_PEG__pos_84 = (__GENERATED_PEG__attemtp_pos_83 + 7 < text.Length) && text[__GENERATED_PEG__attemtp_pos_83] == 'o' && text[__GENERATED_PEG__attemtp_pos_83 + 1] == 'p' && text[__GENERATED_PEG__attemtp_pos_83 + 2] == 'e' && text[__GENERATED_PEG__attemtp_pos_83 + 3] == 'r' && text[__GENERATED_PEG__attemtp_pos_83 + 4] == 'a' && text[__GENERATED_PEG__attemtp_pos_83 + 5] == 't' && text[__GENERATED_PEG__attemtp_pos_83 + 6] == 'o' && text[__GENERATED_PEG__attemtp_pos_83 + 7] == 'r' ? __GENERATED_PEG__attemtp_pos_83 + 8 : -1;
-                    if (!(__GENERATED_PEG__pos_84 < 0))
-                        operatorKeyword = new Nemerle.Peg.NToken(__GENERATED_PEG__attemtp_pos_83, __GENERATED_PEG__pos_84);
-                    int __GENERATED_PEG__pos_85 = __GENERATED_PEG__pos_84;
-                    if (!(__GENERATED_PEG__pos_85 < 0))
+                    int operatorEnd = (afterKindSpace + 7 < text.Length) && text[afterKindSpace] == 'o' && text[afterKindSpace + 1] == 'p' && text[afterKindSpace + 2] == 'e' && text[afterKindSpace + 3] == 'r' && text[afterKindSpace + 4] == 'a' && text[afterKindSpace + 5] == 't' && text[afterKindSpace + 6] == 'o' && text[afterKindSpace + 7] == 'r' ? afterKindSpace + 8 : -1;
+                    if (!(operatorEnd < 0))
+                        operatorKeyword = new Nemerle.Peg.NToken(afterKindSpace, operatorEnd);
+                    if (!(operatorEnd < 0))
                     {
-                        int __GENERATED_PEG__attemtp_pos_86 = __GENERATED_PEG__RULE__S__(__GENERATED_PEG__pos_85, text);
-                        if (!(__GENERATED_PEG__attemtp_pos_86 < 0))
+                        int afterOperatorSpace = __GENERATED_PEG__RULE__S__(operatorEnd, text);
+                        if (!(afterOperatorSpace < 0))
                         {
-                            int __GENERATED_PEG__pos_87 = __GENERATED_PEG__RULE__anyType__(__GENERATED_PEG__attemtp_pos_86, ref operatorType, text);
+                            int end = __GENERATED_PEG__RULE__anyType__(afterOperatorSpace, ref operatorType, text);
                             // The end is stored here on the one path that reaches the type. Each
                             // earlier failure branch stores -1 itself, because this line is not
                             // reached on those paths.
                             __GENERATED_PEG__Memeoize_Pos__conversionOperatorDeclarator__ = pos;
-                            __GENERATED_PEG__Memeoize_End__conversionOperatorDeclarator__ = __GENERATED_PEG__pos_87;
-                            if (!(__GENERATED_PEG__pos_87 < 0))
+                            __GENERATED_PEG__Memeoize_End__conversionOperatorDeclarator__ = end;
+                            if (!(end < 0))
                             {
                                 // No location is set on this result, unlike the other rules in
                                 // this part.
@@ -562,7 +538,7 @@ namespace CSharpParser
                             else if (__GENERATED_PEG__MaxRollback___conversionOperatorDeclarator__ < pos) {
                                 __GENERATED_PEG__MaxRollback___conversionOperatorDeclarator__ = pos;
                             }
-                            return __GENERATED_PEG__pos_87;
+                            return end;
                         }
                         else
                         {
@@ -626,7 +602,7 @@ namespace CSharpParser
             // The first character selects a branch. Each two-character check tests that pos+1
             // exists before reading it, so a lone operator at the end of the text still matches as
             // one character.
-            int __GENERATED_PEG__pos_105 = !(pos < text.Length) ? -1
+            int opEnd = !(pos < text.Length) ? -1
                 : text[pos] == '!' ? ((pos + 1 < text.Length) && text[pos + 1] == '=' ? pos + 2 : pos + 1)
                 : text[pos] == '%' ? pos + 1
                 : text[pos] == '&' ? pos + 1
@@ -643,15 +619,14 @@ namespace CSharpParser
                 : text[pos] == '|' ? pos + 1
                 : text[pos] == '~' ? pos + 1
                 : -1;
-            if (!(__GENERATED_PEG__pos_105 < 0))
-                opToken = new Nemerle.Peg.NToken(pos, __GENERATED_PEG__pos_105);
-            int __GENERATED_PEG__pos_106 = __GENERATED_PEG__pos_105;
+            if (!(opEnd < 0))
+                opToken = new Nemerle.Peg.NToken(pos, opEnd);
             // The S after the operator is required. Without it the rule fails even when the
             // operator text itself matched.
-            int __GENERATED_PEG__res_107 = __GENERATED_PEG__pos_106 < 0 ? -1 : __GENERATED_PEG__RULE__S__(__GENERATED_PEG__pos_106, text);
+            int end = opEnd < 0 ? -1 : __GENERATED_PEG__RULE__S__(opEnd, text);
             __GENERATED_PEG__Memeoize_Pos__overloadableOperator__ = pos;
-            __GENERATED_PEG__Memeoize_End__overloadableOperator__ = __GENERATED_PEG__res_107;
-            if (!(__GENERATED_PEG__res_107 < 0))
+            __GENERATED_PEG__Memeoize_End__overloadableOperator__ = end;
+            if (!(end < 0))
             {
                 result = overloadableOperator(opToken);
                 // The location covers only the operator token and not the following S. For
@@ -662,7 +637,7 @@ namespace CSharpParser
             else if (__GENERATED_PEG__MaxRollback___overloadableOperator__ < pos) {
                 __GENERATED_PEG__MaxRollback___overloadableOperator__ = pos;
             }
-            return __GENERATED_PEG__res_107;
+            return end;
         }
 
         /// <summary>
@@ -681,26 +656,25 @@ namespace CSharpParser
                 return __GENERATED_PEG__Memeoize_End__overloadableOperatorDeclarator__;
             }
             __GENERATED_PEG__Memeoize_Pos__overloadableOperatorDeclarator__ = pos;
-            int __GENERATED_PEG__pos_73 = __GENERATED_PEG__RULE__anyType__(pos, ref operatorType, text);
-            if (!(__GENERATED_PEG__pos_73 < 0))
+            int typeEnd = __GENERATED_PEG__RULE__anyType__(pos, ref operatorType, text);
+            if (!(typeEnd < 0))
             {
                 // "operator" is eight characters: index pos+7 must exist and a match advances by
                 // 8.
-                int __GENERATED_PEG__pos_74 = (__GENERATED_PEG__pos_73 + 7 < text.Length) && text[__GENERATED_PEG__pos_73] == 'o' && text[__GENERATED_PEG__pos_73 + 1] == 'p' && text[__GENERATED_PEG__pos_73 + 2] == 'e' && text[__GENERATED_PEG__pos_73 + 3] == 'r' && text[__GENERATED_PEG__pos_73 + 4] == 'a' && text[__GENERATED_PEG__pos_73 + 5] == 't' && text[__GENERATED_PEG__pos_73 + 6] == 'o' && text[__GENERATED_PEG__pos_73 + 7] == 'r' ? __GENERATED_PEG__pos_73 + 8 : -1;
-                if (!(__GENERATED_PEG__pos_74 < 0))
-                    operatorKeyword = new Nemerle.Peg.NToken(__GENERATED_PEG__pos_73, __GENERATED_PEG__pos_74);
-                int __GENERATED_PEG__pos_76 = __GENERATED_PEG__pos_74;
-                if (!(__GENERATED_PEG__pos_76 < 0))
+                int operatorEnd = (typeEnd + 7 < text.Length) && text[typeEnd] == 'o' && text[typeEnd + 1] == 'p' && text[typeEnd + 2] == 'e' && text[typeEnd + 3] == 'r' && text[typeEnd + 4] == 'a' && text[typeEnd + 5] == 't' && text[typeEnd + 6] == 'o' && text[typeEnd + 7] == 'r' ? typeEnd + 8 : -1;
+                if (!(operatorEnd < 0))
+                    operatorKeyword = new Nemerle.Peg.NToken(typeEnd, operatorEnd);
+                if (!(operatorEnd < 0))
                 {
-                    int __GENERATED_PEG__attemtp_pos_77 = __GENERATED_PEG__RULE__S__(__GENERATED_PEG__pos_76, text);
-                    if (!(__GENERATED_PEG__attemtp_pos_77 < 0))
+                    int afterOperatorSpace = __GENERATED_PEG__RULE__S__(operatorEnd, text);
+                    if (!(afterOperatorSpace < 0))
                     {
-                        int __GENERATED_PEG__pos_78 = __GENERATED_PEG__RULE__overloadableOperator__(__GENERATED_PEG__attemtp_pos_77, ref operatorName, text);
+                        int end = __GENERATED_PEG__RULE__overloadableOperator__(afterOperatorSpace, ref operatorName, text);
                         // The end is cached only on the path that reaches the operator. The
                         // earlier failure branches below store -1 themselves.
                         __GENERATED_PEG__Memeoize_Pos__overloadableOperatorDeclarator__ = pos;
-                        __GENERATED_PEG__Memeoize_End__overloadableOperatorDeclarator__ = __GENERATED_PEG__pos_78;
-                        if (!(__GENERATED_PEG__pos_78 < 0))
+                        __GENERATED_PEG__Memeoize_End__overloadableOperatorDeclarator__ = end;
+                        if (!(end < 0))
                         {
                             // As with conversion operators, no location is set on this pair.
                             result = overloadableOperatorDeclarator(operatorType, operatorKeyword, operatorName);
@@ -709,7 +683,7 @@ namespace CSharpParser
                         else if (__GENERATED_PEG__MaxRollback___overloadableOperatorDeclarator__ < pos) {
                             __GENERATED_PEG__MaxRollback___overloadableOperatorDeclarator__ = pos;
                         }
-                        return __GENERATED_PEG__pos_78;
+                        return end;
                     }
                     else
                     {
