@@ -12,7 +12,6 @@ namespace CSharpParser
     {
         private int __GENERATED_PEG__RULE__statementExpressionList__(int pos, ref Nemerle.Core.list<Expr> result, string text)
         {
-            char __dummy;
             Expr  firstExpr = default(Expr);
             List<Nemerle.Builtins.Tuple<NToken, Expr>>  otherExprs = default(List<Nemerle.Builtins.Tuple<NToken, Expr>>);
 
@@ -90,7 +89,6 @@ namespace CSharpParser
 
         private int __GENERATED_PEG__RULE__forIterator__(int pos, ref Nemerle.Core.list<Expr> result, string text)
         {
-            char __dummy;
             Nemerle.Core.list<Expr>  loopStatements = default(Nemerle.Core.list<Expr>);
 
             if (__GENERATED_PEG__Memeoize_Pos__forIterator__ == pos)
@@ -120,7 +118,6 @@ namespace CSharpParser
 
         private int __GENERATED_PEG__RULE__forStatement__(int pos, ref Statement result, string text)
         {
-            char __dummy;
             NToken   kwd = default(NToken);
             NToken   Lp = default(NToken);
             Nemerle.Core.option<object>  forInit = default(Nemerle.Core.option<object>);
@@ -256,7 +253,6 @@ namespace CSharpParser
 
         private int __GENERATED_PEG__RULE__foreachStatement__(int pos, ref Statement result, string text)
         {
-            char __dummy;
             NToken   kwd = default(NToken);
             NToken   Lp = default(NToken);
             Nemerle.Core.option<Expr>  type = default(Nemerle.Core.option<Expr>);
@@ -352,7 +348,6 @@ namespace CSharpParser
 
         private int __GENERATED_PEG__RULE__iterationStatement__(int pos, ref Statement result, string text)
         {
-            char __dummy;
             Statement  st = default(Statement);
 
             if (__GENERATED_PEG__Memeoize_Pos__iterationStatement__ == pos)
@@ -397,7 +392,6 @@ namespace CSharpParser
 
         private int __GENERATED_PEG__RULE__breakStatement__(int pos, ref Statement result, string text)
         {
-            char __dummy;
             NToken   kwd = default(NToken);
             NToken   c = default(NToken);
 
@@ -439,7 +433,6 @@ namespace CSharpParser
 
         private int __GENERATED_PEG__RULE__continueStatement__(int pos, ref Statement result, string text)
         {
-            char __dummy;
             NToken   kwd = default(NToken);
             NToken   c = default(NToken);
 
@@ -478,7 +471,6 @@ namespace CSharpParser
 
         private int __GENERATED_PEG__RULE__constantExpression__(int pos, ref Expr result, string text)
         {
-            char __dummy;
             Expr  expr = default(Expr);
 
             if (__GENERATED_PEG__Memeoize_Pos__constantExpression__ == pos)
@@ -511,7 +503,6 @@ namespace CSharpParser
 
         private int __GENERATED_PEG__RULE__gotoStatement_case__(int pos, ref Statement result, string text)
         {
-            char __dummy;
             NToken   goto_kwd = default(NToken);
             NToken   case_kwd = default(NToken);
             Expr constexpr = default(Expr);
@@ -572,7 +563,6 @@ namespace CSharpParser
 
         private int __GENERATED_PEG__RULE__gotoStatement_default__(int pos, ref Statement result, string text)
         {
-            char __dummy;
             NToken   goto_kwd = default(NToken);
             NToken   default_kwd = default(NToken);
             NToken   semicolon = default(NToken);
@@ -624,7 +614,6 @@ namespace CSharpParser
 
         private int __GENERATED_PEG__RULE__gotoStatement_id__(int pos, ref Statement result, string text)
         {
-            char __dummy;
             NToken   kwd = default(NToken);
             Identifier   id = default(Identifier);
             NToken   semicolon = default(NToken);
@@ -670,7 +659,6 @@ namespace CSharpParser
 
         private int __GENERATED_PEG__RULE__gotoStatement__(int pos, ref Statement result, string text)
         {
-            char __dummy;
             Statement  st = default(Statement);
 
             if (__GENERATED_PEG__Memeoize_Pos__gotoStatement__ == pos)
