@@ -31,49 +31,49 @@ namespace CSharpParser
                 // The position is stored before parsing, so the cache key already matches this
                 // attempt while nested rules run.
                 __GENERATED_PEG__Memeoize_Pos__statementExpressionList__ = pos;
-                int __num_pos = __GENERATED_PEG__RULE__statementExpression__(pos, ref firstExpr, text);
-                int __last_pos = -1;
-                if (0 <= __num_pos)
+                int firstEnd = __GENERATED_PEG__RULE__statementExpression__(pos, ref firstExpr, text);
+                int end = -1;
+                if (0 <= firstEnd)
                 {
                     otherExprs = new List<Nemerle.Builtins.Tuple<NToken, Expr>>();
                     NToken  comma = default(NToken);
                     Expr  expr = default(Expr);
-                    int res = __num_pos;
+                    int listEnd = firstEnd;
                     while (true)
                     {
                         // Each further element must start with a comma. The comma can follow the
                         // previous expression directly, with no whitespace rule consumed before
                         // it.
-                        int commaEnd = (res < text.Length && text[res] == ',') ? res + 1 : -1;
+                        int commaEnd = (listEnd < text.Length && text[listEnd] == ',') ? listEnd + 1 : -1;
                         // The comma token is only built when a comma was found. On the last
                         // failing iteration, comma keeps the previous loop's value, but the list
                         // is never appended afterwards, so that stale value goes unused.
                         if (!(commaEnd < 0))
-                            comma = new NToken(res, commaEnd);
-                        int __pos = -1;
+                            comma = new NToken(listEnd, commaEnd);
+                        int exprEnd = -1;
                         if (!(commaEnd < 0))
                         {
-                            int pos1 = __GENERATED_PEG__RULE__s__(commaEnd, text);
-                            __pos = pos1 < 0 ? -1 : __GENERATED_PEG__RULE__statementExpression__(pos1, ref expr, text);
+                            int afterComma = __GENERATED_PEG__RULE__s__(commaEnd, text);
+                            exprEnd = afterComma < 0 ? -1 : __GENERATED_PEG__RULE__statementExpression__(afterComma, ref expr, text);
                         }
                         // A comma followed by something that is not a statement expression ends
                         // the list before the comma. For "a, b," the list ends after b, and the
                         // trailing comma is left for the next rule.
-                        if ((0 > __pos))
+                        if ((0 > exprEnd))
                             break;
                         otherExprs.Add(new Nemerle.Builtins.Tuple<NToken, Expr>(comma, expr));
-                        res = __pos;
+                        listEnd = exprEnd;
                     }
                     // The list's end is the end of the last complete expression. With no commas,
                     // this is simply the end of the first expression.
-                    __last_pos = res;
+                    end = listEnd;
                 }
 
                 // The end is cached whether the match succeeded or failed, so a later failed
                 // lookup at this position is answered without re-parsing.
                 __GENERATED_PEG__Memeoize_Pos__statementExpressionList__ = pos;
-                __GENERATED_PEG__Memeoize_End__statementExpressionList__ = __last_pos;
-                if (!(__last_pos < 0))
+                __GENERATED_PEG__Memeoize_End__statementExpressionList__ = end;
+                if (!(end < 0))
                 {
                     // The semantic action runs only on success and receives the first expression
                     // separately from the (comma, expression) pairs that follow it.
@@ -101,10 +101,10 @@ namespace CSharpParser
                 __GENERATED_PEG__Memeoize_Pos__forIterator__ = pos;
                 // A for iterator is exactly a statement expression list. Its end and failure come
                 // straight from that rule.
-                int __num_pos = __GENERATED_PEG__RULE__statementExpressionList__(pos, ref loopStatements, text);
+                int end = __GENERATED_PEG__RULE__statementExpressionList__(pos, ref loopStatements, text);
                 __GENERATED_PEG__Memeoize_Pos__forIterator__ = pos;
-                __GENERATED_PEG__Memeoize_End__forIterator__ = __num_pos;
-                if (!(__num_pos < 0))
+                __GENERATED_PEG__Memeoize_End__forIterator__ = end;
+                if (!(end < 0))
                 {
                     result = forIterator(loopStatements);
                     __GENERATED_PEG__Memeoize_Res__forIterator__ = result;
@@ -121,9 +121,9 @@ namespace CSharpParser
             NToken   kwd = default(NToken);
             NToken   Lp = default(NToken);
             Nemerle.Core.option<object>  forInit = default(Nemerle.Core.option<object>);
-            NToken   c1 = default(NToken);
+            NToken   firstSemicolon = default(NToken);
             Nemerle.Core.option<Expr>    forCondition = default(Nemerle.Core.option<Expr>);
-            NToken   c2 = default(NToken);
+            NToken   secondSemicolon = default(NToken);
             Nemerle.Core.option<Nemerle.Core.list<Expr>>  forIterator = default(Nemerle.Core.option<Nemerle.Core.list<Expr>>);
             NToken   Rp = default(NToken);
             Statement    body = default(Statement);
@@ -139,93 +139,93 @@ namespace CSharpParser
                 // The bounds check covers the last keyword character at pos + 2, so every earlier
                 // index is also in range. "for" is only a prefix here; the S rule that follows
                 // decides what may come after it.
-                int __num_pos = (pos + 2 < text.Length && text[pos] == 'f') && text[pos + 1] == 'o' && text[pos + 2] == 'r' ? pos + 3 : -1;
-                int __last_pos = -1;
-                if (!(__num_pos < 0))
+                int keywordEnd = (pos + 2 < text.Length && text[pos] == 'f') && text[pos + 1] == 'o' && text[pos + 2] == 'r' ? pos + 3 : -1;
+                int end = -1;
+                if (!(keywordEnd < 0))
                 {
-                    kwd = new NToken(pos, __num_pos);
+                    kwd = new NToken(pos, keywordEnd);
                     // Uppercase S is used after keywords and lowercase s after punctuation. The
                     // two are different whitespace rules, and this method relies on each returning
                     // a negative value to signal failure.
-                    int pos1 = __GENERATED_PEG__RULE__S__(__num_pos, text);
-                    if (!(pos1 < 0))
+                    int afterSpace = __GENERATED_PEG__RULE__S__(keywordEnd, text);
+                    if (!(afterSpace < 0))
                     {
-                        int num_pos1 = (pos1 < text.Length && text[pos1] == '(') ? pos1 + 1 : -1;
-                        if (!(num_pos1 < 0))
+                        int openEnd = (afterSpace < text.Length && text[afterSpace] == '(') ? afterSpace + 1 : -1;
+                        if (!(openEnd < 0))
                         {
-                            Lp = new NToken(pos1, num_pos1);
-                            int pos2 = __GENERATED_PEG__RULE__s__(num_pos1, text);
-                            if (!(pos2 < 0))
+                            Lp = new NToken(afterSpace, openEnd);
+                            int initStart = __GENERATED_PEG__RULE__s__(openEnd, text);
+                            if (!(initStart < 0))
                             {
-                                object num_init = null;
-                                int __last_pos1;
+                                object initializer = null;
+                                int afterInit;
                                 // The initializer is optional. When it does not match, parsing
-                                // resumes at pos2 with None, so "for (;;)" still proceeds.
-                                int init_pos = __GENERATED_PEG__RULE__forInitializer__(pos2, ref num_init, text);
-                                if (!(init_pos < 0))
+                                // resumes at initStart with None, so "for (;;)" still proceeds.
+                                int initEnd = __GENERATED_PEG__RULE__forInitializer__(initStart, ref initializer, text);
+                                if (!(initEnd < 0))
                                 {
-                                    forInit = new Nemerle.Core.option<object>.Some(num_init);
-                                    __last_pos1 = init_pos;
+                                    forInit = new Nemerle.Core.option<object>.Some(initializer);
+                                    afterInit = initEnd;
                                 }
                                 else
                                 {
                                     forInit = Nemerle.Core.option<object>.None._N_constant_object;
-                                    __last_pos1 = pos2;
+                                    afterInit = initStart;
                                 }
 
                                 // The first semicolon is required whether or not an initializer
                                 // was present.
-                                int __pos = __GENERATED_PEG__RULE__semicolon__(__last_pos1, ref c1, text);
-                                if (!(__pos < 0))
+                                int firstSemicolonEnd = __GENERATED_PEG__RULE__semicolon__(afterInit, ref firstSemicolon, text);
+                                if (!(firstSemicolonEnd < 0))
                                 {
-                                    Expr  num_condition = null;
-                                    int __last_pos2;
+                                    Expr  condition = null;
+                                    int afterCondition;
                                     // The condition is optional like the initializer. A missing
                                     // condition yields None and leaves the position at the end of
                                     // the first semicolon.
-                                    int condition_pos = __GENERATED_PEG__RULE__forCondition__(__pos, ref num_condition, text);
-                                    if (!(condition_pos < 0))
+                                    int conditionEnd = __GENERATED_PEG__RULE__forCondition__(firstSemicolonEnd, ref condition, text);
+                                    if (!(conditionEnd < 0))
                                     {
-                                        forCondition = new Nemerle.Core.option<Expr>.Some(num_condition);
-                                        __last_pos2 = condition_pos;
+                                        forCondition = new Nemerle.Core.option<Expr>.Some(condition);
+                                        afterCondition = conditionEnd;
                                     }
                                     else
                                     {
                                         forCondition = Nemerle.Core.option<Expr>.None._N_constant_object;
-                                        __last_pos2 = __pos;
+                                        afterCondition = firstSemicolonEnd;
                                     }
 
-                                    int __pos1 = __GENERATED_PEG__RULE__semicolon__(__last_pos2, ref c2, text);
-                                    if (!(__pos1 < 0))
+                                    int secondSemicolonEnd = __GENERATED_PEG__RULE__semicolon__(afterCondition, ref secondSemicolon, text);
+                                    if (!(secondSemicolonEnd < 0))
                                     {
-                                        Nemerle.Core.list<Expr>  num_iterator = null;
-                                        int __last_pos3;
+                                        Nemerle.Core.list<Expr>  iterator = null;
+                                        int afterIterator;
                                         // The iterator is optional. Because forIterator is cached,
                                         // a second call at the same position costs one comparison.
-                                        int iterator_pos = __GENERATED_PEG__RULE__forIterator__(__pos1, ref num_iterator, text);
-                                        if (!(iterator_pos < 0))
+                                        int iteratorEnd = __GENERATED_PEG__RULE__forIterator__(secondSemicolonEnd, ref iterator, text);
+                                        if (!(iteratorEnd < 0))
                                         {
-                                            forIterator = new Nemerle.Core.option<Nemerle.Core.list<Expr>>.Some(num_iterator);
-                                            __last_pos3 = iterator_pos;
+                                            forIterator = new Nemerle.Core.option<Nemerle.Core.list<Expr>>.Some(iterator);
+                                            afterIterator = iteratorEnd;
                                         }
                                         else
                                         {
                                             forIterator = Nemerle.Core.option<Nemerle.Core.list<Expr>>.None._N_constant_object;
-                                            __last_pos3 = __pos1;
+                                            afterIterator = secondSemicolonEnd;
                                         }
 
                                         // The closing parenthesis is matched right where the
                                         // optional parts ended. Whitespace before it, if any, must
                                         // already have been consumed by the rule that matched
                                         // last.
-                                        int num_pos2 = (__last_pos3 < text.Length && text[__last_pos3] == ')') ? __last_pos3 + 1 : -1;
-                                        if (!(num_pos2 < 0))
+                                        int closeEnd = (afterIterator < text.Length && text[afterIterator] == ')') ? afterIterator + 1 : -1;
+                                        if (!(closeEnd < 0))
                                         {
-                                            Rp = new NToken(__last_pos3, num_pos2);
-                                            int pos3 = __GENERATED_PEG__RULE__s__(num_pos2, text);
+                                            Rp = new NToken(afterIterator, closeEnd);
+                                            int bodyStart = __GENERATED_PEG__RULE__s__(closeEnd, text);
                                             // The statement ends where the embedded body ends. Any
-                                            // failure along the way leaves __last_pos at -1.
-                                            __last_pos = pos3 < 0 ? -1 : __GENERATED_PEG__RULE__embeddedStatement__(pos3, ref body, text);
+                                            // failure along the way leaves end at -1.
+                                            end = bodyStart < 0 ? -1 : __GENERATED_PEG__RULE__embeddedStatement__(bodyStart, ref body, text);
                                         }
                                     }
                                 }
@@ -235,10 +235,10 @@ namespace CSharpParser
                 }
 
                 __GENERATED_PEG__Memeoize_Pos__forStatement__ = pos;
-                __GENERATED_PEG__Memeoize_End__forStatement__ = __last_pos;
-                if (!(__last_pos < 0))
+                __GENERATED_PEG__Memeoize_End__forStatement__ = end;
+                if (!(end < 0))
                 {
-                    result = forStatement(kwd, Lp, forInit, c1, forCondition, c2, forIterator, Rp, body);
+                    result = forStatement(kwd, Lp, forInit, firstSemicolon, forCondition, secondSemicolon, forIterator, Rp, body);
                     // The location runs from the start of the keyword to the end of the body. For
                     // "for(;;) x();" at offset 10, it starts at 10 and ends at the body's EndPos.
                     result.Location = new Location(_parsingSource, kwd.StartPos, body.EndPos);
@@ -257,7 +257,7 @@ namespace CSharpParser
             NToken   Lp = default(NToken);
             Nemerle.Core.option<Expr>  type = default(Nemerle.Core.option<Expr>);
             Identifier   identifier = default(Identifier);
-            NToken   kwd1 = default(NToken);
+            NToken   in_kwd = default(NToken);
             Expr enumerator = default(Expr);
             NToken   Rp = default(NToken);
             Statement    body = default(Statement);
@@ -273,51 +273,51 @@ namespace CSharpParser
                 // All seven letters of "foreach" are checked, and the bounds test at pos + 6
                 // protects every index. iterationStatement tries the for rule before this one, so
                 // foreach text reaches this rule only after the for rule has failed.
-                int __num_pos = (pos + 6 < text.Length && text[pos] == 'f') && text[pos + 1] == 'o' && text[pos + 2] == 'r' && text[pos + 3] == 'e' && text[pos + 4] == 'a' && text[pos + 5] == 'c' && text[pos + 6] == 'h' ? pos + 7 : -1;
-                int __last_pos = -1;
-                if (!(__num_pos < 0))
+                int keywordEnd = (pos + 6 < text.Length && text[pos] == 'f') && text[pos + 1] == 'o' && text[pos + 2] == 'r' && text[pos + 3] == 'e' && text[pos + 4] == 'a' && text[pos + 5] == 'c' && text[pos + 6] == 'h' ? pos + 7 : -1;
+                int end = -1;
+                if (!(keywordEnd < 0))
                 {
-                    kwd = new NToken(pos, __num_pos);
-                    int pos1 = __GENERATED_PEG__RULE__S__(__num_pos, text);
-                    if (!(pos1 < 0))
+                    kwd = new NToken(pos, keywordEnd);
+                    int afterSpace = __GENERATED_PEG__RULE__S__(keywordEnd, text);
+                    if (!(afterSpace < 0))
                     {
-                        int num_pos1 = (pos1 < text.Length && text[pos1] == '(') ? pos1 + 1 : -1;
-                        if (!(num_pos1 < 0))
+                        int openEnd = (afterSpace < text.Length && text[afterSpace] == '(') ? afterSpace + 1 : -1;
+                        if (!(openEnd < 0))
                         {
-                            Lp = new NToken(pos1, num_pos1);
-                            int pos2 = __GENERATED_PEG__RULE__s__(num_pos1, text);
-                            if (!(pos2 < 0))
+                            Lp = new NToken(afterSpace, openEnd);
+                            int typeStart = __GENERATED_PEG__RULE__s__(openEnd, text);
+                            if (!(typeStart < 0))
                             {
                                 // The loop variable's type is parsed into an option, so
                                 // localVariableType may return None while still succeeding.
-                                int type_pos = __GENERATED_PEG__RULE__localVariableType__(pos2, ref type, text);
-                                if (!(type_pos < 0))
+                                int typeEnd = __GENERATED_PEG__RULE__localVariableType__(typeStart, ref type, text);
+                                if (!(typeEnd < 0))
                                 {
-                                    int __pos = __GENERATED_PEG__RULE__identifier__(type_pos, ref identifier, text);
-                                    if (!(__pos < 0))
+                                    int variableEnd = __GENERATED_PEG__RULE__identifier__(typeEnd, ref identifier, text);
+                                    if (!(variableEnd < 0))
                                     {
                                         // "in" is matched at the exact position where the
                                         // identifier ended. Any whitespace between them must
                                         // already be consumed by the identifier rule.
-                                        int in_pos = (__pos + 1 < text.Length && text[__pos] == 'i' && text[__pos + 1] == 'n') ? __pos + 2 : -1;
-                                        if (!(in_pos < 0))
+                                        int inEnd = (variableEnd + 1 < text.Length && text[variableEnd] == 'i' && text[variableEnd + 1] == 'n') ? variableEnd + 2 : -1;
+                                        if (!(inEnd < 0))
                                         {
-                                            kwd1 = new NToken(__pos, in_pos);
-                                            int pos3 = __GENERATED_PEG__RULE__S__(in_pos, text);
-                                            if (!(pos3 < 0))
+                                            in_kwd = new NToken(variableEnd, inEnd);
+                                            int enumeratorStart = __GENERATED_PEG__RULE__S__(inEnd, text);
+                                            if (!(enumeratorStart < 0))
                                             {
                                                 // The enumerated expression is followed directly by
                                                 // the closing parenthesis check, with no whitespace
                                                 // rule between them.
-                                                int __last_pos3 = __GENERATED_PEG__RULE__expression__(pos3, ref enumerator, text);
-                                                if (!(__last_pos3 < 0))
+                                                int enumeratorEnd = __GENERATED_PEG__RULE__expression__(enumeratorStart, ref enumerator, text);
+                                                if (!(enumeratorEnd < 0))
                                                 {
-                                                    int num_pos2 = (__last_pos3 < text.Length && text[__last_pos3] == ')') ? __last_pos3 + 1 : -1;
-                                                    if (!(num_pos2 < 0))
+                                                    int closeEnd = (enumeratorEnd < text.Length && text[enumeratorEnd] == ')') ? enumeratorEnd + 1 : -1;
+                                                    if (!(closeEnd < 0))
                                                     {
-                                                        Rp = new NToken(__last_pos3, num_pos2);
-                                                        int pos4 = __GENERATED_PEG__RULE__s__(num_pos2, text);
-                                                        __last_pos = pos4 < 0 ? -1 : __GENERATED_PEG__RULE__embeddedStatement__(pos4, ref body, text);
+                                                        Rp = new NToken(enumeratorEnd, closeEnd);
+                                                        int bodyStart = __GENERATED_PEG__RULE__s__(closeEnd, text);
+                                                        end = bodyStart < 0 ? -1 : __GENERATED_PEG__RULE__embeddedStatement__(bodyStart, ref body, text);
                                                     }
                                                 }
                                             }
@@ -330,10 +330,10 @@ namespace CSharpParser
                 }
 
                 __GENERATED_PEG__Memeoize_Pos__foreachStatement__ = pos;
-                __GENERATED_PEG__Memeoize_End__foreachStatement__ = __last_pos;
-                if (!(__last_pos < 0))
+                __GENERATED_PEG__Memeoize_End__foreachStatement__ = end;
+                if (!(end < 0))
                 {
-                    result = foreachStatement(kwd, Lp, type, identifier, kwd1, enumerator, Rp, body);
+                    result = foreachStatement(kwd, Lp, type, identifier, in_kwd, enumerator, Rp, body);
                     // The location covers the keyword through the end of the loop body, as in
                     // forStatement.
                     result.Location = new Location(_parsingSource, kwd.StartPos, body.EndPos);
@@ -360,22 +360,22 @@ namespace CSharpParser
                 __GENERATED_PEG__Memeoize_Pos__iterationStatement__ = pos;
                 // The alternatives are tried in a fixed order: while, do, for, foreach. The first
                 // one that succeeds wins, and the others are not attempted.
-                int num_pos = __GENERATED_PEG__RULE__whileStatement__(pos, ref st, text);
-                int __last_pos;
-                if (!(num_pos < 0))
+                int loopEnd = __GENERATED_PEG__RULE__whileStatement__(pos, ref st, text);
+                int end;
+                if (!(loopEnd < 0))
                 {
-                    __last_pos = num_pos;
+                    end = loopEnd;
                 }
-                else if ((num_pos = __GENERATED_PEG__RULE__doStatement__(pos, ref st, text)) >= 0)
-                    __last_pos = num_pos;
-                else if ((num_pos = __GENERATED_PEG__RULE__forStatement__(pos, ref st, text)) >= 0)
-                    __last_pos = num_pos;
+                else if ((loopEnd = __GENERATED_PEG__RULE__doStatement__(pos, ref st, text)) >= 0)
+                    end = loopEnd;
+                else if ((loopEnd = __GENERATED_PEG__RULE__forStatement__(pos, ref st, text)) >= 0)
+                    end = loopEnd;
                 else
-                    __last_pos = __GENERATED_PEG__RULE__foreachStatement__(pos, ref st, text);
+                    end = __GENERATED_PEG__RULE__foreachStatement__(pos, ref st, text);
 
                 __GENERATED_PEG__Memeoize_Pos__iterationStatement__ = pos;
-                __GENERATED_PEG__Memeoize_End__iterationStatement__ = __last_pos;
-                if (!(__last_pos < 0))
+                __GENERATED_PEG__Memeoize_End__iterationStatement__ = end;
+                if (!(end < 0))
                 {
                     result = iterationStatement(st);
                     // The wrapper's location copies the inner statement's span, so it starts and
@@ -393,7 +393,7 @@ namespace CSharpParser
         private int __GENERATED_PEG__RULE__breakStatement__(int pos, ref Statement result, string text)
         {
             NToken   kwd = default(NToken);
-            NToken   c = default(NToken);
+            NToken   semicolon = default(NToken);
 
             if (__GENERATED_PEG__Memeoize_Pos__breakStatement__ == pos)
             {
@@ -404,24 +404,24 @@ namespace CSharpParser
             {
                 __GENERATED_PEG__Memeoize_Pos__breakStatement__ = pos;
                 // The bounds check at pos + 4 covers all five letters of "break".
-                int __num_pos = (pos + 4 < text.Length && text[pos] == 'b') && text[pos + 1] == 'r' && text[pos + 2] == 'e' && text[pos + 3] == 'a' && text[pos + 4] == 'k' ? pos + 5 : -1;
-                int __last_pos = -1;
-                if (!(__num_pos < 0))
+                int keywordEnd = (pos + 4 < text.Length && text[pos] == 'b') && text[pos + 1] == 'r' && text[pos + 2] == 'e' && text[pos + 3] == 'a' && text[pos + 4] == 'k' ? pos + 5 : -1;
+                int end = -1;
+                if (!(keywordEnd < 0))
                 {
-                    kwd = new NToken(pos, __num_pos);
-                    int pos1 = __GENERATED_PEG__RULE__S__(__num_pos, text);
+                    kwd = new NToken(pos, keywordEnd);
+                    int afterSpace = __GENERATED_PEG__RULE__S__(keywordEnd, text);
                     // After the keyword, the S rule must succeed before the semicolon is tried.
                     // The statement ends just past the semicolon.
-                    __last_pos = pos1 < 0 ? -1 : __GENERATED_PEG__RULE__semicolon__(pos1, ref c, text);
+                    end = afterSpace < 0 ? -1 : __GENERATED_PEG__RULE__semicolon__(afterSpace, ref semicolon, text);
                 }
 
                 __GENERATED_PEG__Memeoize_Pos__breakStatement__ = pos;
-                __GENERATED_PEG__Memeoize_End__breakStatement__ = __last_pos;
-                if (!(__last_pos < 0))
+                __GENERATED_PEG__Memeoize_End__breakStatement__ = end;
+                if (!(end < 0))
                 {
-                    result = breakStatement(kwd, c);
+                    result = breakStatement(kwd, semicolon);
                     // The span runs from the keyword to the end of the semicolon token.
-                    result.Location = new Location(_parsingSource, kwd.StartPos, c.EndPos);
+                    result.Location = new Location(_parsingSource, kwd.StartPos, semicolon.EndPos);
                     __GENERATED_PEG__Memeoize_Res__breakStatement__ = result;
                 }
                 else if (__GENERATED_PEG__MaxRollback___breakStatement__ < pos)
@@ -434,7 +434,7 @@ namespace CSharpParser
         private int __GENERATED_PEG__RULE__continueStatement__(int pos, ref Statement result, string text)
         {
             NToken   kwd = default(NToken);
-            NToken   c = default(NToken);
+            NToken   semicolon = default(NToken);
 
             if (__GENERATED_PEG__Memeoize_Pos__continueStatement__ == pos)
             {
@@ -445,21 +445,21 @@ namespace CSharpParser
             {
                 __GENERATED_PEG__Memeoize_Pos__continueStatement__ = pos;
                 // The bounds check at pos + 7 covers all eight letters of "continue".
-                int __num_pos = (pos + 7 < text.Length && text[pos] == 'c') && text[pos + 1] == 'o' && text[pos + 2] == 'n' && text[pos + 3] == 't' && text[pos + 4] == 'i' && text[pos + 5] == 'n' && text[pos + 6] == 'u' && text[pos + 7] == 'e' ? pos + 8 : -1;
-                int __last_pos = -1;
-                if (!(__num_pos < 0))
+                int keywordEnd = (pos + 7 < text.Length && text[pos] == 'c') && text[pos + 1] == 'o' && text[pos + 2] == 'n' && text[pos + 3] == 't' && text[pos + 4] == 'i' && text[pos + 5] == 'n' && text[pos + 6] == 'u' && text[pos + 7] == 'e' ? pos + 8 : -1;
+                int end = -1;
+                if (!(keywordEnd < 0))
                 {
-                    kwd = new NToken(pos, __num_pos);
-                    int pos1 = __GENERATED_PEG__RULE__S__(__num_pos, text);
-                    __last_pos = pos1 < 0 ? -1 : __GENERATED_PEG__RULE__semicolon__(pos1, ref c, text);
+                    kwd = new NToken(pos, keywordEnd);
+                    int afterSpace = __GENERATED_PEG__RULE__S__(keywordEnd, text);
+                    end = afterSpace < 0 ? -1 : __GENERATED_PEG__RULE__semicolon__(afterSpace, ref semicolon, text);
                 }
 
                 __GENERATED_PEG__Memeoize_Pos__continueStatement__ = pos;
-                __GENERATED_PEG__Memeoize_End__continueStatement__ = __last_pos;
-                if (!(__last_pos < 0))
+                __GENERATED_PEG__Memeoize_End__continueStatement__ = end;
+                if (!(end < 0))
                 {
-                    result = continueStatement(kwd, c);
-                    result.Location = new Location(_parsingSource, kwd.StartPos, c.EndPos);
+                    result = continueStatement(kwd, semicolon);
+                    result.Location = new Location(_parsingSource, kwd.StartPos, semicolon.EndPos);
                     __GENERATED_PEG__Memeoize_Res__continueStatement__ = result;
                 }
                 else if (__GENERATED_PEG__MaxRollback___continueStatement__ < pos)
@@ -483,10 +483,10 @@ namespace CSharpParser
                 __GENERATED_PEG__Memeoize_Pos__constantExpression__ = pos;
                 // A constant expression is parsed as an ordinary expression. This rule only wraps
                 // it and copies its span.
-                int __num_pos = __GENERATED_PEG__RULE__expression__(pos, ref expr, text);
+                int end = __GENERATED_PEG__RULE__expression__(pos, ref expr, text);
                 __GENERATED_PEG__Memeoize_Pos__constantExpression__ = pos;
-                __GENERATED_PEG__Memeoize_End__constantExpression__ = __num_pos;
-                if (!(__num_pos < 0))
+                __GENERATED_PEG__Memeoize_End__constantExpression__ = end;
+                if (!(end < 0))
                 {
                     result = constantExpression(expr);
                     // The location copies the inner expression's start and end, so both nodes
@@ -518,35 +518,35 @@ namespace CSharpParser
                 __GENERATED_PEG__Memeoize_Pos__gotoStatement_case__ = pos;
                 // All three goto forms repeat the same keyword check. Each form has its own cache,
                 // so each one re-scans the keyword independently.
-                int __num_pos = (pos + 3 < text.Length && text[pos] == 'g') && text[pos + 1] == 'o' && text[pos + 2] == 't' && text[pos + 3] == 'o' ? pos + 4 : -1;
-                int __last_pos = -1;
-                if (!(__num_pos < 0))
+                int keywordEnd = (pos + 3 < text.Length && text[pos] == 'g') && text[pos + 1] == 'o' && text[pos + 2] == 't' && text[pos + 3] == 'o' ? pos + 4 : -1;
+                int end = -1;
+                if (!(keywordEnd < 0))
                 {
-                    goto_kwd = new NToken(pos, __num_pos);
-                    int pos1 = __GENERATED_PEG__RULE__S__(__num_pos, text);
-                    if (!(pos1 < 0))
+                    goto_kwd = new NToken(pos, keywordEnd);
+                    int afterSpace = __GENERATED_PEG__RULE__S__(keywordEnd, text);
+                    if (!(afterSpace < 0))
                     {
-                        // "case" must follow after the S rule. Checking pos1 + 3 against the
+                        // "case" must follow after the S rule. Checking afterSpace + 3 against the
                         // length keeps all four indices in range.
-                        int num_pos1 = (pos1 + 3 < text.Length && text[pos1] == 'c' && text[pos1 + 1] == 'a' && text[pos1 + 2] == 's' && text[pos1 + 3] == 'e') ? pos1 + 4 : -1;
-                        if (!(num_pos1 < 0))
+                        int caseEnd = (afterSpace + 3 < text.Length && text[afterSpace] == 'c' && text[afterSpace + 1] == 'a' && text[afterSpace + 2] == 's' && text[afterSpace + 3] == 'e') ? afterSpace + 4 : -1;
+                        if (!(caseEnd < 0))
                         {
-                            case_kwd = new NToken(pos1, num_pos1);
-                            int pos2 = __GENERATED_PEG__RULE__S__(num_pos1, text);
-                            if (!(pos2 < 0))
+                            case_kwd = new NToken(afterSpace, caseEnd);
+                            int valueStart = __GENERATED_PEG__RULE__S__(caseEnd, text);
+                            if (!(valueStart < 0))
                             {
                                 // The case value goes through constantExpression, which has its
                                 // own one-entry cache for this position.
-                                int num_pos = __GENERATED_PEG__RULE__constantExpression__(pos2, ref constexpr, text);
-                                __last_pos = num_pos < 0 ? -1 : __GENERATED_PEG__RULE__semicolon__(num_pos, ref semicolon, text);
+                                int valueEnd = __GENERATED_PEG__RULE__constantExpression__(valueStart, ref constexpr, text);
+                                end = valueEnd < 0 ? -1 : __GENERATED_PEG__RULE__semicolon__(valueEnd, ref semicolon, text);
                             }
                         }
                     }
                 }
 
                 __GENERATED_PEG__Memeoize_Pos__gotoStatement_case__ = pos;
-                __GENERATED_PEG__Memeoize_End__gotoStatement_case__ = __last_pos;
-                if (!(__last_pos < 0))
+                __GENERATED_PEG__Memeoize_End__gotoStatement_case__ = end;
+                if (!(end < 0))
                 {
                     result = gotoStatement_case(goto_kwd, case_kwd, constexpr, semicolon);
                     // The span runs from "goto" through the semicolon, covering the case keyword
@@ -575,30 +575,30 @@ namespace CSharpParser
             else
             {
                 __GENERATED_PEG__Memeoize_Pos__gotoStatement_default__ = pos;
-                int __num_pos = (pos + 3 < text.Length && text[pos] == 'g') && text[pos + 1] == 'o' && text[pos + 2] == 't' && text[pos + 3] == 'o' ? pos + 4 : -1;
-                int __last_pos = -1;
-                if (!(__num_pos < 0))
+                int keywordEnd = (pos + 3 < text.Length && text[pos] == 'g') && text[pos + 1] == 'o' && text[pos + 2] == 't' && text[pos + 3] == 'o' ? pos + 4 : -1;
+                int end = -1;
+                if (!(keywordEnd < 0))
                 {
-                    goto_kwd = new NToken(pos, __num_pos);
-                    int pos1 = __GENERATED_PEG__RULE__S__(__num_pos, text);
-                    if (!(pos1 < 0))
+                    goto_kwd = new NToken(pos, keywordEnd);
+                    int afterSpace = __GENERATED_PEG__RULE__S__(keywordEnd, text);
+                    if (!(afterSpace < 0))
                     {
-                        // The bounds check at pos1 + 6 covers all seven letters of "default".
-                        int num_pos1 = (pos1 + 6 < text.Length && text[pos1] == 'd' && text[pos1 + 1] == 'e' && text[pos1 + 2] == 'f' && text[pos1 + 3] == 'a' && text[pos1 + 4] == 'u' && text[pos1 + 5] == 'l' && text[pos1 + 6] == 't') ? pos1 + 7 : -1;
-                        if (!(num_pos1 < 0))
+                        // The bounds check at afterSpace + 6 covers all seven letters of "default".
+                        int defaultEnd = (afterSpace + 6 < text.Length && text[afterSpace] == 'd' && text[afterSpace + 1] == 'e' && text[afterSpace + 2] == 'f' && text[afterSpace + 3] == 'a' && text[afterSpace + 4] == 'u' && text[afterSpace + 5] == 'l' && text[afterSpace + 6] == 't') ? afterSpace + 7 : -1;
+                        if (!(defaultEnd < 0))
                         {
-                            default_kwd = new NToken(pos1, num_pos1);
-                            int pos2 = __GENERATED_PEG__RULE__S__(num_pos1, text);
+                            default_kwd = new NToken(afterSpace, defaultEnd);
+                            int semicolonStart = __GENERATED_PEG__RULE__S__(defaultEnd, text);
                             // After "default", the S rule must succeed before the semicolon is
                             // matched.
-                            __last_pos = pos2 < 0 ? -1 : __GENERATED_PEG__RULE__semicolon__(pos2, ref semicolon, text);
+                            end = semicolonStart < 0 ? -1 : __GENERATED_PEG__RULE__semicolon__(semicolonStart, ref semicolon, text);
                         }
                     }
                 }
 
                 __GENERATED_PEG__Memeoize_Pos__gotoStatement_default__ = pos;
-                __GENERATED_PEG__Memeoize_End__gotoStatement_default__ = __last_pos;
-                if (!(__last_pos < 0))
+                __GENERATED_PEG__Memeoize_End__gotoStatement_default__ = end;
+                if (!(end < 0))
                 {
                     result = gotoStatement_default(goto_kwd, default_kwd, semicolon);
                     // The span runs from "goto" through the final semicolon.
@@ -626,24 +626,24 @@ namespace CSharpParser
             else
             {
                 __GENERATED_PEG__Memeoize_Pos__gotoStatement_id__ = pos;
-                int __num_pos = (pos + 3 < text.Length && text[pos] == 'g') && text[pos + 1] == 'o' && text[pos + 2] == 't' && text[pos + 3] == 'o' ? pos + 4 : -1;
-                int __last_pos = -1;
-                if (!(__num_pos < 0))
+                int keywordEnd = (pos + 3 < text.Length && text[pos] == 'g') && text[pos + 1] == 'o' && text[pos + 2] == 't' && text[pos + 3] == 'o' ? pos + 4 : -1;
+                int end = -1;
+                if (!(keywordEnd < 0))
                 {
-                    kwd = new NToken(pos, __num_pos);
-                    int pos1 = __GENERATED_PEG__RULE__S__(__num_pos, text);
-                    if (!(pos1 < 0))
+                    kwd = new NToken(pos, keywordEnd);
+                    int afterSpace = __GENERATED_PEG__RULE__S__(keywordEnd, text);
+                    if (!(afterSpace < 0))
                     {
                         // The label is parsed as a plain identifier, with no whitespace rule
                         // before the semicolon.
-                        int num_pos1 = __GENERATED_PEG__RULE__identifier__(pos1, ref id, text);
-                        __last_pos = num_pos1 < 0 ? -1 : __GENERATED_PEG__RULE__semicolon__(num_pos1, ref semicolon, text);
+                        int labelEnd = __GENERATED_PEG__RULE__identifier__(afterSpace, ref id, text);
+                        end = labelEnd < 0 ? -1 : __GENERATED_PEG__RULE__semicolon__(labelEnd, ref semicolon, text);
                     }
                 }
 
                 __GENERATED_PEG__Memeoize_Pos__gotoStatement_id__ = pos;
-                __GENERATED_PEG__Memeoize_End__gotoStatement_id__ = __last_pos;
-                if (!(__last_pos < 0))
+                __GENERATED_PEG__Memeoize_End__gotoStatement_id__ = end;
+                if (!(end < 0))
                 {
                     result = gotoStatement_id(kwd, id, semicolon);
                     // The location runs from the keyword to the end of the semicolon.
@@ -671,17 +671,17 @@ namespace CSharpParser
                 __GENERATED_PEG__Memeoize_Pos__gotoStatement__ = pos;
                 // The case form is tried first, then default, then a plain label. The plain-label
                 // form comes last, so the forms with a fixed second keyword are tried before it.
-                int num_pos = __GENERATED_PEG__RULE__gotoStatement_case__(pos, ref st, text);
-                int __last_pos;
+                int formEnd = __GENERATED_PEG__RULE__gotoStatement_case__(pos, ref st, text);
+                int end;
                 // This is reached only when the case form failed. Default is tried next, and the
                 // label form's result is used as it is, so a negative value means no goto form
                 // matched.
-                if (num_pos < 0) __last_pos = (num_pos = __GENERATED_PEG__RULE__gotoStatement_default__(pos, ref st, text)) >= 0 ? num_pos : __GENERATED_PEG__RULE__gotoStatement_id__(pos, ref st, text);
-                else __last_pos = num_pos;
+                if (formEnd < 0) end = (formEnd = __GENERATED_PEG__RULE__gotoStatement_default__(pos, ref st, text)) >= 0 ? formEnd : __GENERATED_PEG__RULE__gotoStatement_id__(pos, ref st, text);
+                else end = formEnd;
 
                 __GENERATED_PEG__Memeoize_Pos__gotoStatement__ = pos;
-                __GENERATED_PEG__Memeoize_End__gotoStatement__ = __last_pos;
-                if (!(__last_pos < 0))
+                __GENERATED_PEG__Memeoize_End__gotoStatement__ = end;
+                if (!(end < 0))
                 {
                     result = gotoStatement(st);
                     // The wrapper takes its span from whichever goto form matched.
