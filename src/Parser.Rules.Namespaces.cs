@@ -11,7 +11,6 @@ namespace CSharpParser
     {
       // The pre-processor directive is optional. When it fails (m1 < 0), parsing continues from
       // the original position rather than giving up.
-      char c = '\0';
       int m1 = __GENERATED_PEG__RULE__ppDirective__(pos, text);
       pos = m1 >= 0 ? m1 : pos;
       // This only trips if the caller passed a negative position, since pos is either the caller's
@@ -23,7 +22,6 @@ namespace CSharpParser
     // externAliasDirective -> 'extern' S 'alias' S identifier semicolon
     private int __GENERATED_PEG__RULE__externAliasDirective__(int pos, ref ExternAlias result, string text)
     {
-      char c = '\0';
       NToken t_e;
       NToken t_a;
       Identifier i;
@@ -131,7 +129,6 @@ namespace CSharpParser
     // externAliasDirectives -> externAliasDirective*
     private int __GENERATED_PEG__RULE__externAliasDirectives__(int pos, ref Nemerle.Core.list<ExternAlias> result, string text)
     {
-      char c = '\0';
       System.Collections.Generic.List<ExternAlias> l1 = null;
       if (__GENERATED_PEG__Memeoize_Pos__externAliasDirectives__ == pos)
       {
@@ -183,7 +180,6 @@ namespace CSharpParser
     // usingAliasDirective -> 'using' S identifier '=' s qualifiedIdentifier semicolon
     private int __GENERATED_PEG__RULE__usingAliasDirective__(int pos, ref UsingDirective result, string text)
     {
-      char c = '\0';
       NToken t_using;
       NToken t_eq;
       Identifier i;
@@ -280,7 +276,6 @@ namespace CSharpParser
     // usingNamespaceDirective -> 'using' S qualifiedIdentifier semicolon
     private int __GENERATED_PEG__RULE__usingNamespaceDirective__(int pos, ref UsingDirective result, string text)
     {
-      char c = '\0';
       NToken t_using;
       Expr e;
       NToken t_semi;
@@ -349,7 +344,6 @@ namespace CSharpParser
     // usingDirective -> usingAliasDirective / usingNamespaceDirective
     private int __GENERATED_PEG__RULE__usingDirective__(int pos, ref UsingDirective result, string text)
     {
-      char c = '\0';
       UsingDirective ud;
       if (__GENERATED_PEG__Memeoize_Pos__usingDirective__ == pos)
       {
@@ -393,7 +387,6 @@ namespace CSharpParser
     // usingDirectives -> usingDirective*
     private int __GENERATED_PEG__RULE__usingDirectives__(int pos, ref Nemerle.Core.list<UsingDirective> result, string text)
     {
-      char c = '\0';
       System.Collections.Generic.List<UsingDirective> l27;
       if (__GENERATED_PEG__Memeoize_Pos__usingDirectives__ == pos)
       {
@@ -440,7 +433,6 @@ namespace CSharpParser
     // globalAttributeTarget -> ('assembly' / 'module') S
     private int __GENERATED_PEG__RULE__globalAttributeTarget__(int pos, ref CustomAttributeTarget result, string text)
     {
-      char c = '\0';
       NToken t_Target;
       if (__GENERATED_PEG__Memeoize_Pos__globalAttributeTarget__ == pos)
       {
@@ -504,7 +496,6 @@ namespace CSharpParser
     // globalAttributeTargetSpecifier -> globalAttributeTarget ':' s
     private int __GENERATED_PEG__RULE__globalAttributeTargetSpecifier__(int pos, ref CustomAttributeTarget result, string text)
     {
-      char c = '\0';
       CustomAttributeTarget gat;
       NToken t_ColonColon;
       if (__GENERATED_PEG__Memeoize_Pos__globalAttributeTargetSpecifier__ == pos)
@@ -558,7 +549,6 @@ namespace CSharpParser
     // globalAttributeSection -> '[' s globalAttributeTargetSpecifier attributeList (',' s)? ']' s
     private int __GENERATED_PEG__RULE__globalAttributeSection__(int pos, ref Nemerle.Core.list<CustomAttribute> result, string text)
     {
-      char c = '\0';
       NToken t_LeftBracket;
       // These locals are initialised at declaration because they are passed by ref into sub-rules
       // and read when the section is built.
@@ -659,7 +649,6 @@ namespace CSharpParser
     // globalAttributes -> globalAttributeSection*
     private int __GENERATED_PEG__RULE__globalAttributes__(int pos, ref Nemerle.Core.list<CustomAttribute> result, string text)
     {
-      char c = '\0';
       System.Collections.Generic.List<Nemerle.Core.list<CustomAttribute>> l73;
       if (__GENERATED_PEG__Memeoize_Pos__globalAttributes__ == pos)
       {
@@ -706,7 +695,6 @@ namespace CSharpParser
     // namespaceBody -> '{' s externAliasDirectives usingDirectives namespaceMemberDeclarations '}' s
     private int __GENERATED_PEG__RULE__namespaceBody__(int pos, ref Nemerle.Builtins.Tuple<Nemerle.Core.list<ExternAlias>, Nemerle.Core.list<UsingDirective>, Nemerle.Core.list<NamespaceNode>> result, string text)
     {
-      char c = '\0';
       NToken t_LeftBrace;
       Nemerle.Core.list<ExternAlias> externAlias = null;
       Nemerle.Core.list<UsingDirective> usingDirs = null;
@@ -790,7 +778,6 @@ namespace CSharpParser
     // namespaceDeclaration -> 'namespace' S qualifiedIdentifier namespaceBody semicolonOpt
     private int __GENERATED_PEG__RULE__namespaceDeclaration__(int pos, ref NamespaceNode result, string text)
     {
-      char c = '\0';
       NToken t_Namespace;
       Expr name = null;
       Nemerle.Builtins.Tuple<Nemerle.Core.list<ExternAlias>, Nemerle.Core.list<UsingDirective>, Nemerle.Core.list<NamespaceNode>> nsDecls;
