@@ -1,5 +1,3 @@
-using System;
-using System.Collections.Generic;
 using Nemerle.Peg;
 
 namespace CSharpParser
@@ -9,8 +7,8 @@ namespace CSharpParser
     // initS -> ppDirective? s
     private int __GENERATED_PEG__RULE__initS__(int pos, string text)
     {
-      // The pre-processor directive is optional. When it fails (directiveEnd < 0), parsing continues from
-      // the original position rather than giving up.
+      // The pre-processor directive is optional. When it fails (directiveEnd < 0), parsing
+      // continues from the original position rather than giving up.
       int directiveEnd = __GENERATED_PEG__RULE__ppDirective__(pos, text);
       pos = directiveEnd >= 0 ? directiveEnd : pos;
       // This only trips if the caller passed a negative position, since pos is either the caller's
@@ -54,8 +52,8 @@ namespace CSharpParser
         int externEnd = pos + externKeyword.Length <= text.Length ? pos + externKeyword.Length : -1;
         // The end offset is computed before any character is read, so a keyword that would run
         // past the text fails without indexing out of range. For example, "extern" at pos 10 needs
-        // a text length of at least 16 and gives externEnd = 16. The loop stops at the first mismatch
-        // because externEnd becomes negative.
+        // a text length of at least 16 and gives externEnd = 16. The loop stops at the first
+        // mismatch because externEnd becomes negative.
         for (int k = 0; externEnd >= 0 && k < externKeyword.Length; ++k)
         {
           if (text[pos + k] != externKeyword[k])
@@ -497,7 +495,7 @@ namespace CSharpParser
     private int __GENERATED_PEG__RULE__globalAttributeTargetSpecifier__(int pos, ref CustomAttributeTarget result, string text)
     {
       CustomAttributeTarget gat;
-      NToken t_ColonColon;
+      NToken t_colon;
       if (__GENERATED_PEG__Memeoize_Pos__globalAttributeTargetSpecifier__ == pos)
       {
         if (__GENERATED_PEG__Memeoize_End__globalAttributeTargetSpecifier__ >= 0)
@@ -511,7 +509,7 @@ namespace CSharpParser
         __GENERATED_PEG__Memeoize_Pos__globalAttributeTargetSpecifier__ = pos;
       }
       gat = null;
-      t_ColonColon = new NToken();
+      t_colon = new NToken();
       int end;
       do
       {
@@ -528,15 +526,15 @@ namespace CSharpParser
           end = -1;
           break;
         }
-        t_ColonColon = new NToken(targetEnd, colonEnd);
+        t_colon = new NToken(targetEnd, colonEnd);
         end = __GENERATED_PEG__RULE__s__(colonEnd, text);
       } while (false);
       __GENERATED_PEG__Memeoize_Pos__globalAttributeTargetSpecifier__ = pos;
       __GENERATED_PEG__Memeoize_End__globalAttributeTargetSpecifier__ = end;
       if (end >= 0)
       {
-        result = globalAttributeTargetSpecifier(gat, t_ColonColon);
-        result.Location = new Nemerle.Peg.Location(_parsingSource, gat.StartPos, t_ColonColon.EndPos);
+        result = globalAttributeTargetSpecifier(gat, t_colon);
+        result.Location = new Nemerle.Peg.Location(_parsingSource, gat.StartPos, t_colon.EndPos);
         __GENERATED_PEG__Memeoize_Res__globalAttributeTargetSpecifier__ = result;
       }
       else if (__GENERATED_PEG__MaxRollback___globalAttributeTargetSpecifier__ < pos)
@@ -602,17 +600,17 @@ namespace CSharpParser
         // The trailing comma is optional. It counts only if a ',' is present and the whitespace
         // rule after it also succeeds; otherwise parsing resumes right after the attribute list
         // and the comma token stays empty.
-        NToken t_delimeter = new NToken();
+        NToken t_delimiter = new NToken();
         int commaEnd = attributesEnd < text.Length && text[attributesEnd] == ',' ? attributesEnd + 1 : -1;
         if (commaEnd >= 0)
         {
-          t_delimeter = new NToken(attributesEnd, commaEnd);
+          t_delimiter = new NToken(attributesEnd, commaEnd);
         }
         int afterCommaSpace = commaEnd < 0 ? -1 : __GENERATED_PEG__RULE__s__(commaEnd, text);
         int afterOptional;
         if (afterCommaSpace >= 0)
         {
-          t_comma = t_delimeter;
+          t_comma = t_delimiter;
           afterOptional = afterCommaSpace;
         }
         else
