@@ -4,21 +4,21 @@ namespace CSharpParser
   {
     private int __GENERATED_PEG__RULE__implicitAnonymousFunctionSignature__(int pos, string text)
     {
-      int __GENERATED_PEG__TMP_1__ = __GENERATED_PEG__RULE__implicitAnonymousFunctionSignature_1__(pos, text);
+      int parameterEnd = __GENERATED_PEG__RULE__implicitAnonymousFunctionSignature_1__(pos, text);
       // Single identifier form is tried before the parenthesised list.
-      return __GENERATED_PEG__TMP_1__ >= 0 ? __GENERATED_PEG__TMP_1__ : __GENERATED_PEG__RULE__implicitAnonymousFunctionSignature_2__(pos, text);
+      return parameterEnd >= 0 ? parameterEnd : __GENERATED_PEG__RULE__implicitAnonymousFunctionSignature_2__(pos, text);
     }
 
     private int __GENERATED_PEG__RULE__nullableSpecifier__(int pos, string text)
     {
-      int __GENERATED_PEG__TMP_1__ = pos < text.Length && text[pos] == '?' ? pos + 1 : -1;
-      if (__GENERATED_PEG__TMP_1__ >= 0)
+      int afterQuestion = pos < text.Length && text[pos] == '?' ? pos + 1 : -1;
+      if (afterQuestion >= 0)
       {
-        int __GENERATED_PEG__TMP_2__ = __GENERATED_PEG__TMP_1__ < text.Length && text[__GENERATED_PEG__TMP_1__] == '?' ? __GENERATED_PEG__TMP_1__ + 1 : -1;
+        int afterSecondQuestion = afterQuestion < text.Length && text[afterQuestion] == '?' ? afterQuestion + 1 : -1;
         // A second '?' cancels the match, so "??" is never taken as a nullable specifier; the
         // lookahead consumes nothing, so success resumes after the single '?'.
-        int __GENERATED_PEG__TMP_3__ = __GENERATED_PEG__TMP_2__ >= 0 ? -1 : __GENERATED_PEG__TMP_1__;
-        return __GENERATED_PEG__TMP_3__ < 0 ? -1 : __GENERATED_PEG__RULE__s__(__GENERATED_PEG__TMP_3__, text);
+        int specifierEnd = afterSecondQuestion >= 0 ? -1 : afterQuestion;
+        return specifierEnd < 0 ? -1 : __GENERATED_PEG__RULE__s__(specifierEnd, text);
       }
       else
         return -1;
@@ -36,29 +36,29 @@ namespace CSharpParser
 
     private int __GENERATED_PEG__RULE__implicitAnonymousFunctionParameterList__(int pos, string text)
     {
-      int __GENERATED_PEG__TMP_8__ = __GENERATED_PEG__RULE__implicitAnonymousFunctionParameter__(pos, text);
-      if (__GENERATED_PEG__TMP_8__ >= 0)
+      int firstEnd = __GENERATED_PEG__RULE__implicitAnonymousFunctionParameter__(pos, text);
+      if (firstEnd >= 0)
       {
-        int __GENERATED_PEG__TMP_9__ = __GENERATED_PEG__TMP_8__;
+        int end = firstEnd;
         while (true)
         {
           // Each further parameter needs a ',' then optional whitespace; the loop stops at the
           // first incomplete pair and keeps the last good end, so a trailing comma is left
           // unconsumed.
-          int __GENERATED_PEG__TMP_0__ = __GENERATED_PEG__TMP_9__ < text.Length && text[__GENERATED_PEG__TMP_9__] == ',' ? __GENERATED_PEG__TMP_9__ + 1 : -1;
-          int __GENERATED_PEG__TMP_1__;
-          if (__GENERATED_PEG__TMP_0__ >= 0)
+          int afterComma = end < text.Length && text[end] == ',' ? end + 1 : -1;
+          int parameterEnd;
+          if (afterComma >= 0)
           {
-            int __GENERATED_PEG__TMP_2__ = __GENERATED_PEG__RULE__s__(__GENERATED_PEG__TMP_0__, text);
-            __GENERATED_PEG__TMP_1__ = __GENERATED_PEG__TMP_2__ < 0 ? -1 : __GENERATED_PEG__RULE__implicitAnonymousFunctionParameter__(__GENERATED_PEG__TMP_2__, text);
+            int parameterStart = __GENERATED_PEG__RULE__s__(afterComma, text);
+            parameterEnd = parameterStart < 0 ? -1 : __GENERATED_PEG__RULE__implicitAnonymousFunctionParameter__(parameterStart, text);
           }
           else
-            __GENERATED_PEG__TMP_1__ = -1;
-          if (__GENERATED_PEG__TMP_1__ < 0)
+            parameterEnd = -1;
+          if (parameterEnd < 0)
             break;
-          __GENERATED_PEG__TMP_9__ = __GENERATED_PEG__TMP_1__;
+          end = parameterEnd;
         }
-        return __GENERATED_PEG__TMP_9__;
+        return end;
       }
       else
         return -1;
@@ -66,20 +66,20 @@ namespace CSharpParser
 
     private int __GENERATED_PEG__RULE__implicitAnonymousFunctionSignature_2__(int pos, string text)
     {
-      int __GENERATED_PEG__TMP_7__ = pos < text.Length && text[pos] == '(' ? pos + 1 : -1;
-      if (__GENERATED_PEG__TMP_7__ >= 0)
+      int afterOpen = pos < text.Length && text[pos] == '(' ? pos + 1 : -1;
+      if (afterOpen >= 0)
       {
-        int __GENERATED_PEG__TMP_8__ = __GENERATED_PEG__RULE__s__(__GENERATED_PEG__TMP_7__, text);
-        if (__GENERATED_PEG__TMP_8__ >= 0)
+        int listStart = __GENERATED_PEG__RULE__s__(afterOpen, text);
+        if (listStart >= 0)
         {
-          int __GENERATED_PEG__TMP_0__ = __GENERATED_PEG__RULE__implicitAnonymousFunctionParameterList__(__GENERATED_PEG__TMP_8__, text);
+          int listEnd = __GENERATED_PEG__RULE__implicitAnonymousFunctionParameterList__(listStart, text);
           // Parameter list is optional: on failure the position stays after '(' and whitespace, so
           // "()" matches.
-          int __GENERATED_PEG__TMP_9__ = __GENERATED_PEG__TMP_0__ < 0 ? __GENERATED_PEG__TMP_8__ : __GENERATED_PEG__TMP_0__;
-          if (__GENERATED_PEG__TMP_9__ >= 0)
+          int afterList = listEnd < 0 ? listStart : listEnd;
+          if (afterList >= 0)
           {
-            int __GENERATED_PEG__TMP_1__ = __GENERATED_PEG__TMP_9__ < text.Length && text[__GENERATED_PEG__TMP_9__] == ')' ? __GENERATED_PEG__TMP_9__ + 1 : -1;
-            return __GENERATED_PEG__TMP_1__ < 0 ? -1 : __GENERATED_PEG__RULE__s__(__GENERATED_PEG__TMP_1__, text);
+            int afterClose = afterList < text.Length && text[afterList] == ')' ? afterList + 1 : -1;
+            return afterClose < 0 ? -1 : __GENERATED_PEG__RULE__s__(afterClose, text);
           }
           else
             return -1;
@@ -93,10 +93,10 @@ namespace CSharpParser
 
     private int __GENERATED_PEG__RULE__anonymousFunctionSignature__(int pos, string text)
     {
-      int __GENERATED_PEG__TMP_4__ = __GENERATED_PEG__RULE__explicitAnonymousFunctionSignature__(pos, text);
+      int explicitEnd = __GENERATED_PEG__RULE__explicitAnonymousFunctionSignature__(pos, text);
       // Explicit signatures are tried before implicit ones, so typed parameter lists win when both
       // could match.
-      return __GENERATED_PEG__TMP_4__ >= 0 ? __GENERATED_PEG__TMP_4__ : __GENERATED_PEG__RULE__implicitAnonymousFunctionSignature__(pos, text);
+      return explicitEnd >= 0 ? explicitEnd : __GENERATED_PEG__RULE__implicitAnonymousFunctionSignature__(pos, text);
     }
 
     private int __GENERATED_PEG__RULE__anonymousFunctionBody_expression__(int pos, string text)
@@ -111,24 +111,24 @@ namespace CSharpParser
 
     private int __GENERATED_PEG__RULE__anonymousFunctionBody__(int pos, string text)
     {
-      int __GENERATED_PEG__TMP_1__ = __GENERATED_PEG__RULE__anonymousFunctionBody_expression__(pos, text);
+      int expressionEnd = __GENERATED_PEG__RULE__anonymousFunctionBody_expression__(pos, text);
       // Expression bodies are tried first; a block body is used only when the expression rule
       // fails at that position.
-      return __GENERATED_PEG__TMP_1__ >= 0 ? __GENERATED_PEG__TMP_1__ : __GENERATED_PEG__RULE__anonymousFunctionBody_block__(pos, text);
+      return expressionEnd >= 0 ? expressionEnd : __GENERATED_PEG__RULE__anonymousFunctionBody_block__(pos, text);
     }
 
     private int __GENERATED_PEG__RULE__lambdaExpression__(int pos, string text)
     {
-      int __GENERATED_PEG__TMP_6__ = __GENERATED_PEG__RULE__anonymousFunctionSignature__(pos, text);
-      if (__GENERATED_PEG__TMP_6__ >= 0)
+      int signatureEnd = __GENERATED_PEG__RULE__anonymousFunctionSignature__(pos, text);
+      if (signatureEnd >= 0)
       {
         // Both characters of "=>" are checked, and the bounds test on the second keeps the index
         // in range at the end of text.
-        int __GENERATED_PEG__TMP_7__ = __GENERATED_PEG__TMP_6__ + 1 < text.Length && text[__GENERATED_PEG__TMP_6__] == '=' && text[__GENERATED_PEG__TMP_6__ + 1] == '>' ? __GENERATED_PEG__TMP_6__ + 2 : -1;
-        if (__GENERATED_PEG__TMP_7__ >= 0)
+        int afterArrow = signatureEnd + 1 < text.Length && text[signatureEnd] == '=' && text[signatureEnd + 1] == '>' ? signatureEnd + 2 : -1;
+        if (afterArrow >= 0)
         {
-          int __GENERATED_PEG__TMP_8__ = __GENERATED_PEG__RULE__s__(__GENERATED_PEG__TMP_7__, text);
-          return __GENERATED_PEG__TMP_8__ < 0 ? -1 : __GENERATED_PEG__RULE__anonymousFunctionBody__(__GENERATED_PEG__TMP_8__, text);
+          int bodyStart = __GENERATED_PEG__RULE__s__(afterArrow, text);
+          return bodyStart < 0 ? -1 : __GENERATED_PEG__RULE__anonymousFunctionBody__(bodyStart, text);
         }
         else
           return -1;
@@ -141,38 +141,38 @@ namespace CSharpParser
     {
       // "++" and "--" are tried before a single '+' or '-' so the longer token wins; input "++x"
       // ends at 2, not 1.
-      int __GENERATED_PEG__TMP_9__ = pos < text.Length && text[pos] == '!' ? pos + 1
+      int afterUnary = pos < text.Length && text[pos] == '!' ? pos + 1
         : pos < text.Length && text[pos] == '+' ? (pos + 1 < text.Length && text[pos + 1] == '+' ? pos + 2 : pos + 1)
         : pos < text.Length && text[pos] == '-' ? (pos + 1 < text.Length && text[pos + 1] == '-' ? pos + 2 : pos + 1)
         : pos < text.Length && text[pos] == '~' ? pos + 1 : -1;
-      int __GENERATED_PEG__TMP_0__;
-      if (__GENERATED_PEG__TMP_9__ < 0)
+      int afterOperator;
+      if (afterUnary < 0)
       {
-        int __GENERATED_PEG__TMP_1__ = pos < text.Length && text[pos] == '&' ? pos + 1 : -1;
-        int __GENERATED_PEG__TMP_2__;
-        if (__GENERATED_PEG__TMP_1__ >= 0)
+        int afterAmp = pos < text.Length && text[pos] == '&' ? pos + 1 : -1;
+        int afterAddressOf;
+        if (afterAmp >= 0)
         {
-          int __GENERATED_PEG__TMP_3__ = __GENERATED_PEG__TMP_1__ < text.Length && text[__GENERATED_PEG__TMP_1__] == '&' ? __GENERATED_PEG__TMP_1__ + 1 : -1;
+          int afterSecondAmp = afterAmp < text.Length && text[afterAmp] == '&' ? afterAmp + 1 : -1;
           // "&&" is rejected so the logical operator is not read as an address-of prefix followed
           // by another '&'.
-          __GENERATED_PEG__TMP_2__ = __GENERATED_PEG__TMP_3__ >= 0 ? -1 : __GENERATED_PEG__TMP_1__;
+          afterAddressOf = afterSecondAmp >= 0 ? -1 : afterAmp;
         }
         else
-          __GENERATED_PEG__TMP_2__ = -1;
-        __GENERATED_PEG__TMP_0__ = __GENERATED_PEG__TMP_2__ >= 0 ? __GENERATED_PEG__TMP_2__ : (pos < text.Length && text[pos] == '*' ? pos + 1 : -1);
+          afterAddressOf = -1;
+        afterOperator = afterAddressOf >= 0 ? afterAddressOf : (pos < text.Length && text[pos] == '*' ? pos + 1 : -1);
       }
       else
-        __GENERATED_PEG__TMP_0__ = __GENERATED_PEG__TMP_9__;
-      return __GENERATED_PEG__TMP_0__ < 0 ? -1 : __GENERATED_PEG__RULE__s__(__GENERATED_PEG__TMP_0__, text);
+        afterOperator = afterUnary;
+      return afterOperator < 0 ? -1 : __GENERATED_PEG__RULE__s__(afterOperator, text);
     }
 
     private int __GENERATED_PEG__RULE__castSuffix_1__(int pos, string text)
     {
-      int __GENERATED_PEG__TMP_5__ = __GENERATED_PEG__RULE__predefinedType__(pos, text);
-      if (__GENERATED_PEG__TMP_5__ >= 0)
+      int typeEnd = __GENERATED_PEG__RULE__predefinedType__(pos, text);
+      if (typeEnd >= 0)
       {
-        int __GENERATED_PEG__TMP_6__ = __GENERATED_PEG__TMP_5__ < text.Length && text[__GENERATED_PEG__TMP_5__] == ')' ? __GENERATED_PEG__TMP_5__ + 1 : -1;
-        return __GENERATED_PEG__TMP_6__ < 0 ? -1 : __GENERATED_PEG__RULE__s__(__GENERATED_PEG__TMP_6__, text);
+        int afterClose = typeEnd < text.Length && text[typeEnd] == ')' ? typeEnd + 1 : -1;
+        return afterClose < 0 ? -1 : __GENERATED_PEG__RULE__s__(afterClose, text);
       }
       else
         return -1;
@@ -180,24 +180,24 @@ namespace CSharpParser
 
     private int __GENERATED_PEG__RULE__anyTypeWithSpecifier_1__(int pos, string text)
     {
-      int __GENERATED_PEG__TMP_8__ = __GENERATED_PEG__RULE__anyNonArrayType__(pos, text);
-      if (__GENERATED_PEG__TMP_8__ >= 0)
+      int typeEnd = __GENERATED_PEG__RULE__anyNonArrayType__(pos, text);
+      if (typeEnd >= 0)
       {
         // Counts matched specifiers so the "one or more" rule can be checked after the loop.
-        int __GENERATED_PEG__TMP_9__ = 0;
-        int __GENERATED_PEG__TMP_0__ = __GENERATED_PEG__TMP_8__;
+        int count = 0;
+        int end = typeEnd;
         while (true)
         {
-          int __GENERATED_PEG__TMP_1__ = __GENERATED_PEG__RULE__typeSpecifier__(__GENERATED_PEG__TMP_0__, text);
-          if (__GENERATED_PEG__TMP_1__ < 0)
+          int specifierEnd = __GENERATED_PEG__RULE__typeSpecifier__(end, text);
+          if (specifierEnd < 0)
             break;
-          int __GENERATED_PEG__TMP_2__ = __GENERATED_PEG__TMP_9__ + 1;
-          __GENERATED_PEG__TMP_0__ = __GENERATED_PEG__TMP_1__;
-          __GENERATED_PEG__TMP_9__ = __GENERATED_PEG__TMP_2__;
+          int nextCount = count + 1;
+          end = specifierEnd;
+          count = nextCount;
         }
         // At least one type specifier is required, otherwise this alternative fails and the
         // plain-type alternative without specifiers is tried.
-        return __GENERATED_PEG__TMP_9__ < 1 ? -1 : __GENERATED_PEG__TMP_0__;
+        return count < 1 ? -1 : end;
       }
       else
         return -1;
@@ -205,25 +205,25 @@ namespace CSharpParser
 
     private int __GENERATED_PEG__RULE__anyTypeWithSpecifier_2__(int pos, string text)
     {
-      int __GENERATED_PEG__TMP_5__ = __GENERATED_PEG__RULE__typeName__(pos, text);
-      int __GENERATED_PEG__TMP_6__ = __GENERATED_PEG__TMP_5__ >= 0 ? __GENERATED_PEG__TMP_5__ : __GENERATED_PEG__RULE__predefinedType__(pos, text);
+      int typeNameEnd = __GENERATED_PEG__RULE__typeName__(pos, text);
+      int typeEnd = typeNameEnd >= 0 ? typeNameEnd : __GENERATED_PEG__RULE__predefinedType__(pos, text);
       // Nullable specifier is mandatory here; a bare type name fails this alternative.
-      return __GENERATED_PEG__TMP_6__ < 0 ? -1 : __GENERATED_PEG__RULE__nullableSpecifier__(__GENERATED_PEG__TMP_6__, text);
+      return typeEnd < 0 ? -1 : __GENERATED_PEG__RULE__nullableSpecifier__(typeEnd, text);
     }
 
     private int __GENERATED_PEG__RULE__anyTypeWithSpecifier__(int pos, string text)
     {
-      int __GENERATED_PEG__TMP_1__ = __GENERATED_PEG__RULE__anyTypeWithSpecifier_1__(pos, text);
-      return __GENERATED_PEG__TMP_1__ >= 0 ? __GENERATED_PEG__TMP_1__ : __GENERATED_PEG__RULE__anyTypeWithSpecifier_2__(pos, text);
+      int withSpecifiersEnd = __GENERATED_PEG__RULE__anyTypeWithSpecifier_1__(pos, text);
+      return withSpecifiersEnd >= 0 ? withSpecifiersEnd : __GENERATED_PEG__RULE__anyTypeWithSpecifier_2__(pos, text);
     }
 
     private int __GENERATED_PEG__RULE__castSuffix_2__(int pos, string text)
     {
-      int __GENERATED_PEG__TMP_5__ = __GENERATED_PEG__RULE__anyTypeWithSpecifier__(pos, text);
-      if (__GENERATED_PEG__TMP_5__ >= 0)
+      int typeEnd = __GENERATED_PEG__RULE__anyTypeWithSpecifier__(pos, text);
+      if (typeEnd >= 0)
       {
-        int __GENERATED_PEG__TMP_6__ = __GENERATED_PEG__TMP_5__ < text.Length && text[__GENERATED_PEG__TMP_5__] == ')' ? __GENERATED_PEG__TMP_5__ + 1 : -1;
-        return __GENERATED_PEG__TMP_6__ < 0 ? -1 : __GENERATED_PEG__RULE__s__(__GENERATED_PEG__TMP_6__, text);
+        int afterClose = typeEnd < text.Length && text[typeEnd] == ')' ? typeEnd + 1 : -1;
+        return afterClose < 0 ? -1 : __GENERATED_PEG__RULE__s__(afterClose, text);
       }
       else
         return -1;
@@ -235,21 +235,20 @@ namespace CSharpParser
     /// </summary>
     private int __GENERATED_PEG__RULE__castSuffix_3__(int pos, string text)
     {
-      int __GENERATED_PEG__TMP_4__ = __GENERATED_PEG__RULE__anyType__(pos, text);
-      if (__GENERATED_PEG__TMP_4__ < 0)
+      int typeEnd = __GENERATED_PEG__RULE__anyType__(pos, text);
+      if (typeEnd < 0)
         return -1;
-      int __GENERATED_PEG__TMP_5__ = __GENERATED_PEG__TMP_4__ < text.Length && text[__GENERATED_PEG__TMP_4__] == ')' ? __GENERATED_PEG__TMP_4__ + 1 : -1;
-      if (__GENERATED_PEG__TMP_5__ < 0)
+      int afterClose = typeEnd < text.Length && text[typeEnd] == ')' ? typeEnd + 1 : -1;
+      if (afterClose < 0)
         return -1;
-      int __GENERATED_PEG__TMP_6__ = __GENERATED_PEG__RULE__s__(__GENERATED_PEG__TMP_5__, text);
-      if (__GENERATED_PEG__TMP_6__ < 0)
+      int next = __GENERATED_PEG__RULE__s__(afterClose, text);
+      if (next < 0)
         return -1;
 
       // Lookahead: what follows the closing parenthesis must be able to start a cast operand.
-      int next = __GENERATED_PEG__TMP_6__;
-      int __GENERATED_PEG__TMP_7__ = next < text.Length && text[next] == '~' ? next + 1 : -1;
+      int lookaheadEnd = next < text.Length && text[next] == '~' ? next + 1 : -1;
 
-      if (__GENERATED_PEG__TMP_7__ < 0)
+      if (lookaheadEnd < 0)
       {
         int afterBang = next < text.Length && text[next] == '!' ? next + 1 : -1;
         if (afterBang >= 0)
@@ -257,25 +256,25 @@ namespace CSharpParser
           int afterEquals = afterBang < text.Length && text[afterBang] == '=' ? afterBang + 1 : -1;
           // "!=" after the parenthesis is a comparison, not a negated operand, so only a lone '!'
           // counts.
-          __GENERATED_PEG__TMP_7__ = afterEquals >= 0 ? -1 : afterBang;
+          lookaheadEnd = afterEquals >= 0 ? -1 : afterBang;
         }
       }
 
-      if (__GENERATED_PEG__TMP_7__ < 0)
+      if (lookaheadEnd < 0)
       {
         int afterAmp = next < text.Length && text[next] == '&' ? next + 1 : -1;
         if (afterAmp >= 0)
         {
           int afterSecondAmp = afterAmp < text.Length && text[afterAmp] == '&' ? afterAmp + 1 : -1;
           // "&&" is a logical operator, so only a single '&' may start the operand.
-          __GENERATED_PEG__TMP_7__ = afterSecondAmp >= 0 ? -1 : afterAmp;
+          lookaheadEnd = afterSecondAmp >= 0 ? -1 : afterAmp;
         }
       }
 
-      if (__GENERATED_PEG__TMP_7__ < 0)
-        __GENERATED_PEG__TMP_7__ = next < text.Length && text[next] == '(' ? next + 1 : -1;
+      if (lookaheadEnd < 0)
+        lookaheadEnd = next < text.Length && text[next] == '(' ? next + 1 : -1;
 
-      if (__GENERATED_PEG__TMP_7__ < 0)
+      if (lookaheadEnd < 0)
       {
         int afterAs = next + 1 < text.Length && text[next] == 'a' && text[next + 1] == 's' ? next + 2 : -1;
         int keyword = afterAs < 0 ? -1 : __GENERATED_PEG__RULE__S__(afterAs, text);
@@ -290,7 +289,7 @@ namespace CSharpParser
         if (start >= 0)
         {
           if (start < text.Length && text[start] == '_')
-            __GENERATED_PEG__TMP_7__ = start + 1;
+            lookaheadEnd = start + 1;
           else if (start < text.Length)
           {
             char ch = text[start];
@@ -312,26 +311,26 @@ namespace CSharpParser
               : ch < 12337 ? ch < 11720 ? ch < 11704 ? ch < 11696 ? ch < 11688 ? ch <= 11686 : ch <= 11694 : ch <= 11702 : ch < 11712 ? ch <= 11710 : ch <= 11718 : ch < 12293 ? ch < 11736 ? ch < 11728 ? ch <= 11726 : ch <= 11734 : ch <= 11742 : ch < 12321 ? ch <= 12295 : ch <= 12329 : ch < 12540 ? ch < 12445 ? ch < 12353 ? ch < 12344 ? ch <= 12341 : ch <= 12348 : ch <= 12438 : ch < 12449 ? ch <= 12447 : ch <= 12538 : ch < 12593 ? ch < 12549 ? ch <= 12543 : ch <= 12588 : ch < 12704 ? ch <= 12686 : ch <= 12727
               : ch < 64312 ? ch < 44032 ? ch < 43008 ? ch < 40960 ? ch < 19968 ? ch < 13312 ? ch <= 12799 : ch <= 19893 : ch <= 40891 : ch < 42775 ? ch <= 42124 : ch <= 42778 : ch < 43020 ? ch < 43015 ? ch < 43011 ? ch <= 43009 : ch <= 43013 : ch <= 43018 : ch < 43072 ? ch <= 43042 : ch <= 43123 : ch < 64275 ? ch < 64112 ? ch < 64048 ? ch < 63744 ? ch <= 55203 : ch <= 64045 : ch <= 64106 : ch < 64256 ? ch <= 64217 : ch <= 64262 : ch < 64287 ? ch < 64285 ? ch <= 64279 : ch <= 64285 : ch < 64298 ? ch <= 64296 : ch <= 64310
               : ch < 65136 ? ch < 64467 ? ch < 64323 ? ch < 64320 ? ch < 64318 ? ch <= 64316 : ch <= 64318 : ch <= 64321 : ch < 64326 ? ch <= 64324 : ch <= 64433 : ch < 64914 ? ch < 64848 ? ch <= 64829 : ch <= 64911 : ch < 65008 ? ch <= 64967 : ch <= 65019 : ch < 65474 ? ch < 65345 ? ch < 65313 ? ch < 65142 ? ch <= 65140 : ch <= 65276 : ch <= 65338 : ch < 65382 ? ch <= 65370 : ch <= 65470 : ch < 65490 ? ch < 65482 ? ch <= 65479 : ch <= 65487 : ch < 65498 ? ch <= 65495 : ch <= 65500);
-            __GENERATED_PEG__TMP_7__ = isLetter ? start + 1 : -1;
+            lookaheadEnd = isLetter ? start + 1 : -1;
           }
         }
       }
 
-      if (__GENERATED_PEG__TMP_7__ < 0)
-        __GENERATED_PEG__TMP_7__ = next < text.Length && text[next] == '@' ? next + 1 : -1;
+      if (lookaheadEnd < 0)
+        lookaheadEnd = next < text.Length && text[next] == '@' ? next + 1 : -1;
 
-      if (__GENERATED_PEG__TMP_7__ < 0)
+      if (lookaheadEnd < 0)
       {
-        int __GENERATED_PEG__TMP_8__ = __GENERATED_PEG__RULE__prefixOperator__(next, text);
-        int __GENERATED_PEG__TMP_9__ = __GENERATED_PEG__TMP_8__ < 0 ? next : __GENERATED_PEG__TMP_8__;
+        int prefixEnd = __GENERATED_PEG__RULE__prefixOperator__(next, text);
+        int literalStart = prefixEnd < 0 ? next : prefixEnd;
         // A literal may carry one optional prefix operator, so "(T)-1" passes the lookahead; a
         // literal on its own also passes because a failed prefix falls back to next.
-        __GENERATED_PEG__TMP_7__ = __GENERATED_PEG__TMP_9__ < 0 ? -1 : __GENERATED_PEG__RULE__literal__(__GENERATED_PEG__TMP_9__, text);
+        lookaheadEnd = literalStart < 0 ? -1 : __GENERATED_PEG__RULE__literal__(literalStart, text);
       }
 
       // The lookahead only tests the operand; the cast ends at next, so the operand itself is left
       // for the caller to parse.
-      return __GENERATED_PEG__TMP_7__ < 0 ? -1 : next;
+      return lookaheadEnd < 0 ? -1 : next;
     }
 
     /// <summary>
@@ -340,16 +339,16 @@ namespace CSharpParser
     /// </summary>
     private int __GENERATED_PEG__RULE__castOperator__(int pos, string text)
     {
-      int __GENERATED_PEG__TMP_5__ = pos < text.Length && text[pos] == '(' ? pos + 1 : -1;
-      if (__GENERATED_PEG__TMP_5__ >= 0)
+      int afterOpen = pos < text.Length && text[pos] == '(' ? pos + 1 : -1;
+      if (afterOpen >= 0)
       {
-        int __GENERATED_PEG__TMP_6__ = __GENERATED_PEG__RULE__s__(__GENERATED_PEG__TMP_5__, text);
-        if (__GENERATED_PEG__TMP_6__ >= 0)
+        int typeStart = __GENERATED_PEG__RULE__s__(afterOpen, text);
+        if (typeStart >= 0)
         {
-          int __GENERATED_PEG__TMP_7__ = __GENERATED_PEG__RULE__castSuffix_1__(__GENERATED_PEG__TMP_6__, text);
+          int predefinedSuffixEnd = __GENERATED_PEG__RULE__castSuffix_1__(typeStart, text);
           // Order matters: predefined types first, then types with specifiers, then the general
           // form with its lookahead, so the cheaper unambiguous forms win.
-          if (__GENERATED_PEG__TMP_7__ < 0) { int __GENERATED_PEG__TMP_8__ = __GENERATED_PEG__RULE__castSuffix_2__(__GENERATED_PEG__TMP_6__, text); return __GENERATED_PEG__TMP_8__ >= 0 ? __GENERATED_PEG__TMP_8__ : __GENERATED_PEG__RULE__castSuffix_3__(__GENERATED_PEG__TMP_6__, text); } else return __GENERATED_PEG__TMP_7__;
+          if (predefinedSuffixEnd < 0) { int specifiedSuffixEnd = __GENERATED_PEG__RULE__castSuffix_2__(typeStart, text); return specifiedSuffixEnd >= 0 ? specifiedSuffixEnd : __GENERATED_PEG__RULE__castSuffix_3__(typeStart, text); } else return predefinedSuffixEnd;
         }
         else
           return -1;
@@ -360,17 +359,17 @@ namespace CSharpParser
 
     private int __GENERATED_PEG__RULE__fromClause_1__(int pos, string text)
     {
-      int __GENERATED_PEG__TMP_7__ = __GENERATED_PEG__RULE__identifier__(pos, text);
-      if (__GENERATED_PEG__TMP_7__ >= 0)
+      int identifierEnd = __GENERATED_PEG__RULE__identifier__(pos, text);
+      if (identifierEnd >= 0)
       {
         // Matches the letters "in" right after the identifier with no whitespace between, so
         // whitespace must already be consumed by the identifier rule; the S rule that follows then
         // requires separation before the source.
-        int __GENERATED_PEG__TMP_8__ = __GENERATED_PEG__TMP_7__ + 1 < text.Length && text[__GENERATED_PEG__TMP_7__] == 'i' && text[__GENERATED_PEG__TMP_7__ + 1] == 'n' ? __GENERATED_PEG__TMP_7__ + 2 : -1;
-        if (__GENERATED_PEG__TMP_8__ >= 0)
+        int afterIn = identifierEnd + 1 < text.Length && text[identifierEnd] == 'i' && text[identifierEnd + 1] == 'n' ? identifierEnd + 2 : -1;
+        if (afterIn >= 0)
         {
-          int __GENERATED_PEG__TMP_9__ = __GENERATED_PEG__RULE__S__(__GENERATED_PEG__TMP_8__, text);
-          return __GENERATED_PEG__TMP_9__ < 0 ? -1 : __GENERATED_PEG__RULE__expression__(__GENERATED_PEG__TMP_9__, text);
+          int sourceStart = __GENERATED_PEG__RULE__S__(afterIn, text);
+          return sourceStart < 0 ? -1 : __GENERATED_PEG__RULE__expression__(sourceStart, text);
         }
         else
           return -1;
@@ -381,17 +380,17 @@ namespace CSharpParser
 
     private int __GENERATED_PEG__RULE__fromClause_2__(int pos, string text)
     {
-      int __GENERATED_PEG__TMP_6__ = __GENERATED_PEG__RULE__anyType__(pos, text);
-      if (__GENERATED_PEG__TMP_6__ >= 0)
+      int typeEnd = __GENERATED_PEG__RULE__anyType__(pos, text);
+      if (typeEnd >= 0)
       {
-        int __GENERATED_PEG__TMP_7__ = __GENERATED_PEG__RULE__identifier__(__GENERATED_PEG__TMP_6__, text);
-        if (__GENERATED_PEG__TMP_7__ >= 0)
+        int identifierEnd = __GENERATED_PEG__RULE__identifier__(typeEnd, text);
+        if (identifierEnd >= 0)
         {
-          int __GENERATED_PEG__TMP_8__ = __GENERATED_PEG__TMP_7__ + 1 < text.Length && text[__GENERATED_PEG__TMP_7__] == 'i' && text[__GENERATED_PEG__TMP_7__ + 1] == 'n' ? __GENERATED_PEG__TMP_7__ + 2 : -1;
-          if (__GENERATED_PEG__TMP_8__ >= 0)
+          int afterIn = identifierEnd + 1 < text.Length && text[identifierEnd] == 'i' && text[identifierEnd + 1] == 'n' ? identifierEnd + 2 : -1;
+          if (afterIn >= 0)
           {
-            int __GENERATED_PEG__TMP_9__ = __GENERATED_PEG__RULE__S__(__GENERATED_PEG__TMP_8__, text);
-            return __GENERATED_PEG__TMP_9__ < 0 ? -1 : __GENERATED_PEG__RULE__expression__(__GENERATED_PEG__TMP_9__, text);
+            int sourceStart = __GENERATED_PEG__RULE__S__(afterIn, text);
+            return sourceStart < 0 ? -1 : __GENERATED_PEG__RULE__expression__(sourceStart, text);
           }
           else
             return -1;
@@ -407,16 +406,16 @@ namespace CSharpParser
     {
       // Keyword letters are matched by hand; S must follow, so "fromx" does not match as the
       // keyword.
-      int __GENERATED_PEG__TMP_5__ = pos + 3 < text.Length && text[pos] == 'f' && text[pos + 1] == 'r' && text[pos + 2] == 'o' && text[pos + 3] == 'm' ? pos + 4 : -1;
-      if (__GENERATED_PEG__TMP_5__ >= 0)
+      int afterFrom = pos + 3 < text.Length && text[pos] == 'f' && text[pos + 1] == 'r' && text[pos + 2] == 'o' && text[pos + 3] == 'm' ? pos + 4 : -1;
+      if (afterFrom >= 0)
       {
-        int __GENERATED_PEG__TMP_6__ = __GENERATED_PEG__RULE__S__(__GENERATED_PEG__TMP_5__, text);
-        if (__GENERATED_PEG__TMP_6__ >= 0)
+        int variableStart = __GENERATED_PEG__RULE__S__(afterFrom, text);
+        if (variableStart >= 0)
         {
-          int __GENERATED_PEG__TMP_7__ = __GENERATED_PEG__RULE__fromClause_1__(__GENERATED_PEG__TMP_6__, text);
+          int untypedEnd = __GENERATED_PEG__RULE__fromClause_1__(variableStart, text);
           // The untyped form "identifier in" is tried first; the typed form is the fallback when
           // no identifier is directly followed by "in".
-          return __GENERATED_PEG__TMP_7__ < 0 ? __GENERATED_PEG__RULE__fromClause_2__(__GENERATED_PEG__TMP_6__, text) : __GENERATED_PEG__TMP_7__;
+          return untypedEnd < 0 ? __GENERATED_PEG__RULE__fromClause_2__(variableStart, text) : untypedEnd;
         }
         else
           return -1;
@@ -427,22 +426,22 @@ namespace CSharpParser
 
     private int __GENERATED_PEG__RULE__letClause__(int pos, string text)
     {
-      int __GENERATED_PEG__TMP_7__ = pos + 2 < text.Length && text[pos] == 'l' && text[pos + 1] == 'e' && text[pos + 2] == 't' ? pos + 3 : -1;
-      if (__GENERATED_PEG__TMP_7__ >= 0)
+      int afterLet = pos + 2 < text.Length && text[pos] == 'l' && text[pos + 1] == 'e' && text[pos + 2] == 't' ? pos + 3 : -1;
+      if (afterLet >= 0)
       {
-        int __GENERATED_PEG__TMP_8__ = __GENERATED_PEG__RULE__S__(__GENERATED_PEG__TMP_7__, text);
-        if (__GENERATED_PEG__TMP_8__ >= 0)
+        int identifierStart = __GENERATED_PEG__RULE__S__(afterLet, text);
+        if (identifierStart >= 0)
         {
-          int __GENERATED_PEG__TMP_9__ = __GENERATED_PEG__RULE__identifier__(__GENERATED_PEG__TMP_8__, text);
-          if (__GENERATED_PEG__TMP_9__ >= 0)
+          int identifierEnd = __GENERATED_PEG__RULE__identifier__(identifierStart, text);
+          if (identifierEnd >= 0)
           {
             // '=' must directly follow the identifier's end; any whitespace before it must be
             // covered by the identifier rule.
-            int __GENERATED_PEG__TMP_0__ = __GENERATED_PEG__TMP_9__ < text.Length && text[__GENERATED_PEG__TMP_9__] == '=' ? __GENERATED_PEG__TMP_9__ + 1 : -1;
-            if (__GENERATED_PEG__TMP_0__ >= 0)
+            int afterEquals = identifierEnd < text.Length && text[identifierEnd] == '=' ? identifierEnd + 1 : -1;
+            if (afterEquals >= 0)
             {
-              int __GENERATED_PEG__TMP_1__ = __GENERATED_PEG__RULE__s__(__GENERATED_PEG__TMP_0__, text);
-              return __GENERATED_PEG__TMP_1__ < 0 ? -1 : __GENERATED_PEG__RULE__expression__(__GENERATED_PEG__TMP_1__, text);
+              int valueStart = __GENERATED_PEG__RULE__s__(afterEquals, text);
+              return valueStart < 0 ? -1 : __GENERATED_PEG__RULE__expression__(valueStart, text);
             }
             else
               return -1;
@@ -459,12 +458,12 @@ namespace CSharpParser
 
     private int __GENERATED_PEG__RULE__whereClause__(int pos, string text)
     {
-      int __GENERATED_PEG__TMP_5__ = pos + 4 < text.Length && text[pos] == 'w' && text[pos + 1] == 'h' && text[pos + 2] == 'e' && text[pos + 3] == 'r' && text[pos + 4] == 'e' ? pos + 5 : -1;
-      if (__GENERATED_PEG__TMP_5__ >= 0)
+      int afterWhere = pos + 4 < text.Length && text[pos] == 'w' && text[pos + 1] == 'h' && text[pos + 2] == 'e' && text[pos + 3] == 'r' && text[pos + 4] == 'e' ? pos + 5 : -1;
+      if (afterWhere >= 0)
       {
-        int __GENERATED_PEG__TMP_6__ = __GENERATED_PEG__RULE__S__(__GENERATED_PEG__TMP_5__, text);
+        int conditionStart = __GENERATED_PEG__RULE__S__(afterWhere, text);
         // The filter must parse as a boolean expression, not any expression.
-        return __GENERATED_PEG__TMP_6__ < 0 ? -1 : __GENERATED_PEG__RULE__booleanExpression__(__GENERATED_PEG__TMP_6__, text);
+        return conditionStart < 0 ? -1 : __GENERATED_PEG__RULE__booleanExpression__(conditionStart, text);
       }
       else
         return -1;
