@@ -5,76 +5,76 @@ namespace CSharpParser {
       // The keyword test checks bounds up to the last letter (pos + 6 for the 7 letters) before it
       // reads any character. It matches only a prefix; separating it from the following text is
       // left to S.
-      int t1 = (pos + 6 < text.Length && text[pos + 0] == 'c' && text[pos + 1] == 'h' && text[pos + 2] == 'e' && text[pos + 3] == 'c' && text[pos + 4] == 'k' && text[pos + 5] == 'e' && text[pos + 6] == 'd')
+      int keywordEnd = (pos + 6 < text.Length && text[pos + 0] == 'c' && text[pos + 1] == 'h' && text[pos + 2] == 'e' && text[pos + 3] == 'c' && text[pos + 4] == 'k' && text[pos + 5] == 'e' && text[pos + 6] == 'd')
         ? pos + 7
         : -1;
-      if (t1 >= 0)
+      if (keywordEnd >= 0)
         {
           // The keyword must be followed by whatever S accepts before the block.
-          int t2 = __GENERATED_PEG__RULE__S__(t1, text);
-          if (t2 < 0)
+          int bodyStart = __GENERATED_PEG__RULE__S__(keywordEnd, text);
+          if (bodyStart < 0)
             return -1;
           else
-            return __GENERATED_PEG__RULE__block__(t2, text);
+            return __GENERATED_PEG__RULE__block__(bodyStart, text);
         }
       else
         return -1;
     }
 
     private int __GENERATED_PEG__RULE__uncheckedStatement__(int pos, string text) {
-      int t1 = (pos + 8 < text.Length && text[pos + 0] == 'u' && text[pos + 1] == 'n' && text[pos + 2] == 'c' && text[pos + 3] == 'h' && text[pos + 4] == 'e' && text[pos + 5] == 'c' && text[pos + 6] == 'k' && text[pos + 7] == 'e' && text[pos + 8] == 'd')
+      int keywordEnd = (pos + 8 < text.Length && text[pos + 0] == 'u' && text[pos + 1] == 'n' && text[pos + 2] == 'c' && text[pos + 3] == 'h' && text[pos + 4] == 'e' && text[pos + 5] == 'c' && text[pos + 6] == 'k' && text[pos + 7] == 'e' && text[pos + 8] == 'd')
         ? pos + 9
         : -1;
-      if (t1 >= 0)
+      if (keywordEnd >= 0)
         {
-          int t2 = __GENERATED_PEG__RULE__S__(t1, text);
-          if (t2 < 0)
+          int bodyStart = __GENERATED_PEG__RULE__S__(keywordEnd, text);
+          if (bodyStart < 0)
             return -1;
           else
-            return __GENERATED_PEG__RULE__block__(t2, text);
+            return __GENERATED_PEG__RULE__block__(bodyStart, text);
         }
       else
         return -1;
     }
 
     private int __GENERATED_PEG__RULE__lockStatement__(int pos, string text) {
-      int t1 = (pos + 3 < text.Length && text[pos + 0] == 'l' && text[pos + 1] == 'o' && text[pos + 2] == 'c' && text[pos + 3] == 'k')
+      int keywordEnd = (pos + 3 < text.Length && text[pos + 0] == 'l' && text[pos + 1] == 'o' && text[pos + 2] == 'c' && text[pos + 3] == 'k')
         ? pos + 4
         : -1;
-      if (t1 >= 0)
+      if (keywordEnd >= 0)
         {
-          int t2 = __GENERATED_PEG__RULE__S__(t1, text);
-          if (t2 < 0)
+          int afterSpace = __GENERATED_PEG__RULE__S__(keywordEnd, text);
+          if (afterSpace < 0)
             return -1;
           else
             {
               // The "(" must follow S directly. Whitespace before the expression and after ")" is
               // consumed by s.
-              int t3 = (t2 < text.Length && text[t2] == '(') ? t2 + 1 : -1;
-              if (t3 < 0)
+              int openEnd = (afterSpace < text.Length && text[afterSpace] == '(') ? afterSpace + 1 : -1;
+              if (openEnd < 0)
                 return -1;
               else
                 {
-                  int t4 = __GENERATED_PEG__RULE__s__(t3, text);
-                  if (t4 < 0)
+                  int exprStart = __GENERATED_PEG__RULE__s__(openEnd, text);
+                  if (exprStart < 0)
                     return -1;
                   else
                     {
-                      int t5 = __GENERATED_PEG__RULE__expression__(t4, text);
-                      if (t5 < 0)
+                      int exprEnd = __GENERATED_PEG__RULE__expression__(exprStart, text);
+                      if (exprEnd < 0)
                         return -1;
                       else
                         {
-                          int t6 = (t5 < text.Length && text[t5] == ')') ? t5 + 1 : -1;
-                          if (t6 < 0)
+                          int closeEnd = (exprEnd < text.Length && text[exprEnd] == ')') ? exprEnd + 1 : -1;
+                          if (closeEnd < 0)
                             return -1;
                           else
                             {
-                              int t7 = __GENERATED_PEG__RULE__s__(t6, text);
-                              if (t7 < 0)
+                              int bodyStart = __GENERATED_PEG__RULE__s__(closeEnd, text);
+                              if (bodyStart < 0)
                                 return -1;
                               else
-                                return __GENERATED_PEG__RULE__embeddedStatement__(t7, text);
+                                return __GENERATED_PEG__RULE__embeddedStatement__(bodyStart, text);
                             }
                         }
                     }
@@ -86,23 +86,23 @@ namespace CSharpParser {
     }
 
     /// <summary>
-    /// This alternative accepts a declaration only when a ')' comes right after it. It returns t1,
+    /// This alternative accepts a declaration only when a ')' comes right after it. It returns declarationEnd,
     /// the position before that ')', so the ')' acts as a lookahead and is not consumed.
-    /// usingStatement consumes the same ')' itself. Returning t2 instead would make usingStatement
+    /// usingStatement consumes the same ')' itself. Returning closeEnd instead would make usingStatement
     /// look for a second ')'.
     /// </summary>
     private int __GENERATED_PEG__RULE__resourceAcquisition_var__(int pos, string text) {
-      int t1 = __GENERATED_PEG__RULE__localVariableDeclaration__(pos, text);
-      if (t1 < 0)
+      int declarationEnd = __GENERATED_PEG__RULE__localVariableDeclaration__(pos, text);
+      if (declarationEnd < 0)
         return -1;
       else
         {
-          // Lookahead only. t2 is tested but never returned.
-          int t2 = (t1 < text.Length && text[t1] == ')') ? t1 + 1 : -1;
-          if (t2 < 0)
+          // Lookahead only. closeEnd is tested but never returned.
+          int closeEnd = (declarationEnd < text.Length && text[declarationEnd] == ')') ? declarationEnd + 1 : -1;
+          if (closeEnd < 0)
             return -1;
           else
-            return t1;
+            return declarationEnd;
         }
     }
 
@@ -115,49 +115,49 @@ namespace CSharpParser {
     /// behind.
     /// </summary>
     private int __GENERATED_PEG__RULE__resourceAcquisition__(int pos, string text) {
-      int t1 = __GENERATED_PEG__RULE__resourceAcquisition_var__(pos, text);
-      if (t1 >= 0)
-        return t1;
+      int declarationEnd = __GENERATED_PEG__RULE__resourceAcquisition_var__(pos, text);
+      if (declarationEnd >= 0)
+        return declarationEnd;
       else
         return __GENERATED_PEG__RULE__resourceAcquisition_expr__(pos, text);
     }
 
     private int __GENERATED_PEG__RULE__usingStatement__(int pos, string text) {
-      int t1 = (pos + 4 < text.Length && text[pos + 0] == 'u' && text[pos + 1] == 's' && text[pos + 2] == 'i' && text[pos + 3] == 'n' && text[pos + 4] == 'g')
+      int keywordEnd = (pos + 4 < text.Length && text[pos + 0] == 'u' && text[pos + 1] == 's' && text[pos + 2] == 'i' && text[pos + 3] == 'n' && text[pos + 4] == 'g')
         ? pos + 5
         : -1;
-      if (t1 >= 0)
+      if (keywordEnd >= 0)
         {
-          int t2 = __GENERATED_PEG__RULE__S__(t1, text);
-          if (t2 < 0)
+          int afterSpace = __GENERATED_PEG__RULE__S__(keywordEnd, text);
+          if (afterSpace < 0)
             return -1;
           else
             {
-              int t3 = (t2 < text.Length && text[t2] == '(') ? t2 + 1 : -1;
-              if (t3 < 0)
+              int openEnd = (afterSpace < text.Length && text[afterSpace] == '(') ? afterSpace + 1 : -1;
+              if (openEnd < 0)
                 return -1;
               else
                 {
-                  int t4 = __GENERATED_PEG__RULE__s__(t3, text);
-                  if (t4 < 0)
+                  int resourceStart = __GENERATED_PEG__RULE__s__(openEnd, text);
+                  if (resourceStart < 0)
                     return -1;
                   else
                     {
-                      int t5 = __GENERATED_PEG__RULE__resourceAcquisition__(t4, text);
-                      if (t5 < 0)
+                      int resourceEnd = __GENERATED_PEG__RULE__resourceAcquisition__(resourceStart, text);
+                      if (resourceEnd < 0)
                         return -1;
                       else
                         {
-                          int t6 = (t5 < text.Length && text[t5] == ')') ? t5 + 1 : -1;
-                          if (t6 < 0)
+                          int closeEnd = (resourceEnd < text.Length && text[resourceEnd] == ')') ? resourceEnd + 1 : -1;
+                          if (closeEnd < 0)
                             return -1;
                           else
                             {
-                              int t7 = __GENERATED_PEG__RULE__s__(t6, text);
-                              if (t7 < 0)
+                              int bodyStart = __GENERATED_PEG__RULE__s__(closeEnd, text);
+                              if (bodyStart < 0)
                                 return -1;
                               else
-                                return __GENERATED_PEG__RULE__embeddedStatement__(t7, text);
+                                return __GENERATED_PEG__RULE__embeddedStatement__(bodyStart, text);
                             }
                         }
                     }
@@ -169,33 +169,33 @@ namespace CSharpParser {
     }
 
     private int __GENERATED_PEG__RULE__yieldStatement_return__(int pos, string text) {
-      int t1 = (pos + 4 < text.Length && text[pos + 0] == 'y' && text[pos + 1] == 'i' && text[pos + 2] == 'e' && text[pos + 3] == 'l' && text[pos + 4] == 'd')
+      int keywordEnd = (pos + 4 < text.Length && text[pos + 0] == 'y' && text[pos + 1] == 'i' && text[pos + 2] == 'e' && text[pos + 3] == 'l' && text[pos + 4] == 'd')
         ? pos + 5
         : -1;
-      if (t1 >= 0)
+      if (keywordEnd >= 0)
         {
-          int t2 = __GENERATED_PEG__RULE__S__(t1, text);
-          if (t2 < 0)
+          int afterSpace = __GENERATED_PEG__RULE__S__(keywordEnd, text);
+          if (afterSpace < 0)
             return -1;
           else
             {
-              int t3 = (t2 + 5 < text.Length && text[t2 + 0] == 'r' && text[t2 + 1] == 'e' && text[t2 + 2] == 't' && text[t2 + 3] == 'u' && text[t2 + 4] == 'r' && text[t2 + 5] == 'n')
-                ? t2 + 6
+              int returnEnd = (afterSpace + 5 < text.Length && text[afterSpace + 0] == 'r' && text[afterSpace + 1] == 'e' && text[afterSpace + 2] == 't' && text[afterSpace + 3] == 'u' && text[afterSpace + 4] == 'r' && text[afterSpace + 5] == 'n')
+                ? afterSpace + 6
                 : -1;
-              if (t3 < 0)
+              if (returnEnd < 0)
                 return -1;
               else
                 {
-                  int t4 = __GENERATED_PEG__RULE__S__(t3, text);
-                  if (t4 < 0)
+                  int exprStart = __GENERATED_PEG__RULE__S__(returnEnd, text);
+                  if (exprStart < 0)
                     return -1;
                   else
                     {
-                      int t5 = __GENERATED_PEG__RULE__expression__(t4, text);
-                      if (t5 < 0)
+                      int exprEnd = __GENERATED_PEG__RULE__expression__(exprStart, text);
+                      if (exprEnd < 0)
                         return -1;
                       else
-                        return __GENERATED_PEG__RULE__semicolon__(t5, text);
+                        return __GENERATED_PEG__RULE__semicolon__(exprEnd, text);
                     }
                 }
             }
@@ -207,36 +207,36 @@ namespace CSharpParser {
     /// Consumes ';' and then any whitespace matched by s.
     /// </summary>
     private int __GENERATED_PEG__RULE__semicolon__(int pos, string text) {
-      int t6 = (pos < text.Length && text[pos] == ';') ? pos + 1 : -1;
-      if (t6 < 0)
+      int semicolonEnd = (pos < text.Length && text[pos] == ';') ? pos + 1 : -1;
+      if (semicolonEnd < 0)
         return -1;
       else
-        return __GENERATED_PEG__RULE__s__(t6, text);
+        return __GENERATED_PEG__RULE__s__(semicolonEnd, text);
     }
 
     private int __GENERATED_PEG__RULE__yieldStatement_break__(int pos, string text) {
-      int t1 = (pos + 4 < text.Length && text[pos + 0] == 'y' && text[pos + 1] == 'i' && text[pos + 2] == 'e' && text[pos + 3] == 'l' && text[pos + 4] == 'd')
+      int keywordEnd = (pos + 4 < text.Length && text[pos + 0] == 'y' && text[pos + 1] == 'i' && text[pos + 2] == 'e' && text[pos + 3] == 'l' && text[pos + 4] == 'd')
         ? pos + 5
         : -1;
-      if (t1 >= 0)
+      if (keywordEnd >= 0)
         {
-          int t2 = __GENERATED_PEG__RULE__S__(t1, text);
-          if (t2 < 0)
+          int afterSpace = __GENERATED_PEG__RULE__S__(keywordEnd, text);
+          if (afterSpace < 0)
             return -1;
           else
             {
-              int t3 = (t2 + 4 < text.Length && text[t2 + 0] == 'b' && text[t2 + 1] == 'r' && text[t2 + 2] == 'e' && text[t2 + 3] == 'a' && text[t2 + 4] == 'k')
-                ? t2 + 5
+              int breakEnd = (afterSpace + 4 < text.Length && text[afterSpace + 0] == 'b' && text[afterSpace + 1] == 'r' && text[afterSpace + 2] == 'e' && text[afterSpace + 3] == 'a' && text[afterSpace + 4] == 'k')
+                ? afterSpace + 5
                 : -1;
-              if (t3 < 0)
+              if (breakEnd < 0)
                 return -1;
               else
                 {
-                  int t4 = __GENERATED_PEG__RULE__S__(t3, text);
-                  if (t4 < 0)
+                  int semicolonStart = __GENERATED_PEG__RULE__S__(breakEnd, text);
+                  if (semicolonStart < 0)
                     return -1;
                   else
-                    return __GENERATED_PEG__RULE__semicolon__(t4, text);
+                    return __GENERATED_PEG__RULE__semicolon__(semicolonStart, text);
                 }
             }
         }
@@ -248,24 +248,24 @@ namespace CSharpParser {
     /// break;" only when it fails.
     /// </summary>
     private int __GENERATED_PEG__RULE__yieldStatement__(int pos, string text) {
-      int t1 = __GENERATED_PEG__RULE__yieldStatement_return__(pos, text);
-      if (t1 >= 0)
-        return t1;
+      int yieldReturnEnd = __GENERATED_PEG__RULE__yieldStatement_return__(pos, text);
+      if (yieldReturnEnd >= 0)
+        return yieldReturnEnd;
       else
         return __GENERATED_PEG__RULE__yieldStatement_break__(pos, text);
     }
 
     private int __GENERATED_PEG__RULE__unsafeStatement__(int pos, string text) {
-      int t1 = (pos + 5 < text.Length && text[pos + 0] == 'u' && text[pos + 1] == 'n' && text[pos + 2] == 's' && text[pos + 3] == 'a' && text[pos + 4] == 'f' && text[pos + 5] == 'e')
+      int keywordEnd = (pos + 5 < text.Length && text[pos + 0] == 'u' && text[pos + 1] == 'n' && text[pos + 2] == 's' && text[pos + 3] == 'a' && text[pos + 4] == 'f' && text[pos + 5] == 'e')
         ? pos + 6
         : -1;
-      if (t1 >= 0)
+      if (keywordEnd >= 0)
         {
-          int t2 = __GENERATED_PEG__RULE__S__(t1, text);
-          if (t2 < 0)
+          int bodyStart = __GENERATED_PEG__RULE__S__(keywordEnd, text);
+          if (bodyStart < 0)
             return -1;
           else
-            return __GENERATED_PEG__RULE__block__(t2, text);
+            return __GENERATED_PEG__RULE__block__(bodyStart, text);
         }
       else
         return -1;
@@ -276,13 +276,13 @@ namespace CSharpParser {
     /// and falls through to anyType.
     /// </summary>
     private int __GENERATED_PEG__RULE__localVariableType_var__(int pos, string text) {
-      int t1 = (pos + 2 < text.Length && text[pos + 0] == 'v' && text[pos + 1] == 'a' && text[pos + 2] == 'r')
+      int keywordEnd = (pos + 2 < text.Length && text[pos + 0] == 'v' && text[pos + 1] == 'a' && text[pos + 2] == 'r')
         ? pos + 3
         : -1;
-      if (t1 < 0)
+      if (keywordEnd < 0)
         return -1;
       else
-        return __GENERATED_PEG__RULE__S__(t1, text);
+        return __GENERATED_PEG__RULE__S__(keywordEnd, text);
     }
     private int __GENERATED_PEG__RULE__localVariableType_any__(int pos, string text) {
       return __GENERATED_PEG__RULE__anyType__(pos, text);
@@ -291,9 +291,9 @@ namespace CSharpParser {
     /// "var" is tried before a general type, so it is never parsed as a type name.
     /// </summary>
     private int __GENERATED_PEG__RULE__localVariableType__(int pos, string text) {
-      int t1 = __GENERATED_PEG__RULE__localVariableType_var__(pos, text);
-      if (t1 >= 0)
-        return t1;
+      int varEnd = __GENERATED_PEG__RULE__localVariableType_var__(pos, text);
+      if (varEnd >= 0)
+        return varEnd;
       else
         return __GENERATED_PEG__RULE__localVariableType_any__(pos, text);
     }
@@ -303,41 +303,41 @@ namespace CSharpParser {
     /// between them, so any spacing has to be consumed by anyType.
     /// </summary>
     private int __GENERATED_PEG__RULE__stackallocInitializer__(int pos, string text) {
-      int t1 = (pos + 9 < text.Length && text[pos + 0] == 's' && text[pos + 1] == 't' && text[pos + 2] == 'a' && text[pos + 3] == 'c' && text[pos + 4] == 'k' && text[pos + 5] == 'a' && text[pos + 6] == 'l' && text[pos + 7] == 'l' && text[pos + 8] == 'o' && text[pos + 9] == 'c')
+      int keywordEnd = (pos + 9 < text.Length && text[pos + 0] == 's' && text[pos + 1] == 't' && text[pos + 2] == 'a' && text[pos + 3] == 'c' && text[pos + 4] == 'k' && text[pos + 5] == 'a' && text[pos + 6] == 'l' && text[pos + 7] == 'l' && text[pos + 8] == 'o' && text[pos + 9] == 'c')
         ? pos + 10
         : -1;
-      if (t1 >= 0)
+      if (keywordEnd >= 0)
         {
-          int t2 = __GENERATED_PEG__RULE__S__(t1, text);
-          if (t2 < 0)
+          int afterSpace = __GENERATED_PEG__RULE__S__(keywordEnd, text);
+          if (afterSpace < 0)
             return -1;
           else
             {
-              int t3 = __GENERATED_PEG__RULE__anyType__(t2, text);
-              if (t3 < 0)
+              int typeEnd = __GENERATED_PEG__RULE__anyType__(afterSpace, text);
+              if (typeEnd < 0)
                 return -1;
               else
                 {
-                  int t4 = (t3 < text.Length && text[t3] == '[') ? t3 + 1 : -1;
-                  if (t4 < 0)
+                  int openEnd = (typeEnd < text.Length && text[typeEnd] == '[') ? typeEnd + 1 : -1;
+                  if (openEnd < 0)
                     return -1;
                   else
                     {
-                      int t5 = __GENERATED_PEG__RULE__s__(t4, text);
-                      if (t5 < 0)
+                      int exprStart = __GENERATED_PEG__RULE__s__(openEnd, text);
+                      if (exprStart < 0)
                         return -1;
                       else
                         {
-                          int t6 = __GENERATED_PEG__RULE__expression__(t5, text);
-                          if (t6 < 0)
+                          int exprEnd = __GENERATED_PEG__RULE__expression__(exprStart, text);
+                          if (exprEnd < 0)
                             return -1;
                           else
                             {
-                              int t7 = (t6 < text.Length && text[t6] == ']') ? t6 + 1 : -1;
-                              if (t7 < 0)
+                              int closeEnd = (exprEnd < text.Length && text[exprEnd] == ']') ? exprEnd + 1 : -1;
+                              if (closeEnd < 0)
                                 return -1;
                               else
-                                return __GENERATED_PEG__RULE__s__(t7, text);
+                                return __GENERATED_PEG__RULE__s__(closeEnd, text);
                             }
                         }
                     }
@@ -352,28 +352,28 @@ namespace CSharpParser {
     }
 
     private int __GENERATED_PEG__RULE__propertyInitializer__(int pos, string text) {
-      int t1 = __GENERATED_PEG__RULE__identifier__(pos, text);
-      if (t1 < 0)
+      int nameEnd = __GENERATED_PEG__RULE__identifier__(pos, text);
+      if (nameEnd < 0)
         return -1;
       else
         {
-          int t2 = (t1 < text.Length && text[t1] == '=') ? t1 + 1 : -1;
-          if (t2 < 0)
+          int equalsEnd = (nameEnd < text.Length && text[nameEnd] == '=') ? nameEnd + 1 : -1;
+          if (equalsEnd < 0)
             return -1;
           else
             {
-              int t3 = __GENERATED_PEG__RULE__s__(t2, text);
-              if (t3 < 0)
+              int valueStart = __GENERATED_PEG__RULE__s__(equalsEnd, text);
+              if (valueStart < 0)
                 return -1;
               else
                 {
                   // The value after '=' may be a nested brace initializer or an expression, tried
                   // in that order.
-                  int t4 = __GENERATED_PEG__RULE__complexInitializer__(t3, text);
-                  if (t4 >= 0)
-                    return t4;
+                  int complexEnd = __GENERATED_PEG__RULE__complexInitializer__(valueStart, text);
+                  if (complexEnd >= 0)
+                    return complexEnd;
                   else
-                    return __GENERATED_PEG__RULE__expressionInitializer__(t3, text);
+                    return __GENERATED_PEG__RULE__expressionInitializer__(valueStart, text);
                 }
             }
         }
@@ -384,23 +384,23 @@ namespace CSharpParser {
     /// does not claim the name by itself.
     /// </summary>
     private int __GENERATED_PEG__RULE__variableInitializer__(int pos, string text) {
-      int t1 = __GENERATED_PEG__RULE__complexInitializer__(pos, text);
-      if (t1 < 0)
+      int complexEnd = __GENERATED_PEG__RULE__complexInitializer__(pos, text);
+      if (complexEnd < 0)
         {
-          int t2 = __GENERATED_PEG__RULE__stackallocInitializer__(pos, text);
-          if (t2 < 0)
+          int stackallocEnd = __GENERATED_PEG__RULE__stackallocInitializer__(pos, text);
+          if (stackallocEnd < 0)
             {
-              int t3 = __GENERATED_PEG__RULE__propertyInitializer__(pos, text);
-              if (t3 >= 0)
-                return t3;
+              int propertyEnd = __GENERATED_PEG__RULE__propertyInitializer__(pos, text);
+              if (propertyEnd >= 0)
+                return propertyEnd;
               else
                 return __GENERATED_PEG__RULE__expressionInitializer__(pos, text);
             }
           else
-            return t2;
+            return stackallocEnd;
         }
       else
-        return t1;
+        return complexEnd;
     }
 
     /// <summary>
@@ -409,32 +409,32 @@ namespace CSharpParser {
     /// complexInitializer relies on this to accept a trailing comma.
     /// </summary>
     private int __GENERATED_PEG__RULE__variableInitializerList__(int pos, string text) {
-      int t1 = __GENERATED_PEG__RULE__variableInitializer__(pos, text);
-      if (t1 < 0)
+      int firstEnd = __GENERATED_PEG__RULE__variableInitializer__(pos, text);
+      if (firstEnd < 0)
         return -1;
       else
         {
-          int tmp_a = t1;
+          int end = firstEnd;
           while (true)
             {
-              int t2 = (tmp_a < text.Length && text[tmp_a] == ',') ? tmp_a + 1 : -1;
-              int t3;
-              if (t2 < 0)
-                t3 = -1;
+              int commaEnd = (end < text.Length && text[end] == ',') ? end + 1 : -1;
+              int initializerEnd;
+              if (commaEnd < 0)
+                initializerEnd = -1;
               else
                 {
-                  int t4 = __GENERATED_PEG__RULE__s__(t2, text);
-                  if (t4 < 0)
-                    t3 = -1;
+                  int initializerStart = __GENERATED_PEG__RULE__s__(commaEnd, text);
+                  if (initializerStart < 0)
+                    initializerEnd = -1;
                   else
-                    t3 = __GENERATED_PEG__RULE__variableInitializer__(t4, text);
+                    initializerEnd = __GENERATED_PEG__RULE__variableInitializer__(initializerStart, text);
                 }
-              if (t3 < 0)
+              if (initializerEnd < 0)
                 break;
               else
-                tmp_a = t3;
+                end = initializerEnd;
             }
-          return tmp_a;
+          return end;
         }
     }
 
@@ -443,47 +443,47 @@ namespace CSharpParser {
     /// example, "{ 1, 2, }" and "{}" both succeed.
     /// </summary>
     private int __GENERATED_PEG__RULE__complexInitializer__(int pos, string text) {
-      int t1 = (pos < text.Length && text[pos] == '{') ? pos + 1 : -1;
-      if (t1 < 0)
+      int openEnd = (pos < text.Length && text[pos] == '{') ? pos + 1 : -1;
+      if (openEnd < 0)
         return -1;
       else
         {
-          int t2 = __GENERATED_PEG__RULE__s__(t1, text);
-          if (t2 < 0)
+          int listStart = __GENERATED_PEG__RULE__s__(openEnd, text);
+          if (listStart < 0)
             return -1;
           else
             {
-              int t3 = __GENERATED_PEG__RULE__variableInitializerList__(t2, text);
-              int t4;
-              if (t3 >= 0)
+              int listEnd = __GENERATED_PEG__RULE__variableInitializerList__(listStart, text);
+              int itemsEnd;
+              if (listEnd >= 0)
                 {
                   // The trailing comma after the last initializer is optional. If ',' or the
-                  // whitespace after it fails, the position stays at the end of the list (t3).
-                  int t7 = (t3 < text.Length && text[t3] == ',') ? t3 + 1 : -1;
-                  int t8;
-                  if (t7 < 0)
-                    t8 = -1;
+                  // whitespace after it fails, the position stays at the end of the list (listEnd).
+                  int commaEnd = (listEnd < text.Length && text[listEnd] == ',') ? listEnd + 1 : -1;
+                  int afterComma;
+                  if (commaEnd < 0)
+                    afterComma = -1;
                   else
-                    t8 = __GENERATED_PEG__RULE__s__(t7, text);
-                  if (t8 < 0)
-                    t4 = t3;
+                    afterComma = __GENERATED_PEG__RULE__s__(commaEnd, text);
+                  if (afterComma < 0)
+                    itemsEnd = listEnd;
                   else
-                    t4 = t8;
+                    itemsEnd = afterComma;
                 }
               else
-                t4 = -1;
+                itemsEnd = -1;
               // An empty or failed list falls back to the position just after "{" and its
               // whitespace, so an empty initializer "{ }" still matches.
-              int t5 = t4 < 0 ? t2 : t4;
-              if (t5 < 0)
+              int contentEnd = itemsEnd < 0 ? listStart : itemsEnd;
+              if (contentEnd < 0)
                 return -1;
               else
                 {
-                  int t6 = (t5 < text.Length && text[t5] == '}') ? t5 + 1 : -1;
-                  if (t6 < 0)
+                  int closeEnd = (contentEnd < text.Length && text[contentEnd] == '}') ? contentEnd + 1 : -1;
+                  if (closeEnd < 0)
                     return -1;
                   else
-                    return __GENERATED_PEG__RULE__s__(t6, text);
+                    return __GENERATED_PEG__RULE__s__(closeEnd, text);
                 }
             }
         }
@@ -495,40 +495,39 @@ namespace CSharpParser {
     /// that cannot be parsed is left unconsumed.
     /// </summary>
     private int __GENERATED_PEG__RULE__variableDeclarator__(int pos, string text) {
-      int t1 = __GENERATED_PEG__RULE__identifier__(pos, text);
-      if (t1 < 0)
+      int nameEnd = __GENERATED_PEG__RULE__identifier__(pos, text);
+      if (nameEnd < 0)
         return -1;
       else
         {
-          int t2 = (t1 < text.Length && text[t1] == '=') ? t1 + 1 : -1;
-          int t3;
-          if (t2 < 0)
-            t3 = -1;
+          int equalsEnd = (nameEnd < text.Length && text[nameEnd] == '=') ? nameEnd + 1 : -1;
+          int initializerEnd;
+          if (equalsEnd < 0)
+            initializerEnd = -1;
           else
             {
-              int t5 = __GENERATED_PEG__RULE__s__(t2, text);
-              if (t5 < 0)
-                t3 = -1;
+              int initializerStart = __GENERATED_PEG__RULE__s__(equalsEnd, text);
+              if (initializerStart < 0)
+                initializerEnd = -1;
               else
                 {
                   // Ordered choice: stackalloc first, then an expression, then a brace
                   // initializer. The first alternative that succeeds wins, so moving them changes
                   // which one claims the input.
-                  int t6 = __GENERATED_PEG__RULE__stackallocInitializer__(t5, text);
-                  if (t6 < 0)
+                  int stackallocEnd = __GENERATED_PEG__RULE__stackallocInitializer__(initializerStart, text);
+                  if (stackallocEnd < 0)
                     {
-                      int t7 = __GENERATED_PEG__RULE__expressionInitializer__(t5, text);
-                      if (t7 >= 0)
-                        t3 = t7;
+                      int expressionEnd = __GENERATED_PEG__RULE__expressionInitializer__(initializerStart, text);
+                      if (expressionEnd >= 0)
+                        initializerEnd = expressionEnd;
                       else
-                        t3 = __GENERATED_PEG__RULE__complexInitializer__(t5, text);
+                        initializerEnd = __GENERATED_PEG__RULE__complexInitializer__(initializerStart, text);
                     }
                   else
-                    t3 = t6;
+                    initializerEnd = stackallocEnd;
                 }
             }
-          int t4 = t3 < 0 ? t1 : t3;
-          return t4;
+          return initializerEnd < 0 ? nameEnd : initializerEnd;
         }
     }
 
@@ -537,32 +536,32 @@ namespace CSharpParser {
     /// one declarator, and a dangling comma is left unconsumed.
     /// </summary>
     private int __GENERATED_PEG__RULE__variableDeclarators__(int pos, string text) {
-      int t1 = __GENERATED_PEG__RULE__variableDeclarator__(pos, text);
-      if (t1 < 0)
+      int firstEnd = __GENERATED_PEG__RULE__variableDeclarator__(pos, text);
+      if (firstEnd < 0)
         return -1;
       else
         {
-          int tmp_a = t1;
+          int end = firstEnd;
           while (true)
             {
-              int t2 = (tmp_a < text.Length && text[tmp_a] == ',') ? tmp_a + 1 : -1;
-              int t3;
-              if (t2 < 0)
-                t3 = -1;
+              int commaEnd = (end < text.Length && text[end] == ',') ? end + 1 : -1;
+              int declaratorEnd;
+              if (commaEnd < 0)
+                declaratorEnd = -1;
               else
                 {
-                  int t4 = __GENERATED_PEG__RULE__s__(t2, text);
-                  if (t4 < 0)
-                    t3 = -1;
+                  int declaratorStart = __GENERATED_PEG__RULE__s__(commaEnd, text);
+                  if (declaratorStart < 0)
+                    declaratorEnd = -1;
                   else
-                    t3 = __GENERATED_PEG__RULE__variableDeclarator__(t4, text);
+                    declaratorEnd = __GENERATED_PEG__RULE__variableDeclarator__(declaratorStart, text);
                 }
-              if (t3 < 0)
+              if (declaratorEnd < 0)
                 break;
               else
-                tmp_a = t3;
+                end = declaratorEnd;
             }
-          return tmp_a;
+          return end;
         }
     }
 
@@ -570,49 +569,49 @@ namespace CSharpParser {
     /// A type followed by one or more declarators. The same rule serves fixed and using statements.
     /// </summary>
     private int __GENERATED_PEG__RULE__localVariableDeclaration__(int pos, string text) {
-      int t1 = __GENERATED_PEG__RULE__localVariableType__(pos, text);
-      if (t1 < 0)
+      int typeEnd = __GENERATED_PEG__RULE__localVariableType__(pos, text);
+      if (typeEnd < 0)
         return -1;
       else
-        return __GENERATED_PEG__RULE__variableDeclarators__(t1, text);
+        return __GENERATED_PEG__RULE__variableDeclarators__(typeEnd, text);
     }
 
     private int __GENERATED_PEG__RULE__fixedStatement__(int pos, string text) {
-      int t1 = (pos + 4 < text.Length && text[pos + 0] == 'f' && text[pos + 1] == 'i' && text[pos + 2] == 'x' && text[pos + 3] == 'e' && text[pos + 4] == 'd')
+      int keywordEnd = (pos + 4 < text.Length && text[pos + 0] == 'f' && text[pos + 1] == 'i' && text[pos + 2] == 'x' && text[pos + 3] == 'e' && text[pos + 4] == 'd')
         ? pos + 5
         : -1;
-      if (t1 >= 0)
+      if (keywordEnd >= 0)
         {
-          int t2 = __GENERATED_PEG__RULE__S__(t1, text);
-          if (t2 < 0)
+          int afterSpace = __GENERATED_PEG__RULE__S__(keywordEnd, text);
+          if (afterSpace < 0)
             return -1;
           else
             {
-              int t3 = (t2 < text.Length && text[t2] == '(') ? t2 + 1 : -1;
-              if (t3 < 0)
+              int openEnd = (afterSpace < text.Length && text[afterSpace] == '(') ? afterSpace + 1 : -1;
+              if (openEnd < 0)
                 return -1;
               else
                 {
-                  int t4 = __GENERATED_PEG__RULE__s__(t3, text);
-                  if (t4 < 0)
+                  int declarationStart = __GENERATED_PEG__RULE__s__(openEnd, text);
+                  if (declarationStart < 0)
                     return -1;
                   else
                     {
-                      int t5 = __GENERATED_PEG__RULE__localVariableDeclaration__(t4, text);
-                      if (t5 < 0)
+                      int declarationEnd = __GENERATED_PEG__RULE__localVariableDeclaration__(declarationStart, text);
+                      if (declarationEnd < 0)
                         return -1;
                       else
                         {
-                          int t6 = (t5 < text.Length && text[t5] == ')') ? t5 + 1 : -1;
-                          if (t6 < 0)
+                          int closeEnd = (declarationEnd < text.Length && text[declarationEnd] == ')') ? declarationEnd + 1 : -1;
+                          if (closeEnd < 0)
                             return -1;
                           else
                             {
-                              int t7 = __GENERATED_PEG__RULE__s__(t6, text);
-                              if (t7 < 0)
+                              int bodyStart = __GENERATED_PEG__RULE__s__(closeEnd, text);
+                              if (bodyStart < 0)
                                 return -1;
                               else
-                                return __GENERATED_PEG__RULE__embeddedStatement__(t7, text);
+                                return __GENERATED_PEG__RULE__embeddedStatement__(bodyStart, text);
                             }
                         }
                     }
@@ -629,99 +628,99 @@ namespace CSharpParser {
     /// would also match.
     /// </summary>
     private int __GENERATED_PEG__RULE__embeddedStatement__(int pos, string text) {
-      int t1 = __GENERATED_PEG__RULE__block__(pos, text);
-      if (t1 < 0)
+      int blockEnd = __GENERATED_PEG__RULE__block__(pos, text);
+      if (blockEnd < 0)
         {
-          int t2 = __GENERATED_PEG__RULE__emptyStatement__(pos, text);
-          if (t2 < 0)
+          int emptyEnd = __GENERATED_PEG__RULE__emptyStatement__(pos, text);
+          if (emptyEnd < 0)
             {
-              int t3 = __GENERATED_PEG__RULE__expressionStatement__(pos, text);
-              if (t3 < 0)
+              int expressionEnd = __GENERATED_PEG__RULE__expressionStatement__(pos, text);
+              if (expressionEnd < 0)
                 {
-                  int t4 = __GENERATED_PEG__RULE__selectionStatement__(pos, text);
-                  if (t4 < 0)
+                  int selectionEnd = __GENERATED_PEG__RULE__selectionStatement__(pos, text);
+                  if (selectionEnd < 0)
                     {
-                      int t5 = __GENERATED_PEG__RULE__iterationStatement__(pos, text);
-                      if (t5 < 0)
+                      int iterationEnd = __GENERATED_PEG__RULE__iterationStatement__(pos, text);
+                      if (iterationEnd < 0)
                         {
-                          int t6 = __GENERATED_PEG__RULE__jumpStatement__(pos, text);
-                          if (t6 < 0)
+                          int jumpEnd = __GENERATED_PEG__RULE__jumpStatement__(pos, text);
+                          if (jumpEnd < 0)
                             {
-                              int t7 = __GENERATED_PEG__RULE__tryStatement__(pos, text);
-                              if (t7 < 0)
+                              int tryEnd = __GENERATED_PEG__RULE__tryStatement__(pos, text);
+                              if (tryEnd < 0)
                                 {
-                                  int t8 = __GENERATED_PEG__RULE__checkedStatement__(pos, text);
-                                  if (t8 < 0)
+                                  int checkedEnd = __GENERATED_PEG__RULE__checkedStatement__(pos, text);
+                                  if (checkedEnd < 0)
                                     {
-                                      int t9 = __GENERATED_PEG__RULE__uncheckedStatement__(pos, text);
-                                      if (t9 < 0)
+                                      int uncheckedEnd = __GENERATED_PEG__RULE__uncheckedStatement__(pos, text);
+                                      if (uncheckedEnd < 0)
                                         {
-                                          int t10 = __GENERATED_PEG__RULE__lockStatement__(pos, text);
-                                          if (t10 < 0)
+                                          int lockEnd = __GENERATED_PEG__RULE__lockStatement__(pos, text);
+                                          if (lockEnd < 0)
                                             {
-                                              int t11 = __GENERATED_PEG__RULE__usingStatement__(pos, text);
-                                              if (t11 < 0)
+                                              int usingEnd = __GENERATED_PEG__RULE__usingStatement__(pos, text);
+                                              if (usingEnd < 0)
                                                 {
-                                                  int t12 = __GENERATED_PEG__RULE__yieldStatement__(pos, text);
-                                                  if (t12 < 0)
+                                                  int yieldEnd = __GENERATED_PEG__RULE__yieldStatement__(pos, text);
+                                                  if (yieldEnd < 0)
                                                     {
-                                                      int t13 = __GENERATED_PEG__RULE__unsafeStatement__(pos, text);
-                                                      if (t13 >= 0)
-                                                        return t13;
+                                                      int unsafeEnd = __GENERATED_PEG__RULE__unsafeStatement__(pos, text);
+                                                      if (unsafeEnd >= 0)
+                                                        return unsafeEnd;
                                                       else
                                                         return __GENERATED_PEG__RULE__fixedStatement__(pos, text);
                                                     }
                                                   else
-                                                    return t12;
+                                                    return yieldEnd;
                                                 }
                                               else
-                                                return t11;
+                                                return usingEnd;
                                             }
                                           else
-                                            return t10;
+                                            return lockEnd;
                                         }
                                       else
-                                        return t9;
+                                        return uncheckedEnd;
                                     }
                                   else
-                                    return t8;
+                                    return checkedEnd;
                                 }
                               else
-                                return t7;
+                                return tryEnd;
                             }
                           else
-                            return t6;
+                            return jumpEnd;
                         }
                       else
-                        return t5;
+                        return iterationEnd;
                     }
                   else
-                    return t4;
+                    return selectionEnd;
                 }
               else
-                return t3;
+                return expressionEnd;
             }
           else
-            return t2;
+            return emptyEnd;
         }
       else
-        return t1;
+        return blockEnd;
     }
     /// <summary>
     /// A labeled statement is tried first, then a declaration, then an embedded statement.
     /// </summary>
     private int __GENERATED_PEG__RULE__statement__(int pos, string text) {
-      int t1 = __GENERATED_PEG__RULE__labeledStatement__(pos, text);
-      if (t1 < 0)
+      int labeledEnd = __GENERATED_PEG__RULE__labeledStatement__(pos, text);
+      if (labeledEnd < 0)
         {
-          int t2 = __GENERATED_PEG__RULE__declarationStatement__(pos, text);
-          if (t2 >= 0)
-            return t2;
+          int declarationEnd = __GENERATED_PEG__RULE__declarationStatement__(pos, text);
+          if (declarationEnd >= 0)
+            return declarationEnd;
           else
             return __GENERATED_PEG__RULE__embeddedStatement__(pos, text);
         }
       else
-        return t1;
+        return labeledEnd;
     }
     /// <summary>
     /// Counts matched statements and fails when there are none. block makes the whole list
@@ -730,52 +729,52 @@ namespace CSharpParser {
     /// </summary>
     private int __GENERATED_PEG__RULE__statementList__(int pos, string text) {
       int cnt = 0;
-      int tmp_a = pos;
+      int end = pos;
       while (true)
         {
-          int t1 = __GENERATED_PEG__RULE__statement__(tmp_a, text);
-          if (t1 < 0)
+          int statementEnd = __GENERATED_PEG__RULE__statement__(end, text);
+          if (statementEnd < 0)
             break;
           else
             {
-              int t2 = cnt + 1;
-              tmp_a = t1;
-              cnt = t2;
+              int nextCount = cnt + 1;
+              end = statementEnd;
+              cnt = nextCount;
             }
         }
       if (cnt < 1)
         return -1;
       else
-        return tmp_a;
+        return end;
     }
     /// <summary>
     /// Matches "{", optional statements, then "}", followed by whitespace from s. Every rule here
     /// that ends a construct calls s, so callers start at the next significant character.
     /// </summary>
     private int __GENERATED_PEG__RULE__block__(int pos, string text) {
-      int t1 = (pos < text.Length && text[pos] == '{') ? pos + 1 : -1;
-      if (t1 < 0)
+      int openEnd = (pos < text.Length && text[pos] == '{') ? pos + 1 : -1;
+      if (openEnd < 0)
         return -1;
       else
         {
-          int t2 = __GENERATED_PEG__RULE__s__(t1, text);
-          if (t2 < 0)
+          int listStart = __GENERATED_PEG__RULE__s__(openEnd, text);
+          if (listStart < 0)
             return -1;
           else
             {
-              int t3 = __GENERATED_PEG__RULE__statementList__(t2, text);
+              int listEnd = __GENERATED_PEG__RULE__statementList__(listStart, text);
               // An empty or failed statement list leaves the position after "{" and its
               // whitespace, so "{}" is a valid block.
-              int t4 = t3 < 0 ? t2 : t3;
-              if (t4 < 0)
+              int contentEnd = listEnd < 0 ? listStart : listEnd;
+              if (contentEnd < 0)
                 return -1;
               else
                 {
-                  int t5 = (t4 < text.Length && text[t4] == '}') ? t4 + 1 : -1;
-                  if (t5 < 0)
+                  int closeEnd = (contentEnd < text.Length && text[contentEnd] == '}') ? contentEnd + 1 : -1;
+                  if (closeEnd < 0)
                     return -1;
                   else
-                    return __GENERATED_PEG__RULE__s__(t5, text);
+                    return __GENERATED_PEG__RULE__s__(closeEnd, text);
                 }
             }
         }
@@ -786,22 +785,22 @@ namespace CSharpParser {
     /// the keyword and its whitespace.
     /// </summary>
     private int __GENERATED_PEG__RULE__anonymousMethodExpression__(int pos, string text) {
-      int t1 = (pos + 7 < text.Length && text[pos + 0] == 'd' && text[pos + 1] == 'e' && text[pos + 2] == 'l' && text[pos + 3] == 'e' && text[pos + 4] == 'g' && text[pos + 5] == 'a' && text[pos + 6] == 't' && text[pos + 7] == 'e')
+      int keywordEnd = (pos + 7 < text.Length && text[pos + 0] == 'd' && text[pos + 1] == 'e' && text[pos + 2] == 'l' && text[pos + 3] == 'e' && text[pos + 4] == 'g' && text[pos + 5] == 'a' && text[pos + 6] == 't' && text[pos + 7] == 'e')
         ? pos + 8
         : -1;
-      if (t1 >= 0)
+      if (keywordEnd >= 0)
         {
-          int t2 = __GENERATED_PEG__RULE__S__(t1, text);
-          if (t2 < 0)
+          int afterSpace = __GENERATED_PEG__RULE__S__(keywordEnd, text);
+          if (afterSpace < 0)
             return -1;
           else
             {
-              int t3 = __GENERATED_PEG__RULE__explicitAnonymousFunctionSignature__(t2, text);
-              int t4 = t3 < 0 ? t2 : t3;
-              if (t4 < 0)
+              int signatureEnd = __GENERATED_PEG__RULE__explicitAnonymousFunctionSignature__(afterSpace, text);
+              int bodyStart = signatureEnd < 0 ? afterSpace : signatureEnd;
+              if (bodyStart < 0)
                 return -1;
               else
-                return __GENERATED_PEG__RULE__block__(t4, text);
+                return __GENERATED_PEG__RULE__block__(bodyStart, text);
             }
         }
       else
@@ -809,36 +808,36 @@ namespace CSharpParser {
     }
 
     private int __GENERATED_PEG__RULE__sizeofExpression__(int pos, string text) {
-      int t1 = (pos + 5 < text.Length && text[pos + 0] == 's' && text[pos + 1] == 'i' && text[pos + 2] == 'z' && text[pos + 3] == 'e' && text[pos + 4] == 'o' && text[pos + 5] == 'f')
+      int keywordEnd = (pos + 5 < text.Length && text[pos + 0] == 's' && text[pos + 1] == 'i' && text[pos + 2] == 'z' && text[pos + 3] == 'e' && text[pos + 4] == 'o' && text[pos + 5] == 'f')
         ? pos + 6
         : -1;
-      if (t1 >= 0)
+      if (keywordEnd >= 0)
         {
-          int t2 = __GENERATED_PEG__RULE__S__(t1, text);
-          if (t2 < 0)
+          int afterSpace = __GENERATED_PEG__RULE__S__(keywordEnd, text);
+          if (afterSpace < 0)
             return -1;
           else
             {
-              int t3 = (t2 < text.Length && text[t2] == '(') ? t2 + 1 : -1;
-              if (t3 < 0)
+              int openEnd = (afterSpace < text.Length && text[afterSpace] == '(') ? afterSpace + 1 : -1;
+              if (openEnd < 0)
                 return -1;
               else
                 {
-                  int t4 = __GENERATED_PEG__RULE__s__(t3, text);
-                  if (t4 < 0)
+                  int typeStart = __GENERATED_PEG__RULE__s__(openEnd, text);
+                  if (typeStart < 0)
                     return -1;
                   else
                     {
-                      int t5 = __GENERATED_PEG__RULE__anyType__(t4, text);
-                      if (t5 < 0)
+                      int typeEnd = __GENERATED_PEG__RULE__anyType__(typeStart, text);
+                      if (typeEnd < 0)
                         return -1;
                       else
                         {
-                          int t6 = (t5 < text.Length && text[t5] == ')') ? t5 + 1 : -1;
-                          if (t6 < 0)
+                          int closeEnd = (typeEnd < text.Length && text[typeEnd] == ')') ? typeEnd + 1 : -1;
+                          if (closeEnd < 0)
                             return -1;
                           else
-                            return __GENERATED_PEG__RULE__s__(t6, text);
+                            return __GENERATED_PEG__RULE__s__(closeEnd, text);
                         }
                     }
                 }
@@ -854,83 +853,83 @@ namespace CSharpParser {
     /// keyword-led form is reached depends on the earlier rules failing at that position.
     /// </summary>
     private int __GENERATED_PEG__RULE__otherExpression__(int pos, string text) {
-      int t1 = __GENERATED_PEG__RULE__queryExpression__(pos, text);
-      if (t1 < 0)
+      int queryEnd = __GENERATED_PEG__RULE__queryExpression__(pos, text);
+      if (queryEnd < 0)
         {
-          int t2 = __GENERATED_PEG__RULE__simpleName__(pos, text);
-          if (t2 < 0)
+          int simpleNameEnd = __GENERATED_PEG__RULE__simpleName__(pos, text);
+          if (simpleNameEnd < 0)
             {
-              int t3 = __GENERATED_PEG__RULE__literalExpression__(pos, text);
-              if (t3 < 0)
+              int literalEnd = __GENERATED_PEG__RULE__literalExpression__(pos, text);
+              if (literalEnd < 0)
                 {
-                  int t4 = __GENERATED_PEG__RULE__parenthesizedExpression__(pos, text);
-                  if (t4 < 0)
+                  int parenthesizedEnd = __GENERATED_PEG__RULE__parenthesizedExpression__(pos, text);
+                  if (parenthesizedEnd < 0)
                     {
-                      int t5 = __GENERATED_PEG__RULE__thisAccess__(pos, text);
-                      if (t5 < 0)
+                      int thisEnd = __GENERATED_PEG__RULE__thisAccess__(pos, text);
+                      if (thisEnd < 0)
                         {
-                          int t6 = __GENERATED_PEG__RULE__baseAccess__(pos, text);
-                          if (t6 < 0)
+                          int baseEnd = __GENERATED_PEG__RULE__baseAccess__(pos, text);
+                          if (baseEnd < 0)
                             {
-                              int t7 = __GENERATED_PEG__RULE__predefinedAccess__(pos, text);
-                              if (t7 < 0)
+                              int predefinedEnd = __GENERATED_PEG__RULE__predefinedAccess__(pos, text);
+                              if (predefinedEnd < 0)
                                 {
-                                  int t8 = __GENERATED_PEG__RULE__newExpression__(pos, text);
-                                  if (t8 < 0)
+                                  int newEnd = __GENERATED_PEG__RULE__newExpression__(pos, text);
+                                  if (newEnd < 0)
                                     {
-                                      int t9 = __GENERATED_PEG__RULE__typeofExpression__(pos, text);
-                                      if (t9 < 0)
+                                      int typeofEnd = __GENERATED_PEG__RULE__typeofExpression__(pos, text);
+                                      if (typeofEnd < 0)
                                         {
-                                          int t10 = __GENERATED_PEG__RULE__checkedExpression__(pos, text);
-                                          if (t10 < 0)
+                                          int checkedEnd = __GENERATED_PEG__RULE__checkedExpression__(pos, text);
+                                          if (checkedEnd < 0)
                                             {
-                                              int t11 = __GENERATED_PEG__RULE__uncheckedExpression__(pos, text);
-                                              if (t11 < 0)
+                                              int uncheckedEnd = __GENERATED_PEG__RULE__uncheckedExpression__(pos, text);
+                                              if (uncheckedEnd < 0)
                                                 {
-                                                  int t12 = __GENERATED_PEG__RULE__defaultValueExpression__(pos, text);
-                                                  if (t12 < 0)
+                                                  int defaultEnd = __GENERATED_PEG__RULE__defaultValueExpression__(pos, text);
+                                                  if (defaultEnd < 0)
                                                     {
-                                                      int t13 = __GENERATED_PEG__RULE__anonymousMethodExpression__(pos, text);
-                                                      if (t13 >= 0)
-                                                        return t13;
+                                                      int anonymousMethodEnd = __GENERATED_PEG__RULE__anonymousMethodExpression__(pos, text);
+                                                      if (anonymousMethodEnd >= 0)
+                                                        return anonymousMethodEnd;
                                                       else
                                                         return __GENERATED_PEG__RULE__sizeofExpression__(pos, text);
                                                     }
                                                   else
-                                                    return t12;
+                                                    return defaultEnd;
                                                 }
                                               else
-                                                return t11;
+                                                return uncheckedEnd;
                                             }
                                           else
-                                            return t10;
+                                            return checkedEnd;
                                         }
                                       else
-                                        return t9;
+                                        return typeofEnd;
                                     }
                                   else
-                                    return t8;
+                                    return newEnd;
                                 }
                               else
-                                return t7;
+                                return predefinedEnd;
                             }
                           else
-                            return t6;
+                            return baseEnd;
                         }
                       else
-                        return t5;
+                        return thisEnd;
                     }
                   else
-                    return t4;
+                    return parenthesizedEnd;
                 }
               else
-                return t3;
+                return literalEnd;
             }
           else
-            return t2;
+            return simpleNameEnd;
         }
       else
-        return t1;
+        return queryEnd;
     }
 
     /// <summary>
@@ -938,27 +937,27 @@ namespace CSharpParser {
     /// the position after "[" and its whitespace.
     /// </summary>
     private int __GENERATED_PEG__RULE__indexerArguments__(int pos, string text) {
-      int t1 = (pos < text.Length && text[pos] == '[') ? pos + 1 : -1;
-      if (t1 < 0)
+      int openEnd = (pos < text.Length && text[pos] == '[') ? pos + 1 : -1;
+      if (openEnd < 0)
         return -1;
       else
         {
-          int t2 = __GENERATED_PEG__RULE__s__(t1, text);
-          if (t2 < 0)
+          int listStart = __GENERATED_PEG__RULE__s__(openEnd, text);
+          if (listStart < 0)
             return -1;
           else
             {
-              int t3 = __GENERATED_PEG__RULE__argumentList__(t2, text);
-              int t4 = t3 < 0 ? t2 : t3;
-              if (t4 < 0)
+              int listEnd = __GENERATED_PEG__RULE__argumentList__(listStart, text);
+              int contentEnd = listEnd < 0 ? listStart : listEnd;
+              if (contentEnd < 0)
                 return -1;
               else
                 {
-                  int t5 = (t4 < text.Length && text[t4] == ']') ? t4 + 1 : -1;
-                  if (t5 < 0)
+                  int closeEnd = (contentEnd < text.Length && text[contentEnd] == ']') ? contentEnd + 1 : -1;
+                  if (closeEnd < 0)
                     return -1;
                   else
-                    return __GENERATED_PEG__RULE__s__(t5, text);
+                    return __GENERATED_PEG__RULE__s__(closeEnd, text);
                 }
             }
         }
@@ -969,29 +968,29 @@ namespace CSharpParser {
     /// second colon, so "a::b" is not taken as a name followed by an argument.
     /// </summary>
     private int __GENERATED_PEG__RULE__argumentName__(int pos, string text) {
-      int t1 = __GENERATED_PEG__RULE__identifier__(pos, text);
-      if (t1 < 0)
+      int nameEnd = __GENERATED_PEG__RULE__identifier__(pos, text);
+      if (nameEnd < 0)
         return -1;
       else
         {
-          int t2 = (t1 < text.Length && text[t1] == ':') ? t1 + 1 : -1;
-          int t3;
-          if (t2 < 0)
-            t3 = -1;
+          int colonEnd = (nameEnd < text.Length && text[nameEnd] == ':') ? nameEnd + 1 : -1;
+          int prefixEnd;
+          if (colonEnd < 0)
+            prefixEnd = -1;
           else
             {
               // Negative lookahead. If a second ':' follows, the whole prefix is rejected;
               // otherwise only the first ':' is consumed.
-              int t4 = (t2 < text.Length && text[t2] == ':') ? t2 + 1 : -1;
-              if (t4 >= 0)
-                t3 = -1;
+              int secondColonEnd = (colonEnd < text.Length && text[colonEnd] == ':') ? colonEnd + 1 : -1;
+              if (secondColonEnd >= 0)
+                prefixEnd = -1;
               else
-                t3 = t2;
+                prefixEnd = colonEnd;
             }
-          if (t3 < 0)
+          if (prefixEnd < 0)
             return -1;
           else
-            return __GENERATED_PEG__RULE__s__(t3, text);
+            return __GENERATED_PEG__RULE__s__(prefixEnd, text);
         }
     }
 
@@ -1002,37 +1001,37 @@ namespace CSharpParser {
     /// otherwise the argument has no modifier.
     /// </summary>
     private int __GENERATED_PEG__RULE__argumentModfier__(int pos, string text) {
-      int c;
+      int modifierEnd;
       if (pos + 2 < text.Length && text[pos + 0] == 'o')
-        c = (text[pos + 1] == 'u' && text[pos + 2] == 't') ? pos + 3 : -1;
+        modifierEnd = (text[pos + 1] == 'u' && text[pos + 2] == 't') ? pos + 3 : -1;
       else
         if (pos + 2 < text.Length && text[pos + 0] == 'r')
-          c = (text[pos + 1] == 'e' && text[pos + 2] == 'f') ? pos + 3 : -1;
+          modifierEnd = (text[pos + 1] == 'e' && text[pos + 2] == 'f') ? pos + 3 : -1;
         else
-          c = -1;
-      if (c < 0)
+          modifierEnd = -1;
+      if (modifierEnd < 0)
         return -1;
       else
-        return __GENERATED_PEG__RULE__S__(c, text);
+        return __GENERATED_PEG__RULE__S__(modifierEnd, text);
     }
     /// <summary>
     /// Both the name prefix and the modifier are optional. When either fails, matching goes on from
-    /// the unchanged position, so t2 and t4 are never negative here, and the expression alone
+    /// the unchanged position, so modifierStart and exprStart are never negative here, and the expression alone
     /// decides success.
     /// </summary>
     private int __GENERATED_PEG__RULE__argument__(int pos, string text) {
-      int t1 = __GENERATED_PEG__RULE__argumentName__(pos, text);
-      int t2 = t1 < 0 ? pos : t1;
-      if (t2 < 0)
+      int nameEnd = __GENERATED_PEG__RULE__argumentName__(pos, text);
+      int modifierStart = nameEnd < 0 ? pos : nameEnd;
+      if (modifierStart < 0)
         return -1;
       else
         {
-          int t3 = __GENERATED_PEG__RULE__argumentModfier__(t2, text);
-          int t4 = t3 < 0 ? t2 : t3;
-          if (t4 < 0)
+          int modifierEnd = __GENERATED_PEG__RULE__argumentModfier__(modifierStart, text);
+          int exprStart = modifierEnd < 0 ? modifierStart : modifierEnd;
+          if (exprStart < 0)
             return -1;
           else
-            return __GENERATED_PEG__RULE__expression__(t4, text);
+            return __GENERATED_PEG__RULE__expression__(exprStart, text);
         }
     }
 
@@ -1041,32 +1040,32 @@ namespace CSharpParser {
     /// list before that comma, which then makes the caller's closing-bracket check fail.
     /// </summary>
     private int __GENERATED_PEG__RULE__argumentList__(int pos, string text) {
-      int t1 = __GENERATED_PEG__RULE__argument__(pos, text);
-      if (t1 < 0)
+      int firstEnd = __GENERATED_PEG__RULE__argument__(pos, text);
+      if (firstEnd < 0)
         return -1;
       else
         {
-          int tmp_a = t1;
+          int end = firstEnd;
           while (true)
             {
-              int t2 = (tmp_a < text.Length && text[tmp_a] == ',') ? tmp_a + 1 : -1;
-              int t3;
-              if (t2 < 0)
-                t3 = -1;
+              int commaEnd = (end < text.Length && text[end] == ',') ? end + 1 : -1;
+              int argumentEnd;
+              if (commaEnd < 0)
+                argumentEnd = -1;
               else
                 {
-                  int t4 = __GENERATED_PEG__RULE__s__(t2, text);
-                  if (t4 < 0)
-                    t3 = -1;
+                  int argumentStart = __GENERATED_PEG__RULE__s__(commaEnd, text);
+                  if (argumentStart < 0)
+                    argumentEnd = -1;
                   else
-                    t3 = __GENERATED_PEG__RULE__argument__(t4, text);
+                    argumentEnd = __GENERATED_PEG__RULE__argument__(argumentStart, text);
                 }
-              if (t3 < 0)
+              if (argumentEnd < 0)
                 break;
               else
-                tmp_a = t3;
+                end = argumentEnd;
             }
-          return tmp_a;
+          return end;
         }
     }
   }
