@@ -86,10 +86,10 @@ namespace CSharpParser {
     }
 
     /// <summary>
-    /// This alternative accepts a declaration only when a ')' comes right after it. It returns declarationEnd,
-    /// the position before that ')', so the ')' acts as a lookahead and is not consumed.
-    /// usingStatement consumes the same ')' itself. Returning closeEnd instead would make usingStatement
-    /// look for a second ')'.
+    /// This alternative accepts a declaration only when a ')' comes right after it. It returns
+    /// declarationEnd, the position before that ')', so the ')' acts as a lookahead and is not
+    /// consumed. usingStatement consumes the same ')' itself. Returning closeEnd instead would make
+    /// usingStatement look for a second ')'.
     /// </summary>
     private int __GENERATED_PEG__RULE__resourceAcquisition_var__(int pos, string text) {
       int declarationEnd = __GENERATED_PEG__RULE__localVariableDeclaration__(pos, text);
@@ -1016,8 +1016,8 @@ namespace CSharpParser {
     }
     /// <summary>
     /// Both the name prefix and the modifier are optional. When either fails, matching goes on from
-    /// the unchanged position, so modifierStart and exprStart are never negative here, and the expression alone
-    /// decides success.
+    /// the unchanged position, so modifierStart and exprStart are never negative here, and the
+    /// expression alone decides success.
     /// </summary>
     private int __GENERATED_PEG__RULE__argument__(int pos, string text) {
       int nameEnd = __GENERATED_PEG__RULE__argumentName__(pos, text);
