@@ -9,40 +9,39 @@ namespace CSharpParser
     /// </summary>
     private int __GENERATED_PEG__RULE__unicodeEscapeSequence_U__(int pos, string text)
     {
-      string chars = text;
       int __res;
       // One bounds test covers all ten characters. A failure here, or at any digit below, gives -1
       // and never a partial position.
-      if (((unchecked((pos + 9)) < chars.Length) && (chars[pos] == '\\') && (chars[unchecked((pos + 1))] == 'U')))
+      if (((pos + 9 < text.Length) && (text[pos] == '\\') && (text[pos + 1] == 'U')))
       {
         int __pos;
-        char c2 = chars[unchecked((pos + 2))];
+        char c2 = text[pos + 2];
         // Each digit test accepts '0'..'9', 'A'..'F' and 'a'..'f'. The leading c >= '0' test rules
         // out everything below '0', so the upper-case and lower-case letters have to be listed one
         // by one.
         if ((((c2 >= '0') && ((c2 <= '9') || (c2 == 'A') || (c2 == 'B') || (c2 == 'C') || (c2 == 'D') || (c2 == 'E') || (c2 == 'F') || (c2 == 'a') || (c2 == 'b') || (c2 == 'c') || (c2 == 'd') || (c2 == 'e') || (c2 == 'f')))))
         {
-          char c3 = chars[unchecked((pos + 3))];
+          char c3 = text[pos + 3];
           if ((((c3 >= '0') && ((c3 <= '9') || (c3 == 'A') || (c3 == 'B') || (c3 == 'C') || (c3 == 'D') || (c3 == 'E') || (c3 == 'F') || (c3 == 'a') || (c3 == 'b') || (c3 == 'c') || (c3 == 'd') || (c3 == 'e') || (c3 == 'f')))))
           {
-            char c4 = chars[unchecked((pos + 4))];
+            char c4 = text[pos + 4];
             if ((((c4 >= '0') && ((c4 <= '9') || (c4 == 'A') || (c4 == 'B') || (c4 == 'C') || (c4 == 'D') || (c4 == 'E') || (c4 == 'F') || (c4 == 'a') || (c4 == 'b') || (c4 == 'c') || (c4 == 'd') || (c4 == 'e') || (c4 == 'f')))))
             {
-              char c5 = chars[unchecked((pos + 5))];
+              char c5 = text[pos + 5];
               if ((((c5 >= '0') && ((c5 <= '9') || (c5 == 'A') || (c5 == 'B') || (c5 == 'C') || (c5 == 'D') || (c5 == 'E') || (c5 == 'F') || (c5 == 'a') || (c5 == 'b') || (c5 == 'c') || (c5 == 'd') || (c5 == 'e') || (c5 == 'f')))))
               {
-                char c6 = chars[unchecked((pos + 6))];
+                char c6 = text[pos + 6];
                 if ((((c6 >= '0') && ((c6 <= '9') || (c6 == 'A') || (c6 == 'B') || (c6 == 'C') || (c6 == 'D') || (c6 == 'E') || (c6 == 'F') || (c6 == 'a') || (c6 == 'b') || (c6 == 'c') || (c6 == 'd') || (c6 == 'e') || (c6 == 'f')))))
                 {
-                  char c7 = chars[unchecked((pos + 7))];
+                  char c7 = text[pos + 7];
                   if ((((c7 >= '0') && ((c7 <= '9') || (c7 == 'A') || (c7 == 'B') || (c7 == 'C') || (c7 == 'D') || (c7 == 'E') || (c7 == 'F') || (c7 == 'a') || (c7 == 'b') || (c7 == 'c') || (c7 == 'd') || (c7 == 'e') || (c7 == 'f')))))
                   {
-                    char c8 = chars[unchecked((pos + 8))];
+                    char c8 = text[pos + 8];
                     if ((((c8 >= '0') && ((c8 <= '9') || (c8 == 'A') || (c8 == 'B') || (c8 == 'C') || (c8 == 'D') || (c8 == 'E') || (c8 == 'F') || (c8 == 'a') || (c8 == 'b') || (c8 == 'c') || (c8 == 'd') || (c8 == 'e') || (c8 == 'f')))))
                     {
-                      char c9 = chars[unchecked((pos + 9))];
+                      char c9 = text[pos + 9];
                       if ((((c9 >= '0') && ((c9 <= '9') || (c9 == 'A') || (c9 == 'B') || (c9 == 'C') || (c9 == 'D') || (c9 == 'E') || (c9 == 'F') || (c9 == 'a') || (c9 == 'b') || (c9 == 'c') || (c9 == 'd') || (c9 == 'e') || (c9 == 'f')))))
-                        __pos = unchecked((pos + 10));
+                        __pos = pos + 10;
                       else
                         __pos = -1;
                     }
@@ -77,25 +76,24 @@ namespace CSharpParser
 
     private int __GENERATED_PEG__RULE__unicodeEscapeSequence__(int pos, string text)
     {
-      string chars = text;
       int __res;
       {
         int __pos;
         int __seq;
-        if (((unchecked((pos + 5)) < chars.Length) && (chars[pos] == '\\') && (chars[unchecked((pos + 1))] == 'u')))
+        if (((pos + 5 < text.Length) && (text[pos] == '\\') && (text[pos + 1] == 'u')))
         {
-          char c2 = chars[unchecked((pos + 2))];
+          char c2 = text[pos + 2];
           if ((((c2 >= '0') && ((c2 <= '9') || (c2 == 'A') || (c2 == 'B') || (c2 == 'C') || (c2 == 'D') || (c2 == 'E') || (c2 == 'F') || (c2 == 'a') || (c2 == 'b') || (c2 == 'c') || (c2 == 'd') || (c2 == 'e') || (c2 == 'f')))))
           {
-            char c3 = chars[unchecked((pos + 3))];
+            char c3 = text[pos + 3];
             if ((((c3 >= '0') && ((c3 <= '9') || (c3 == 'A') || (c3 == 'B') || (c3 == 'C') || (c3 == 'D') || (c3 == 'E') || (c3 == 'F') || (c3 == 'a') || (c3 == 'b') || (c3 == 'c') || (c3 == 'd') || (c3 == 'e') || (c3 == 'f')))))
             {
-              char c4 = chars[unchecked((pos + 4))];
+              char c4 = text[pos + 4];
               if ((((c4 >= '0') && ((c4 <= '9') || (c4 == 'A') || (c4 == 'B') || (c4 == 'C') || (c4 == 'D') || (c4 == 'E') || (c4 == 'F') || (c4 == 'a') || (c4 == 'b') || (c4 == 'c') || (c4 == 'd') || (c4 == 'e') || (c4 == 'f')))))
               {
-                char c5 = chars[unchecked((pos + 5))];
+                char c5 = text[pos + 5];
                 if ((((c5 >= '0') && ((c5 <= '9') || (c5 == 'A') || (c5 == 'B') || (c5 == 'C') || (c5 == 'D') || (c5 == 'E') || (c5 == 'F') || (c5 == 'a') || (c5 == 'b') || (c5 == 'c') || (c5 == 'd') || (c5 == 'e') || (c5 == 'f')))))
-                  __pos = unchecked((pos + 6));
+                  __pos = pos + 6;
                 else
                   __pos = -1;
               }
@@ -130,36 +128,35 @@ namespace CSharpParser
     /// </summary>
     private int __GENERATED_PEG__RULE__hexadecimalEscapeSequence__(int pos, string text)
     {
-      string chars = text;
       int __res;
       // The length test asks for room for the first digit only; the optional digits after it read
       // '\0', which is no hex digit, past the end of the text.
-      if (((unchecked((pos + 2)) < chars.Length) && (chars[pos] == '\\') && (chars[unchecked((pos + 1))] == 'x')))
+      if (((pos + 2 < text.Length) && (text[pos] == '\\') && (text[pos + 1] == 'x')))
       {
         int __pos;
-        char c2 = chars[unchecked((pos + 2))];
+        char c2 = text[pos + 2];
         if ((((c2 >= '0') && ((c2 <= '9') || (c2 == 'A') || (c2 == 'B') || (c2 == 'C') || (c2 == 'D') || (c2 == 'E') || (c2 == 'F') || (c2 == 'a') || (c2 == 'b') || (c2 == 'c') || (c2 == 'd') || (c2 == 'e') || (c2 == 'f')))))
         {
-          char c3 = pos + 3 < chars.Length ? chars[unchecked((pos + 3))] : '\0';
+          char c3 = pos + 3 < text.Length ? text[pos + 3] : '\0';
           if ((((c3 >= '0') && ((c3 <= '9') || (c3 == 'A') || (c3 == 'B') || (c3 == 'C') || (c3 == 'D') || (c3 == 'E') || (c3 == 'F') || (c3 == 'a') || (c3 == 'b') || (c3 == 'c') || (c3 == 'd') || (c3 == 'e') || (c3 == 'f')))))
           {
-            char c4 = pos + 4 < chars.Length ? chars[unchecked((pos + 4))] : '\0';
+            char c4 = pos + 4 < text.Length ? text[pos + 4] : '\0';
             if ((((c4 >= '0') && ((c4 <= '9') || (c4 == 'A') || (c4 == 'B') || (c4 == 'C') || (c4 == 'D') || (c4 == 'E') || (c4 == 'F') || (c4 == 'a') || (c4 == 'b') || (c4 == 'c') || (c4 == 'd') || (c4 == 'e') || (c4 == 'f')))))
             {
-              char c5 = pos + 5 < chars.Length ? chars[unchecked((pos + 5))] : '\0';
+              char c5 = pos + 5 < text.Length ? text[pos + 5] : '\0';
               // The else branches return the position after the last digit that matched, not -1,
               // because the second, third and fourth digits are optional. Only a missing first
               // digit fails.
               if ((((c5 >= '0') && ((c5 <= '9') || (c5 == 'A') || (c5 == 'B') || (c5 == 'C') || (c5 == 'D') || (c5 == 'E') || (c5 == 'F') || (c5 == 'a') || (c5 == 'b') || (c5 == 'c') || (c5 == 'd') || (c5 == 'e') || (c5 == 'f')))))
-                __pos = unchecked((pos + 6));
+                __pos = pos + 6;
               else
-                __pos = (pos + 5);
+                __pos = pos + 5;
             }
             else
-              __pos = (pos + 4);
+              __pos = pos + 4;
           }
           else
-            __pos = (pos + 3);
+            __pos = pos + 3;
         }
         else
           __pos = -1;
@@ -184,7 +181,7 @@ namespace CSharpParser
         if ((pos >= text.Length) || ((text[pos] != '\n') && (text[pos] != '\r') && (text[pos] != '"') && (text[pos] != '\\') && (text[pos] != '\u2028') && (text[pos] != '\u2029')))
           __pos = -1;
         else
-          __pos = unchecked((pos + 1));
+          __pos = pos + 1;
         int RULE_pos = __pos;
         // Turns the lookahead around. If an excluded character was found, the match fails.
         // Otherwise the text is not consumed and the scan restarts from pos.
@@ -199,7 +196,7 @@ namespace CSharpParser
         else if (__pos >= text.Length)
           __pos = -1;
         else
-          __pos = unchecked((__pos + 1));
+          __pos = __pos + 1;
         __res = __pos;
       }
       //!'\n' !'\r' !['"'] ![\\] !['\u2028'] !['\u2029'] [\u0000-\u10FFFF]
@@ -248,77 +245,77 @@ namespace CSharpParser
         int __esc;
         // The simple escapes are tested one at a time. The first one that matches sets __esc, and
         // every later test is skipped by the __esc == -1 guard. Each match is two characters long.
-        if (((pos + 1 < text.Length) && (text[pos] == '\\') && (text[unchecked((pos + 1))] == 'a')))
-          __esc = unchecked((pos + 2));
+        if (((pos + 1 < text.Length) && (text[pos] == '\\') && (text[pos + 1] == 'a')))
+          __esc = pos + 2;
         else
           __esc = -1;
         if (__esc == -1)
         {
-          if (((pos + 1 < text.Length) && (text[pos] == '\\') && (text[unchecked((pos + 1))] == 'b')))
-            __esc = unchecked((pos + 2));
+          if (((pos + 1 < text.Length) && (text[pos] == '\\') && (text[pos + 1] == 'b')))
+            __esc = pos + 2;
           else
             __esc = -1;
         }
         if (__esc == -1)
         {
-          if (((pos + 1 < text.Length) && (text[pos] == '\\') && (text[unchecked((pos + 1))] == 't')))
-            __esc = unchecked((pos + 2));
+          if (((pos + 1 < text.Length) && (text[pos] == '\\') && (text[pos + 1] == 't')))
+            __esc = pos + 2;
           else
             __esc = -1;
         }
         if (__esc == -1)
         {
-          if (((pos + 1 < text.Length) && (text[pos] == '\\') && (text[unchecked((pos + 1))] == 'n')))
-            __esc = unchecked((pos + 2));
+          if (((pos + 1 < text.Length) && (text[pos] == '\\') && (text[pos + 1] == 'n')))
+            __esc = pos + 2;
           else
             __esc = -1;
         }
         if (__esc == -1)
         {
-          if (((pos + 1 < text.Length) && (text[pos] == '\\') && (text[unchecked((pos + 1))] == 'v')))
-            __esc = unchecked((pos + 2));
+          if (((pos + 1 < text.Length) && (text[pos] == '\\') && (text[pos + 1] == 'v')))
+            __esc = pos + 2;
           else
             __esc = -1;
         }
         if (__esc == -1)
         {
-          if (((pos + 1 < text.Length) && (text[pos] == '\\') && (text[unchecked((pos + 1))] == 'f')))
-            __esc = unchecked((pos + 2));
+          if (((pos + 1 < text.Length) && (text[pos] == '\\') && (text[pos + 1] == 'f')))
+            __esc = pos + 2;
           else
             __esc = -1;
         }
         if (__esc == -1)
         {
-          if (((pos + 1 < text.Length) && (text[pos] == '\\') && (text[unchecked((pos + 1))] == 'r')))
-            __esc = unchecked((pos + 2));
+          if (((pos + 1 < text.Length) && (text[pos] == '\\') && (text[pos + 1] == 'r')))
+            __esc = pos + 2;
           else
             __esc = -1;
         }
         if (__esc == -1)
         {
-          if (((pos + 1 < text.Length) && (text[pos] == '\\') && (text[unchecked((pos + 1))] == '0')))
-            __esc = unchecked((pos + 2));
+          if (((pos + 1 < text.Length) && (text[pos] == '\\') && (text[pos + 1] == '0')))
+            __esc = pos + 2;
           else
             __esc = -1;
         }
         if (__esc == -1)
         {
-          if (((pos + 1 < text.Length) && (text[pos] == '\\') && (text[unchecked((pos + 1))] == '\'')))
-            __esc = unchecked((pos + 2));
+          if (((pos + 1 < text.Length) && (text[pos] == '\\') && (text[pos + 1] == '\'')))
+            __esc = pos + 2;
           else
             __esc = -1;
         }
         if (__esc == -1)
         {
-          if (((pos + 1 < text.Length) && (text[pos] == '\\') && (text[unchecked((pos + 1))] == '"')))
-            __esc = unchecked((pos + 2));
+          if (((pos + 1 < text.Length) && (text[pos] == '\\') && (text[pos + 1] == '"')))
+            __esc = pos + 2;
           else
             __esc = -1;
         }
         if (__esc == -1)
         {
-          if (((pos + 1 < text.Length) && (text[pos] == '\\') && (text[unchecked((pos + 1))] == '\\')))
-            __esc = unchecked((pos + 2));
+          if (((pos + 1 < text.Length) && (text[pos] == '\\') && (text[pos + 1] == '\\')))
+            __esc = pos + 2;
           else
             __esc = -1;
         }
@@ -361,7 +358,7 @@ namespace CSharpParser
         if ((pos >= text.Length) || (text[pos] != '"'))
           __pos = -1;
         else
-          __pos = unchecked((pos + 1));
+          __pos = pos + 1;
         if (__pos >= 0)
         {
           // Each part either advances or fails, so this loop always ends. It stops at the closing
@@ -379,7 +376,7 @@ namespace CSharpParser
           if ((__pos >= text.Length) || (text[__pos] != '"'))
             __pos = -1;
           else
-            __pos = unchecked((__pos + 1));
+            __pos = __pos + 1;
         }
         __res = __pos;
       }
@@ -394,16 +391,16 @@ namespace CSharpParser
     private int __GENERATED_PEG__RULE__verbatimStringLiteral__(int pos, string text)
     {
       int __res;
-      if (((pos + 1 < text.Length) && (text[pos] == '@') && (text[unchecked((pos + 1))] == '"')))
+      if (((pos + 1 < text.Length) && (text[pos] == '@') && (text[pos + 1] == '"')))
       {
-        int __pos = unchecked((pos + 2));
+        int __pos = pos + 2;
         for (;;)
         {
           int __item;
           // The doubled quote is tested before the character run. That way "" continues the
           // literal and is not read as the closing quote followed by a stray one.
-          if (((__pos + 1 < text.Length) && (text[__pos] == '"') && (text[unchecked((__pos + 1))] == '"')))
-            __item = unchecked((__pos + 2));
+          if (((__pos + 1 < text.Length) && (text[__pos] == '"') && (text[__pos + 1] == '"')))
+            __item = __pos + 2;
           else
           {
             // Consumes the longest run of non-quote characters. The run must hold at least one
@@ -414,7 +411,7 @@ namespace CSharpParser
             {
               int __next;
               if ((__chars_pos < text.Length) && (text[__chars_pos] != '"'))
-                __next = unchecked((__chars_pos + 1));
+                __next = __chars_pos + 1;
               else
                 __next = -1;
               if (__next < 0)
@@ -436,7 +433,7 @@ namespace CSharpParser
         if ((__pos >= text.Length) || (text[__pos] != '"'))
           __pos = -1;
         else
-          __pos = unchecked((__pos + 1));
+          __pos = __pos + 1;
         __res = __pos;
       }
       else
@@ -530,7 +527,7 @@ namespace CSharpParser
       int __res;
       if ((pos < text.Length) && (text[pos] == '('))
       {
-        int __pos = __GENERATED_PEG__RULE__s__(unchecked((pos + 1)), text);
+        int __pos = __GENERATED_PEG__RULE__s__(pos + 1, text);
         if (__pos < 0)
           __res = -1;
         else
@@ -543,7 +540,7 @@ namespace CSharpParser
             if ((__pos >= text.Length) || (text[__pos] != ')'))
               __pos = -1;
             else
-              __pos = unchecked((__pos + 1));
+              __pos = __pos + 1;
             if (__pos < 0)
               __res = -1;
             else
@@ -563,11 +560,10 @@ namespace CSharpParser
     /// </summary>
     private int __GENERATED_PEG__RULE__thisAccess__(int pos, string text)
     {
-      string chars = text;
       int __res;
       // pos + 3 < Length makes sure all four letters can be read before they are compared.
-      int __pos = ((((pos + 3) < chars.Length) && (chars[pos] == 't') && (chars[unchecked((pos + 1))] == 'h') && (chars[unchecked((pos + 2))] == 'i') && (chars[unchecked((pos + 3))] == 's'))
-           ? unchecked((pos + 4))
+      int __pos = ((((pos + 3) < text.Length) && (text[pos] == 't') && (text[pos + 1] == 'h') && (text[pos + 2] == 'i') && (text[pos + 3] == 's'))
+           ? pos + 4
            : -1);
       if (__pos < 0)
         __res = -1;
@@ -579,10 +575,9 @@ namespace CSharpParser
 
     private int __GENERATED_PEG__RULE__baseAccess__(int pos, string text)
     {
-      string chars = text;
       int __res;
-      int __pos = ((((pos + 3) < chars.Length) && (chars[pos] == 'b') && (chars[unchecked((pos + 1))] == 'a') && (chars[unchecked((pos + 2))] == 's') && (chars[unchecked((pos + 3))] == 'e'))
-           ? unchecked((pos + 4))
+      int __pos = ((((pos + 3) < text.Length) && (text[pos] == 'b') && (text[pos + 1] == 'a') && (text[pos + 2] == 's') && (text[pos + 3] == 'e'))
+           ? pos + 4
            : -1);
       if (__pos < 0)
         __res = -1;
@@ -612,7 +607,7 @@ namespace CSharpParser
         __res = -1;
       else
       {
-        __pos = __GENERATED_PEG__RULE__s__(unchecked((__pos + 1)), text);
+        __pos = __GENERATED_PEG__RULE__s__(__pos + 1, text);
         if (__pos < 0)
           __res = -1;
         else
@@ -625,7 +620,7 @@ namespace CSharpParser
             __res = -1;
           else
           {
-            __pos = __GENERATED_PEG__RULE__s__(unchecked((__pos + 1)), text);
+            __pos = __GENERATED_PEG__RULE__s__(__pos + 1, text);
             if (__pos < 0)
               __res = -1;
             else
@@ -666,7 +661,7 @@ namespace CSharpParser
             res = -1;
           else
           {
-            res = __GENERATED_PEG__RULE__s__(unchecked((__pos + 1)), text);
+            res = __GENERATED_PEG__RULE__s__(__pos + 1, text);
             if (res >= 0)
               res = __GENERATED_PEG__RULE__expression__(res, text);
           }
@@ -694,7 +689,7 @@ namespace CSharpParser
         __res = -1;
       else
       {
-        __pos = __GENERATED_PEG__RULE__s__(unchecked((__pos + 1)), text);
+        __pos = __GENERATED_PEG__RULE__s__(__pos + 1, text);
         if (__pos < 0)
           __res = -1;
         else
@@ -706,7 +701,7 @@ namespace CSharpParser
             __res = -1;
           else
           {
-            __pos = __GENERATED_PEG__RULE__s__(unchecked((__pos + 1)), text);
+            __pos = __GENERATED_PEG__RULE__s__(__pos + 1, text);
             if (__pos < 0)
               __res = -1;
             else
@@ -810,10 +805,9 @@ namespace CSharpParser
     /// </summary>
     private int __GENERATED_PEG__RULE__newExpression__(int pos, string text)
     {
-      string chars = text;
       int __res;
-      int __pos = ((((pos + 2) < chars.Length) && (chars[pos] == 'n') && (chars[unchecked((pos + 1))] == 'e') && (chars[unchecked((pos + 2))] == 'w'))
-           ? unchecked((pos + 3))
+      int __pos = ((((pos + 2) < text.Length) && (text[pos] == 'n') && (text[pos + 1] == 'e') && (text[pos + 2] == 'w'))
+           ? pos + 3
            : -1);
       if (__pos < 0)
         __res = -1;
@@ -849,10 +843,9 @@ namespace CSharpParser
     /// </summary>
     private int __GENERATED_PEG__RULE__typeofExpression__(int pos, string text)
     {
-      string chars = text;
       int __res;
-      int __pos = ((((pos + 5) < chars.Length) && (chars[pos] == 't') && (chars[unchecked((pos + 1))] == 'y') && (chars[unchecked((pos + 2))] == 'p') && (chars[unchecked((pos + 3))] == 'e') && (chars[unchecked((pos + 4))] == 'o') && (chars[unchecked((pos + 5))] == 'f'))
-           ? unchecked((pos + 6))
+      int __pos = ((((pos + 5) < text.Length) && (text[pos] == 't') && (text[pos + 1] == 'y') && (text[pos + 2] == 'p') && (text[pos + 3] == 'e') && (text[pos + 4] == 'o') && (text[pos + 5] == 'f'))
+           ? pos + 6
            : -1);
       if (__pos < 0)
         __res = -1;
@@ -865,7 +858,7 @@ namespace CSharpParser
           __res = -1;
         else
         {
-          __pos = __GENERATED_PEG__RULE__s__(unchecked((__pos + 1)), text);
+          __pos = __GENERATED_PEG__RULE__s__(__pos + 1, text);
           if (__pos < 0)
             __res = -1;
           else
@@ -876,7 +869,7 @@ namespace CSharpParser
             else if ((__pos >= text.Length) || (text[__pos] != ')'))
               __res = -1;
             else
-              __res = __GENERATED_PEG__RULE__s__(unchecked((__pos + 1)), text);
+              __res = __GENERATED_PEG__RULE__s__(__pos + 1, text);
           }
         }
       }
@@ -889,10 +882,9 @@ namespace CSharpParser
     /// </summary>
     private int __GENERATED_PEG__RULE__checkedExpression__(int pos, string text)
     {
-      string chars = text;
       int __res;
-      int __pos = ((((pos + 6) < chars.Length) && (chars[pos] == 'c') && (chars[unchecked((pos + 1))] == 'h') && (chars[unchecked((pos + 2))] == 'e') && (chars[unchecked((pos + 3))] == 'c') && (chars[unchecked((pos + 4))] == 'k') && (chars[unchecked((pos + 5))] == 'e') && (chars[unchecked((pos + 6))] == 'd'))
-           ? unchecked((pos + 7))
+      int __pos = ((((pos + 6) < text.Length) && (text[pos] == 'c') && (text[pos + 1] == 'h') && (text[pos + 2] == 'e') && (text[pos + 3] == 'c') && (text[pos + 4] == 'k') && (text[pos + 5] == 'e') && (text[pos + 6] == 'd'))
+           ? pos + 7
            : -1);
       if (__pos < 0)
         __res = -1;
@@ -905,7 +897,7 @@ namespace CSharpParser
           __res = -1;
         else
         {
-          __pos = __GENERATED_PEG__RULE__s__(unchecked((__pos + 1)), text);
+          __pos = __GENERATED_PEG__RULE__s__(__pos + 1, text);
           if (__pos < 0)
             __res = -1;
           else
@@ -916,7 +908,7 @@ namespace CSharpParser
             else if ((__pos >= text.Length) || (text[__pos] != ')'))
               __res = -1;
             else
-              __res = __GENERATED_PEG__RULE__s__(unchecked((__pos + 1)), text);
+              __res = __GENERATED_PEG__RULE__s__(__pos + 1, text);
           }
         }
       }
@@ -929,10 +921,9 @@ namespace CSharpParser
     /// </summary>
     private int __GENERATED_PEG__RULE__uncheckedExpression__(int pos, string text)
     {
-      string chars = text;
       int __res;
-      int __pos = ((((pos + 8) < chars.Length) && (chars[pos] == 'u') && (chars[unchecked((pos + 1))] == 'n') && (chars[unchecked((pos + 2))] == 'c') && (chars[unchecked((pos + 3))] == 'h') && (chars[unchecked((pos + 4))] == 'e') && (chars[unchecked((pos + 5))] == 'c') && (chars[unchecked((pos + 6))] == 'k') && (chars[unchecked((pos + 7))] == 'e') && (chars[unchecked((pos + 8))] == 'd'))
-           ? unchecked((pos + 9))
+      int __pos = ((((pos + 8) < text.Length) && (text[pos] == 'u') && (text[pos + 1] == 'n') && (text[pos + 2] == 'c') && (text[pos + 3] == 'h') && (text[pos + 4] == 'e') && (text[pos + 5] == 'c') && (text[pos + 6] == 'k') && (text[pos + 7] == 'e') && (text[pos + 8] == 'd'))
+           ? pos + 9
            : -1);
       if (__pos < 0)
         __res = -1;
@@ -945,7 +936,7 @@ namespace CSharpParser
           __res = -1;
         else
         {
-          __pos = __GENERATED_PEG__RULE__s__(unchecked((__pos + 1)), text);
+          __pos = __GENERATED_PEG__RULE__s__(__pos + 1, text);
           if (__pos < 0)
             __res = -1;
           else
@@ -956,7 +947,7 @@ namespace CSharpParser
             else if ((__pos >= text.Length) || (text[__pos] != ')'))
               __res = -1;
             else
-              __res = __GENERATED_PEG__RULE__s__(unchecked((__pos + 1)), text);
+              __res = __GENERATED_PEG__RULE__s__(__pos + 1, text);
           }
         }
       }
@@ -970,10 +961,9 @@ namespace CSharpParser
     /// </summary>
     private int __GENERATED_PEG__RULE__defaultValueExpression__(int pos, string text)
     {
-      string chars = text;
       int __res;
-      int __pos = ((((pos + 6) < chars.Length) && (chars[pos] == 'd') && (chars[unchecked((pos + 1))] == 'e') && (chars[unchecked((pos + 2))] == 'f') && (chars[unchecked((pos + 3))] == 'a') && (chars[unchecked((pos + 4))] == 'u') && (chars[unchecked((pos + 5))] == 'l') && (chars[unchecked((pos + 6))] == 't'))
-           ? unchecked((pos + 7))
+      int __pos = ((((pos + 6) < text.Length) && (text[pos] == 'd') && (text[pos + 1] == 'e') && (text[pos + 2] == 'f') && (text[pos + 3] == 'a') && (text[pos + 4] == 'u') && (text[pos + 5] == 'l') && (text[pos + 6] == 't'))
+           ? pos + 7
            : -1);
       if (__pos < 0)
         __res = -1;
@@ -986,7 +976,7 @@ namespace CSharpParser
           __res = -1;
         else
         {
-          __pos = __GENERATED_PEG__RULE__s__(unchecked((__pos + 1)), text);
+          __pos = __GENERATED_PEG__RULE__s__(__pos + 1, text);
           if (__pos < 0)
             __res = -1;
           else
@@ -997,7 +987,7 @@ namespace CSharpParser
             else if ((__pos >= text.Length) || (text[__pos] != ')'))
               __res = -1;
             else
-              __res = __GENERATED_PEG__RULE__s__(unchecked((__pos + 1)), text);
+              __res = __GENERATED_PEG__RULE__s__(__pos + 1, text);
           }
         }
       }
@@ -1011,12 +1001,11 @@ namespace CSharpParser
     /// </summary>
     private int __GENERATED_PEG__RULE__explicitAnonymousFunctionParameterModifier__(int pos, string text)
     {
-      string chars = text;
       int __res;
-      int __pos = ((((pos + 2) < chars.Length) && (chars[pos] == 'o') && (chars[unchecked((pos + 1))] == 'u') && (chars[unchecked((pos + 2))] == 't'))
-           ? unchecked((pos + 3))
-         : (((pos + 2) < chars.Length) && (chars[pos] == 'r') && (chars[unchecked((pos + 1))] == 'e') && (chars[unchecked((pos + 2))] == 'f'))
-           ? unchecked((pos + 3))
+      int __pos = ((((pos + 2) < text.Length) && (text[pos] == 'o') && (text[pos + 1] == 'u') && (text[pos + 2] == 't'))
+           ? pos + 3
+         : (((pos + 2) < text.Length) && (text[pos] == 'r') && (text[pos + 1] == 'e') && (text[pos + 2] == 'f'))
+           ? pos + 3
          : -1);
       if (__pos < 0)
         __res = -1;
@@ -1064,7 +1053,7 @@ namespace CSharpParser
             res = -1;
           else
           {
-            res = __GENERATED_PEG__RULE__s__(unchecked((__pos + 1)), text);
+            res = __GENERATED_PEG__RULE__s__(__pos + 1, text);
             if (res >= 0)
               res = __GENERATED_PEG__RULE__explicitAnonymousFunctionParameter__(res, text);
           }
@@ -1087,7 +1076,7 @@ namespace CSharpParser
       int __res;
       if ((pos < text.Length) && (text[pos] == '('))
       {
-        int __pos = __GENERATED_PEG__RULE__s__(unchecked((pos + 1)), text);
+        int __pos = __GENERATED_PEG__RULE__s__(pos + 1, text);
         if (__pos < 0)
           __res = -1;
         else
@@ -1098,7 +1087,7 @@ namespace CSharpParser
           if ((__pos >= text.Length) || (text[__pos] != ')'))
             __res = -1;
           else
-            __res = __GENERATED_PEG__RULE__s__(unchecked((__pos + 1)), text);
+            __res = __GENERATED_PEG__RULE__s__(__pos + 1, text);
         }
       }
       else
@@ -1123,7 +1112,7 @@ namespace CSharpParser
       {
         // The lookahead only reads the next character and does not consume it. __pos stays just
         // after the single colon.
-        __pos = unchecked((__pos + 1));
+        __pos = __pos + 1;
         if ((__pos < text.Length) && (text[__pos] == ':'))
           __res = -1;
         else
@@ -1153,7 +1142,7 @@ namespace CSharpParser
         __res = -1;
       else
       {
-        __pos = __GENERATED_PEG__RULE__s__(unchecked((__pos + 1)), text);
+        __pos = __GENERATED_PEG__RULE__s__(__pos + 1, text);
         if (__pos < 0)
           __res = -1;
         else
@@ -1181,7 +1170,7 @@ namespace CSharpParser
             res = -1;
           else
           {
-            res = __GENERATED_PEG__RULE__s__(unchecked((__pos + 1)), text);
+            res = __GENERATED_PEG__RULE__s__(__pos + 1, text);
             if (res >= 0)
               res = __GENERATED_PEG__RULE__constantDeclarator__(res, text);
           }
@@ -1200,10 +1189,9 @@ namespace CSharpParser
     /// </summary>
     private int __GENERATED_PEG__RULE__localConstantDeclaration__(int pos, string text)
     {
-      string chars = text;
       int __res;
-      int __pos = ((((pos + 4) < chars.Length) && (chars[pos] == 'c') && (chars[unchecked((pos + 1))] == 'o') && (chars[unchecked((pos + 2))] == 'n') && (chars[unchecked((pos + 3))] == 's') && (chars[unchecked((pos + 4))] == 't'))
-           ? unchecked((pos + 5))
+      int __pos = ((((pos + 4) < text.Length) && (text[pos] == 'c') && (text[pos + 1] == 'o') && (text[pos + 2] == 'n') && (text[pos + 3] == 's') && (text[pos + 4] == 't'))
+           ? pos + 5
            : -1);
       if (__pos < 0)
         __res = -1;
