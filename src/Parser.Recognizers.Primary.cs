@@ -9,12 +9,12 @@ namespace CSharpParser
     /// </summary>
     private int __GENERATED_PEG__RULE__unicodeEscapeSequence_U__(int pos, string text)
     {
-      int __res;
+      int result;
       // One bounds test covers all ten characters. A failure here, or at any digit below, gives -1
       // and never a partial position.
       if (((pos + 9 < text.Length) && (text[pos] == '\\') && (text[pos + 1] == 'U')))
       {
-        int __pos;
+        int end;
         char c2 = text[pos + 2];
         // Each digit test accepts '0'..'9', 'A'..'F' and 'a'..'f'. The leading c >= '0' test rules
         // out everything below '0', so the upper-case and lower-case letters have to be listed one
@@ -41,45 +41,45 @@ namespace CSharpParser
                     {
                       char c9 = text[pos + 9];
                       if ((((c9 >= '0') && ((c9 <= '9') || (c9 == 'A') || (c9 == 'B') || (c9 == 'C') || (c9 == 'D') || (c9 == 'E') || (c9 == 'F') || (c9 == 'a') || (c9 == 'b') || (c9 == 'c') || (c9 == 'd') || (c9 == 'e') || (c9 == 'f')))))
-                        __pos = pos + 10;
+                        end = pos + 10;
                       else
-                        __pos = -1;
+                        end = -1;
                     }
                     else
-                      __pos = -1;
+                      end = -1;
                   }
                   else
-                    __pos = -1;
+                    end = -1;
                 }
                 else
-                  __pos = -1;
+                  end = -1;
               }
               else
-                __pos = -1;
+                end = -1;
             }
             else
-              __pos = -1;
+              end = -1;
           }
           else
-            __pos = -1;
+            end = -1;
         }
         else
-          __pos = -1;
-        // __pos is either pos + 10 or -1 by this point, because each nested else sets -1.
-        __res = __pos;
+          end = -1;
+        // end is either pos + 10 or -1 by this point, because each nested else sets -1.
+        result = end;
       }
       else
-        __res = -1;
-      return __res;
+        result = -1;
+      return result;
     }
     //unicodeEscapeSequence_U = '\\' 'U' ~[0-9A-Fa-f]_{8};
 
     private int __GENERATED_PEG__RULE__unicodeEscapeSequence__(int pos, string text)
     {
-      int __res;
+      int result;
       {
-        int __pos;
-        int __seq;
+        int end;
+        int shortFormEnd;
         if (((pos + 5 < text.Length) && (text[pos] == '\\') && (text[pos + 1] == 'u')))
         {
           char c2 = text[pos + 2];
@@ -93,33 +93,32 @@ namespace CSharpParser
               {
                 char c5 = text[pos + 5];
                 if ((((c5 >= '0') && ((c5 <= '9') || (c5 == 'A') || (c5 == 'B') || (c5 == 'C') || (c5 == 'D') || (c5 == 'E') || (c5 == 'F') || (c5 == 'a') || (c5 == 'b') || (c5 == 'c') || (c5 == 'd') || (c5 == 'e') || (c5 == 'f')))))
-                  __pos = pos + 6;
+                  end = pos + 6;
                 else
-                  __pos = -1;
+                  end = -1;
               }
               else
-                __pos = -1;
+                end = -1;
             }
             else
-              __pos = -1;
+              end = -1;
           }
           else
-            __pos = -1;
-          // __seq keeps the result of the short form apart from the fallback, so -1 here always
+            end = -1;
+          // shortFormEnd keeps the result of the short form apart from the fallback, so -1 here always
           // means the fallback is tried.
-          __seq = __pos;
+          shortFormEnd = end;
         }
         else
-          __seq = -1;
-        int RULE_pos = __seq;
-        if (RULE_pos >= 0)
-          __pos = RULE_pos;
+          shortFormEnd = -1;
+        if (shortFormEnd >= 0)
+          end = shortFormEnd;
         else
-          __pos = __GENERATED_PEG__RULE__unicodeEscapeSequence_U__(pos, text);
-        __res = __pos;
+          end = __GENERATED_PEG__RULE__unicodeEscapeSequence_U__(pos, text);
+        result = end;
       }
       //'\\' 'u' ~[0-9A-Fa-f]_{4} / unicodeEscapeSequence_U
-      return __res;
+      return result;
     }
 
     /// <summary>
@@ -128,12 +127,12 @@ namespace CSharpParser
     /// </summary>
     private int __GENERATED_PEG__RULE__hexadecimalEscapeSequence__(int pos, string text)
     {
-      int __res;
+      int result;
       // The length test asks for room for the first digit only; the optional digits after it read
       // '\0', which is no hex digit, past the end of the text.
       if (((pos + 2 < text.Length) && (text[pos] == '\\') && (text[pos + 1] == 'x')))
       {
-        int __pos;
+        int end;
         char c2 = text[pos + 2];
         if ((((c2 >= '0') && ((c2 <= '9') || (c2 == 'A') || (c2 == 'B') || (c2 == 'C') || (c2 == 'D') || (c2 == 'E') || (c2 == 'F') || (c2 == 'a') || (c2 == 'b') || (c2 == 'c') || (c2 == 'd') || (c2 == 'e') || (c2 == 'f')))))
         {
@@ -148,23 +147,23 @@ namespace CSharpParser
               // because the second, third and fourth digits are optional. Only a missing first
               // digit fails.
               if ((((c5 >= '0') && ((c5 <= '9') || (c5 == 'A') || (c5 == 'B') || (c5 == 'C') || (c5 == 'D') || (c5 == 'E') || (c5 == 'F') || (c5 == 'a') || (c5 == 'b') || (c5 == 'c') || (c5 == 'd') || (c5 == 'e') || (c5 == 'f')))))
-                __pos = pos + 6;
+                end = pos + 6;
               else
-                __pos = pos + 5;
+                end = pos + 5;
             }
             else
-              __pos = pos + 4;
+              end = pos + 4;
           }
           else
-            __pos = pos + 3;
+            end = pos + 3;
         }
         else
-          __pos = -1;
-        __res = __pos;
+          end = -1;
+        result = end;
       }
       else
-        __res = -1;
-      return __res;
+        result = -1;
+      return result;
     }
 
     /// <summary>
@@ -173,34 +172,33 @@ namespace CSharpParser
     /// </summary>
     private int __GENERATED_PEG__RULE__singleRegularStringLiteralCharacter__(int pos, string text)
     {
-      int __res;
+      int result;
       {
-        int __pos;
-        // This first step is the inverted lookahead. __pos becomes non-negative only when the
+        int end;
+        // This first step is the inverted lookahead. end becomes non-negative only when the
         // character is one of the excluded ones.
         if ((pos >= text.Length) || ((text[pos] != '\n') && (text[pos] != '\r') && (text[pos] != '"') && (text[pos] != '\\') && (text[pos] != '\u2028') && (text[pos] != '\u2029')))
-          __pos = -1;
+          end = -1;
         else
-          __pos = pos + 1;
-        int RULE_pos = __pos;
+          end = pos + 1;
         // Turns the lookahead around. If an excluded character was found, the match fails.
         // Otherwise the text is not consumed and the scan restarts from pos.
-        if (RULE_pos >= 0)
-          __pos = -1;
+        if (end >= 0)
+          end = -1;
         else
-          __pos = pos;
+          end = pos;
         // The final step consumes exactly one character when one is available. At the end of the
         // text the result is -1.
-        if (__pos < 0)
-          __pos = -1;
-        else if (__pos >= text.Length)
-          __pos = -1;
+        if (end < 0)
+          end = -1;
+        else if (end >= text.Length)
+          end = -1;
         else
-          __pos = __pos + 1;
-        __res = __pos;
+          end = end + 1;
+        result = end;
       }
       //!'\n' !'\r' !['"'] ![\\] !['\u2028'] !['\u2029'] [\u0000-\u10FFFF]
-      return __res;
+      return result;
     }
 
     /// <summary>
@@ -209,27 +207,27 @@ namespace CSharpParser
     /// </summary>
     private int __GENERATED_PEG__RULE__regularStringLiteralCharacterSequence__(int pos, string text)
     {
-      int __res;
+      int result;
       {
-        int __pos = pos;
-        int __cnt = 0;
+        int end = pos;
+        int count = 0;
         for (;;)
         {
-          int res = __GENERATED_PEG__RULE__singleRegularStringLiteralCharacter__(__pos, text);
-          if (res < 0)
+          int next = __GENERATED_PEG__RULE__singleRegularStringLiteralCharacter__(end, text);
+          if (next < 0)
             break;
-          __pos = res;
-          __cnt += 1;
+          end = next;
+          count += 1;
         }
         // An empty run gives -1, not pos. This keeps the regularStringLiteral loop from succeeding
         // without progress and spinning forever.
-        if (__cnt >= 1)
-          __res = __pos;
+        if (count >= 1)
+          result = end;
         else
-          __res = -1;
+          result = -1;
       }
       //singleRegularStringLiteralCharacter+
-      return __res;
+      return result;
     }
 
     /// <summary>
@@ -239,111 +237,110 @@ namespace CSharpParser
     /// </summary>
     private int __GENERATED_PEG__RULE__regularStringLiteralPart__(int pos, string text)
     {
-      int __res;
+      int result;
       {
-        int __pos;
-        int __esc;
-        // The simple escapes are tested one at a time. The first one that matches sets __esc, and
-        // every later test is skipped by the __esc == -1 guard. Each match is two characters long.
+        int end;
+        int escapeEnd;
+        // The simple escapes are tested one at a time. The first one that matches sets escapeEnd, and
+        // every later test is skipped by the escapeEnd == -1 guard. Each match is two characters long.
         if (((pos + 1 < text.Length) && (text[pos] == '\\') && (text[pos + 1] == 'a')))
-          __esc = pos + 2;
+          escapeEnd = pos + 2;
         else
-          __esc = -1;
-        if (__esc == -1)
+          escapeEnd = -1;
+        if (escapeEnd == -1)
         {
           if (((pos + 1 < text.Length) && (text[pos] == '\\') && (text[pos + 1] == 'b')))
-            __esc = pos + 2;
+            escapeEnd = pos + 2;
           else
-            __esc = -1;
+            escapeEnd = -1;
         }
-        if (__esc == -1)
+        if (escapeEnd == -1)
         {
           if (((pos + 1 < text.Length) && (text[pos] == '\\') && (text[pos + 1] == 't')))
-            __esc = pos + 2;
+            escapeEnd = pos + 2;
           else
-            __esc = -1;
+            escapeEnd = -1;
         }
-        if (__esc == -1)
+        if (escapeEnd == -1)
         {
           if (((pos + 1 < text.Length) && (text[pos] == '\\') && (text[pos + 1] == 'n')))
-            __esc = pos + 2;
+            escapeEnd = pos + 2;
           else
-            __esc = -1;
+            escapeEnd = -1;
         }
-        if (__esc == -1)
+        if (escapeEnd == -1)
         {
           if (((pos + 1 < text.Length) && (text[pos] == '\\') && (text[pos + 1] == 'v')))
-            __esc = pos + 2;
+            escapeEnd = pos + 2;
           else
-            __esc = -1;
+            escapeEnd = -1;
         }
-        if (__esc == -1)
+        if (escapeEnd == -1)
         {
           if (((pos + 1 < text.Length) && (text[pos] == '\\') && (text[pos + 1] == 'f')))
-            __esc = pos + 2;
+            escapeEnd = pos + 2;
           else
-            __esc = -1;
+            escapeEnd = -1;
         }
-        if (__esc == -1)
+        if (escapeEnd == -1)
         {
           if (((pos + 1 < text.Length) && (text[pos] == '\\') && (text[pos + 1] == 'r')))
-            __esc = pos + 2;
+            escapeEnd = pos + 2;
           else
-            __esc = -1;
+            escapeEnd = -1;
         }
-        if (__esc == -1)
+        if (escapeEnd == -1)
         {
           if (((pos + 1 < text.Length) && (text[pos] == '\\') && (text[pos + 1] == '0')))
-            __esc = pos + 2;
+            escapeEnd = pos + 2;
           else
-            __esc = -1;
+            escapeEnd = -1;
         }
-        if (__esc == -1)
+        if (escapeEnd == -1)
         {
           if (((pos + 1 < text.Length) && (text[pos] == '\\') && (text[pos + 1] == '\'')))
-            __esc = pos + 2;
+            escapeEnd = pos + 2;
           else
-            __esc = -1;
+            escapeEnd = -1;
         }
-        if (__esc == -1)
+        if (escapeEnd == -1)
         {
           if (((pos + 1 < text.Length) && (text[pos] == '\\') && (text[pos + 1] == '"')))
-            __esc = pos + 2;
+            escapeEnd = pos + 2;
           else
-            __esc = -1;
+            escapeEnd = -1;
         }
-        if (__esc == -1)
+        if (escapeEnd == -1)
         {
           if (((pos + 1 < text.Length) && (text[pos] == '\\') && (text[pos + 1] == '\\')))
-            __esc = pos + 2;
+            escapeEnd = pos + 2;
           else
-            __esc = -1;
+            escapeEnd = -1;
         }
         // A backslash followed by any letter not listed, and not u, U or x, matches none of these
         // choices. The plain-character run refuses backslashes too, so the part fails at that
         // point.
-        int RULE_pos = __esc;
-        if (RULE_pos >= 0)
-          __pos = RULE_pos;
+        if (escapeEnd >= 0)
+          end = escapeEnd;
         else
         {
-          int unicode_pos = __GENERATED_PEG__RULE__unicodeEscapeSequence__(pos, text);
-          if (unicode_pos >= 0)
-            __pos = unicode_pos;
+          int unicodeEnd = __GENERATED_PEG__RULE__unicodeEscapeSequence__(pos, text);
+          if (unicodeEnd >= 0)
+            end = unicodeEnd;
           else
           {
-            int hex_pos = __GENERATED_PEG__RULE__hexadecimalEscapeSequence__(pos, text);
-            if (hex_pos >= 0)
-              __pos = hex_pos;
+            int hexEnd = __GENERATED_PEG__RULE__hexadecimalEscapeSequence__(pos, text);
+            if (hexEnd >= 0)
+              end = hexEnd;
             else
-              __pos = __GENERATED_PEG__RULE__regularStringLiteralCharacterSequence__(pos, text);
+              end = __GENERATED_PEG__RULE__regularStringLiteralCharacterSequence__(pos, text);
           }
         }
-        __res = __pos;
+        result = end;
       }
       /*(''' ''' / '"' '"' / '\\' '0' / '\\' '\\' / '\\' 'a' / '\\' 'b' / '\\' 'f' / '\\' 'n' / '\\' 'r' / '\\' 't' / '\\' 'v') / unicodeEscapeSequence
               / hexadecimalEscapeSequence / regularStringLiteralCharacterSequence*/
-      return __res;
+      return result;
     }
 
     /// <summary>
@@ -352,36 +349,36 @@ namespace CSharpParser
     /// </summary>
     private int __GENERATED_PEG__RULE__regularStringLiteral__(int pos, string text)
     {
-      int __res;
+      int result;
       {
-        int __pos;
+        int end;
         if ((pos >= text.Length) || (text[pos] != '"'))
-          __pos = -1;
+          end = -1;
         else
-          __pos = pos + 1;
-        if (__pos >= 0)
+          end = pos + 1;
+        if (end >= 0)
         {
           // Each part either advances or fails, so this loop always ends. It stops at the closing
           // quote, at a line break or at an escape it does not know.
           for (;;)
           {
-            int RULE_pos = __GENERATED_PEG__RULE__regularStringLiteralPart__(__pos, text);
-            if (RULE_pos >= 0)
-              __pos = RULE_pos;
+            int next = __GENERATED_PEG__RULE__regularStringLiteralPart__(end, text);
+            if (next >= 0)
+              end = next;
             else
               break;
           }
           // An unterminated string, or one broken by a newline, fails here as a whole and gives
           // -1.
-          if ((__pos >= text.Length) || (text[__pos] != '"'))
-            __pos = -1;
+          if ((end >= text.Length) || (text[end] != '"'))
+            end = -1;
           else
-            __pos = __pos + 1;
+            end = end + 1;
         }
-        __res = __pos;
+        result = end;
       }
       //'"' regularStringLiteralPart* '"'
-      return __res;
+      return result;
     }
 
     /// <summary>
@@ -390,56 +387,56 @@ namespace CSharpParser
     /// </summary>
     private int __GENERATED_PEG__RULE__verbatimStringLiteral__(int pos, string text)
     {
-      int __res;
+      int result;
       if (((pos + 1 < text.Length) && (text[pos] == '@') && (text[pos + 1] == '"')))
       {
-        int __pos = pos + 2;
+        int end = pos + 2;
         for (;;)
         {
-          int __item;
+          int itemEnd;
           // The doubled quote is tested before the character run. That way "" continues the
           // literal and is not read as the closing quote followed by a stray one.
-          if (((__pos + 1 < text.Length) && (text[__pos] == '"') && (text[__pos + 1] == '"')))
-            __item = __pos + 2;
+          if (((end + 1 < text.Length) && (text[end] == '"') && (text[end + 1] == '"')))
+            itemEnd = end + 2;
           else
           {
             // Consumes the longest run of non-quote characters. The run must hold at least one
             // character, so every pass of the outer loop makes progress.
-            int __chars_pos = __pos;
-            int __cnt = 0;
+            int runEnd = end;
+            int count = 0;
             for (;;)
             {
-              int __next;
-              if ((__chars_pos < text.Length) && (text[__chars_pos] != '"'))
-                __next = __chars_pos + 1;
+              int next;
+              if ((runEnd < text.Length) && (text[runEnd] != '"'))
+                next = runEnd + 1;
               else
-                __next = -1;
-              if (__next < 0)
+                next = -1;
+              if (next < 0)
                 break;
-              __chars_pos = __next;
-              __cnt += 1;
+              runEnd = next;
+              count += 1;
             }
-            if (__cnt >= 1)
-              __item = __chars_pos;
+            if (count >= 1)
+              itemEnd = runEnd;
             else
-              __item = -1;
+              itemEnd = -1;
           }
-          if (__item < 0)
+          if (itemEnd < 0)
             break;
-          __pos = __item;
+          end = itemEnd;
         }
         // The loop stops only at a single quote or at the end of the text. A single quote closes
         // the literal, and the end of the text gives -1.
-        if ((__pos >= text.Length) || (text[__pos] != '"'))
-          __pos = -1;
+        if ((end >= text.Length) || (text[end] != '"'))
+          end = -1;
         else
-          __pos = __pos + 1;
-        __res = __pos;
+          end = end + 1;
+        result = end;
       }
       else
-        __res = -1;
+        result = -1;
       //'@' '"' ('"' '"' / !['"'] any)* '"'
-      return __res;
+      return result;
     }
 
     /// <summary>
@@ -448,23 +445,23 @@ namespace CSharpParser
     /// </summary>
     private int __GENERATED_PEG__RULE__stringLiteral__(int pos, string text)
     {
-      int __res;
+      int result;
       {
-        int __pos;
-        int RULE_pos = __GENERATED_PEG__RULE__regularStringLiteral__(pos, text);
-        if (RULE_pos >= 0)
-          __pos = RULE_pos;
+        int end;
+        int regularEnd = __GENERATED_PEG__RULE__regularStringLiteral__(pos, text);
+        if (regularEnd >= 0)
+          end = regularEnd;
         else
-          __pos = __GENERATED_PEG__RULE__verbatimStringLiteral__(pos, text);
+          end = __GENERATED_PEG__RULE__verbatimStringLiteral__(pos, text);
         // s is called only after a match, so a failed literal still gives -1 and not whatever s
         // returns.
-        if (__pos < 0)
-          __res = -1;
+        if (end < 0)
+          result = -1;
         else
-          __res = __GENERATED_PEG__RULE__s__(__pos, text);
+          result = __GENERATED_PEG__RULE__s__(end, text);
       }
       //(regularStringLiteral / verbatimStringLiteral) s
-      return __res;
+      return result;
     }
 
     /// <summary>
@@ -472,44 +469,44 @@ namespace CSharpParser
     /// </summary>
     private int __GENERATED_PEG__RULE__literal__(int pos, string text)
     {
-      int __res;
+      int result;
       {
-        int __pos;
-        int RULE_pos = __GENERATED_PEG__RULE__booleanLiteral__(pos, text);
-        if (RULE_pos >= 0)
-          __pos = RULE_pos;
+        int end;
+        int booleanEnd = __GENERATED_PEG__RULE__booleanLiteral__(pos, text);
+        if (booleanEnd >= 0)
+          end = booleanEnd;
         else
         {
-          int null_pos = __GENERATED_PEG__RULE__nullLiteral__(pos, text);
-          if (null_pos >= 0)
-            __pos = null_pos;
+          int nullEnd = __GENERATED_PEG__RULE__nullLiteral__(pos, text);
+          if (nullEnd >= 0)
+            end = nullEnd;
           else
           {
             // Real literals are tried before integer literals. This lets "1.5" be taken whole and
             // not stop after "1".
-            int real_pos = __GENERATED_PEG__RULE__realLiteral__(pos, text);
-            if (real_pos >= 0)
-              __pos = real_pos;
+            int realEnd = __GENERATED_PEG__RULE__realLiteral__(pos, text);
+            if (realEnd >= 0)
+              end = realEnd;
             else
             {
-              int integer_pos = __GENERATED_PEG__RULE__integerLiteral__(pos, text);
-              if (integer_pos >= 0)
-                __pos = integer_pos;
+              int integerEnd = __GENERATED_PEG__RULE__integerLiteral__(pos, text);
+              if (integerEnd >= 0)
+                end = integerEnd;
               else
               {
-                int character_pos = __GENERATED_PEG__RULE__characterLiteral__(pos, text);
-                if (character_pos >= 0)
-                  __pos = character_pos;
+                int characterEnd = __GENERATED_PEG__RULE__characterLiteral__(pos, text);
+                if (characterEnd >= 0)
+                  end = characterEnd;
                 else
-                  __pos = __GENERATED_PEG__RULE__stringLiteral__(pos, text);
+                  end = __GENERATED_PEG__RULE__stringLiteral__(pos, text);
               }
             }
           }
         }
-        __res = __pos;
+        result = end;
       }
       //booleanLiteral / nullLiteral / realLiteral / integerLiteral / characterLiteral / stringLiteral
-      return __res;
+      return result;
     }
 
     private int __GENERATED_PEG__RULE__literalExpression__(int pos, string text)
@@ -524,34 +521,34 @@ namespace CSharpParser
     /// </summary>
     private int __GENERATED_PEG__RULE__parenthesizedExpression__(int pos, string text)
     {
-      int __res;
+      int result;
       if ((pos < text.Length) && (text[pos] == '('))
       {
-        int __pos = __GENERATED_PEG__RULE__s__(pos + 1, text);
-        if (__pos < 0)
-          __res = -1;
+        int end = __GENERATED_PEG__RULE__s__(pos + 1, text);
+        if (end < 0)
+          result = -1;
         else
         {
-          __pos = __GENERATED_PEG__RULE__expression__(__pos, text);
-          if (__pos < 0)
-            __res = -1;
+          end = __GENERATED_PEG__RULE__expression__(end, text);
+          if (end < 0)
+            result = -1;
           else
           {
-            if ((__pos >= text.Length) || (text[__pos] != ')'))
-              __pos = -1;
+            if ((end >= text.Length) || (text[end] != ')'))
+              end = -1;
             else
-              __pos = __pos + 1;
-            if (__pos < 0)
-              __res = -1;
+              end = end + 1;
+            if (end < 0)
+              result = -1;
             else
-              __res = __GENERATED_PEG__RULE__s__(__pos, text);
+              result = __GENERATED_PEG__RULE__s__(end, text);
           }
         }
       }
       else
-        __res = -1;
+        result = -1;
       //"(" s expression ")" s
-      return __res;
+      return result;
     }
 
     /// <summary>
@@ -560,31 +557,31 @@ namespace CSharpParser
     /// </summary>
     private int __GENERATED_PEG__RULE__thisAccess__(int pos, string text)
     {
-      int __res;
+      int result;
       // pos + 3 < Length makes sure all four letters can be read before they are compared.
-      int __pos = ((((pos + 3) < text.Length) && (text[pos] == 't') && (text[pos + 1] == 'h') && (text[pos + 2] == 'i') && (text[pos + 3] == 's'))
+      int end = ((((pos + 3) < text.Length) && (text[pos] == 't') && (text[pos + 1] == 'h') && (text[pos + 2] == 'i') && (text[pos + 3] == 's'))
            ? pos + 4
            : -1);
-      if (__pos < 0)
-        __res = -1;
+      if (end < 0)
+        result = -1;
       else
-        __res = __GENERATED_PEG__RULE__S__(__pos, text);
+        result = __GENERATED_PEG__RULE__S__(end, text);
       //"this" S
-      return __res;
+      return result;
     }
 
     private int __GENERATED_PEG__RULE__baseAccess__(int pos, string text)
     {
-      int __res;
-      int __pos = ((((pos + 3) < text.Length) && (text[pos] == 'b') && (text[pos + 1] == 'a') && (text[pos + 2] == 's') && (text[pos + 3] == 'e'))
+      int result;
+      int end = ((((pos + 3) < text.Length) && (text[pos] == 'b') && (text[pos + 1] == 'a') && (text[pos + 2] == 's') && (text[pos + 3] == 'e'))
            ? pos + 4
            : -1);
-      if (__pos < 0)
-        __res = -1;
+      if (end < 0)
+        result = -1;
       else
-        __res = __GENERATED_PEG__RULE__S__(__pos, text);
+        result = __GENERATED_PEG__RULE__S__(end, text);
       //"base" S
-      return __res;
+      return result;
     }
 
     private int __GENERATED_PEG__RULE__predefinedAccess__(int pos, string text)
@@ -599,45 +596,45 @@ namespace CSharpParser
     /// </summary>
     private int __GENERATED_PEG__RULE__newObject_1__(int pos, string text)
     {
-      int __res;
-      int __pos = __GENERATED_PEG__RULE__anyNonArrayType__(pos, text);
-      if (__pos < 0)
-        __res = -1;
-      else if ((__pos >= text.Length) || (text[__pos] != '('))
-        __res = -1;
+      int result;
+      int end = __GENERATED_PEG__RULE__anyNonArrayType__(pos, text);
+      if (end < 0)
+        result = -1;
+      else if ((end >= text.Length) || (text[end] != '('))
+        result = -1;
       else
       {
-        __pos = __GENERATED_PEG__RULE__s__(__pos + 1, text);
-        if (__pos < 0)
-          __res = -1;
+        end = __GENERATED_PEG__RULE__s__(end + 1, text);
+        if (end < 0)
+          result = -1;
         else
         {
-          int args_pos = __GENERATED_PEG__RULE__argumentList__(__pos, text);
-          // A missing argument list leaves __pos on the '(' that follows s. This allows "Foo()".
-          if (args_pos >= 0)
-            __pos = args_pos;
-          if ((__pos >= text.Length) || (text[__pos] != ')'))
-            __res = -1;
+          int argumentsEnd = __GENERATED_PEG__RULE__argumentList__(end, text);
+          // A missing argument list leaves end on the '(' that follows s. This allows "Foo()".
+          if (argumentsEnd >= 0)
+            end = argumentsEnd;
+          if ((end >= text.Length) || (text[end] != ')'))
+            result = -1;
           else
           {
-            __pos = __GENERATED_PEG__RULE__s__(__pos + 1, text);
-            if (__pos < 0)
-              __res = -1;
+            end = __GENERATED_PEG__RULE__s__(end + 1, text);
+            if (end < 0)
+              result = -1;
             else
             {
               // A failing initializer is not an error here. The result then ends after ')' and its
               // whitespace.
-              int init_pos = __GENERATED_PEG__RULE__complexInitializer__(__pos, text);
-              if (init_pos < 0)
-                __res = __pos;
+              int initializerEnd = __GENERATED_PEG__RULE__complexInitializer__(end, text);
+              if (initializerEnd < 0)
+                result = end;
               else
-                __res = init_pos;
+                result = initializerEnd;
             }
           }
         }
       }
       //anyNonArrayType '(' s argumentList? ')' s complexInitializer?
-      return __res;
+      return result;
     }
 
     /// <summary>
@@ -646,33 +643,33 @@ namespace CSharpParser
     /// </summary>
     private int __GENERATED_PEG__RULE__expressionList__(int pos, string text)
     {
-      int __res;
-      int __pos = __GENERATED_PEG__RULE__expression__(pos, text);
-      if (__pos < 0)
-        __res = -1;
+      int result;
+      int end = __GENERATED_PEG__RULE__expression__(pos, text);
+      if (end < 0)
+        result = -1;
       else
       {
         for (;;)
         {
-          int res;
+          int next;
           // Any whitespace before a comma has to be consumed by the expression that comes before
           // it.
-          if ((__pos >= text.Length) || (text[__pos] != ','))
-            res = -1;
+          if ((end >= text.Length) || (text[end] != ','))
+            next = -1;
           else
           {
-            res = __GENERATED_PEG__RULE__s__(__pos + 1, text);
-            if (res >= 0)
-              res = __GENERATED_PEG__RULE__expression__(res, text);
+            next = __GENERATED_PEG__RULE__s__(end + 1, text);
+            if (next >= 0)
+              next = __GENERATED_PEG__RULE__expression__(next, text);
           }
-          if (res < 0)
+          if (next < 0)
             break;
-          __pos = res;
+          end = next;
         }
-        __res = __pos;
+        result = end;
       }
       //expression (',' s expression)*
-      return __res;
+      return result;
     }
 
     /// <summary>
@@ -681,49 +678,49 @@ namespace CSharpParser
     /// </summary>
     private int __GENERATED_PEG__RULE__newArray_1__(int pos, string text)
     {
-      int __res;
-      int __pos = __GENERATED_PEG__RULE__anyNonArrayType__(pos, text);
-      if (__pos < 0)
-        __res = -1;
-      else if ((__pos >= text.Length) || (text[__pos] != '['))
-        __res = -1;
+      int result;
+      int end = __GENERATED_PEG__RULE__anyNonArrayType__(pos, text);
+      if (end < 0)
+        result = -1;
+      else if ((end >= text.Length) || (text[end] != '['))
+        result = -1;
       else
       {
-        __pos = __GENERATED_PEG__RULE__s__(__pos + 1, text);
-        if (__pos < 0)
-          __res = -1;
+        end = __GENERATED_PEG__RULE__s__(end + 1, text);
+        if (end < 0)
+          result = -1;
         else
         {
-          __pos = __GENERATED_PEG__RULE__expressionList__(__pos, text);
-          if (__pos < 0)
-            __res = -1;
-          else if ((__pos >= text.Length) || (text[__pos] != ']'))
-            __res = -1;
+          end = __GENERATED_PEG__RULE__expressionList__(end, text);
+          if (end < 0)
+            result = -1;
+          else if ((end >= text.Length) || (text[end] != ']'))
+            result = -1;
           else
           {
-            __pos = __GENERATED_PEG__RULE__s__(__pos + 1, text);
-            if (__pos < 0)
-              __res = -1;
+            end = __GENERATED_PEG__RULE__s__(end + 1, text);
+            if (end < 0)
+              result = -1;
             else
             {
               for (;;)
               {
-                int res = __GENERATED_PEG__RULE__rankSpecifier__(__pos, text);
-                if (res < 0)
+                int next = __GENERATED_PEG__RULE__rankSpecifier__(end, text);
+                if (next < 0)
                   break;
-                __pos = res;
+                end = next;
               }
-              int init_pos = __GENERATED_PEG__RULE__complexInitializer__(__pos, text);
-              if (init_pos < 0)
-                __res = __pos;
+              int initializerEnd = __GENERATED_PEG__RULE__complexInitializer__(end, text);
+              if (initializerEnd < 0)
+                result = end;
               else
-                __res = init_pos;
+                result = initializerEnd;
             }
           }
         }
       }
       //anyNonArrayType '[' s expressionList ']' s rankSpecifier* complexInitializer?
-      return __res;
+      return result;
     }
 
     /// <summary>
@@ -732,30 +729,30 @@ namespace CSharpParser
     /// </summary>
     private int __GENERATED_PEG__RULE__newArray_2__(int pos, string text)
     {
-      int __res;
-      int __pos = __GENERATED_PEG__RULE__anyNonArrayType__(pos, text);
-      if (__pos < 0)
-        __res = -1;
+      int result;
+      int end = __GENERATED_PEG__RULE__anyNonArrayType__(pos, text);
+      if (end < 0)
+        result = -1;
       else
       {
-        int __cnt = 0;
+        int count = 0;
         for (;;)
         {
-          int res = __GENERATED_PEG__RULE__rankSpecifier__(__pos, text);
-          if (res < 0)
+          int next = __GENERATED_PEG__RULE__rankSpecifier__(end, text);
+          if (next < 0)
             break;
-          __pos = res;
-          __cnt += 1;
+          end = next;
+          count += 1;
         }
         // Without any rank specifier the input is not an array, so it fails here and is left for
         // the alternatives tried later.
-        if (__cnt < 1)
-          __res = -1;
+        if (count < 1)
+          result = -1;
         else
-          __res = __GENERATED_PEG__RULE__complexInitializer__(__pos, text);
+          result = __GENERATED_PEG__RULE__complexInitializer__(end, text);
       }
       //anyNonArrayType rankSpecifier+ complexInitializer
-      return __res;
+      return result;
     }
 
     /// <summary>
@@ -763,14 +760,14 @@ namespace CSharpParser
     /// </summary>
     private int __GENERATED_PEG__RULE__newObject_2__(int pos, string text)
     {
-      int __res;
-      int __pos = __GENERATED_PEG__RULE__anyNonArrayType__(pos, text);
-      if (__pos < 0)
-        __res = -1;
+      int result;
+      int end = __GENERATED_PEG__RULE__anyNonArrayType__(pos, text);
+      if (end < 0)
+        result = -1;
       else
-        __res = __GENERATED_PEG__RULE__complexInitializer__(__pos, text);
+        result = __GENERATED_PEG__RULE__complexInitializer__(end, text);
       //anyNonArrayType complexInitializer
-      return __res;
+      return result;
     }
 
     /// <summary>
@@ -778,14 +775,14 @@ namespace CSharpParser
     /// </summary>
     private int __GENERATED_PEG__RULE__newArray_3__(int pos, string text)
     {
-      int __res;
-      int __pos = __GENERATED_PEG__RULE__rankSpecifier__(pos, text);
-      if (__pos < 0)
-        __res = -1;
+      int result;
+      int end = __GENERATED_PEG__RULE__rankSpecifier__(pos, text);
+      if (end < 0)
+        result = -1;
       else
-        __res = __GENERATED_PEG__RULE__complexInitializer__(__pos, text);
+        result = __GENERATED_PEG__RULE__complexInitializer__(end, text);
       //rankSpecifier complexInitializer
-      return __res;
+      return result;
     }
 
     /// <summary>
@@ -805,37 +802,37 @@ namespace CSharpParser
     /// </summary>
     private int __GENERATED_PEG__RULE__newExpression__(int pos, string text)
     {
-      int __res;
-      int __pos = ((((pos + 2) < text.Length) && (text[pos] == 'n') && (text[pos + 1] == 'e') && (text[pos + 2] == 'w'))
+      int result;
+      int end = ((((pos + 2) < text.Length) && (text[pos] == 'n') && (text[pos + 1] == 'e') && (text[pos + 2] == 'w'))
            ? pos + 3
            : -1);
-      if (__pos < 0)
-        __res = -1;
+      if (end < 0)
+        result = -1;
       else
       {
-        __pos = __GENERATED_PEG__RULE__S__(__pos, text);
-        if (__pos < 0)
-          __res = -1;
+        end = __GENERATED_PEG__RULE__S__(end, text);
+        if (end < 0)
+          result = -1;
         else
         {
           // newObject_1 comes before newObject_2 so that "Foo(...)" keeps its argument list and is
           // not taken as a bare type.
-          int seed = __GENERATED_PEG__RULE__newObject_1__(__pos, text);
-          if (seed < 0)
-            seed = __GENERATED_PEG__RULE__newArray_1__(__pos, text);
-          if (seed < 0)
-            seed = __GENERATED_PEG__RULE__newArray_2__(__pos, text);
-          if (seed < 0)
-            seed = __GENERATED_PEG__RULE__newObject_2__(__pos, text);
-          if (seed < 0)
-            seed = __GENERATED_PEG__RULE__newArray_3__(__pos, text);
-          if (seed < 0)
-            seed = __GENERATED_PEG__RULE__newAnonymous__(__pos, text);
-          __res = seed;
+          int creationEnd = __GENERATED_PEG__RULE__newObject_1__(end, text);
+          if (creationEnd < 0)
+            creationEnd = __GENERATED_PEG__RULE__newArray_1__(end, text);
+          if (creationEnd < 0)
+            creationEnd = __GENERATED_PEG__RULE__newArray_2__(end, text);
+          if (creationEnd < 0)
+            creationEnd = __GENERATED_PEG__RULE__newObject_2__(end, text);
+          if (creationEnd < 0)
+            creationEnd = __GENERATED_PEG__RULE__newArray_3__(end, text);
+          if (creationEnd < 0)
+            creationEnd = __GENERATED_PEG__RULE__newAnonymous__(end, text);
+          result = creationEnd;
         }
       }
       //"new" S (newObject_1 / newArray_1 / newArray_2 / newObject_2 / newArray_3 / newAnonymous)
-      return __res;
+      return result;
     }
 
     /// <summary>
@@ -843,38 +840,38 @@ namespace CSharpParser
     /// </summary>
     private int __GENERATED_PEG__RULE__typeofExpression__(int pos, string text)
     {
-      int __res;
-      int __pos = ((((pos + 5) < text.Length) && (text[pos] == 't') && (text[pos + 1] == 'y') && (text[pos + 2] == 'p') && (text[pos + 3] == 'e') && (text[pos + 4] == 'o') && (text[pos + 5] == 'f'))
+      int result;
+      int end = ((((pos + 5) < text.Length) && (text[pos] == 't') && (text[pos + 1] == 'y') && (text[pos + 2] == 'p') && (text[pos + 3] == 'e') && (text[pos + 4] == 'o') && (text[pos + 5] == 'f'))
            ? pos + 6
            : -1);
-      if (__pos < 0)
-        __res = -1;
+      if (end < 0)
+        result = -1;
       else
       {
-        __pos = __GENERATED_PEG__RULE__S__(__pos, text);
-        if (__pos < 0)
-          __res = -1;
-        else if ((__pos >= text.Length) || (text[__pos] != '('))
-          __res = -1;
+        end = __GENERATED_PEG__RULE__S__(end, text);
+        if (end < 0)
+          result = -1;
+        else if ((end >= text.Length) || (text[end] != '('))
+          result = -1;
         else
         {
-          __pos = __GENERATED_PEG__RULE__s__(__pos + 1, text);
-          if (__pos < 0)
-            __res = -1;
+          end = __GENERATED_PEG__RULE__s__(end + 1, text);
+          if (end < 0)
+            result = -1;
           else
           {
-            __pos = __GENERATED_PEG__RULE__anyType__(__pos, text);
-            if (__pos < 0)
-              __res = -1;
-            else if ((__pos >= text.Length) || (text[__pos] != ')'))
-              __res = -1;
+            end = __GENERATED_PEG__RULE__anyType__(end, text);
+            if (end < 0)
+              result = -1;
+            else if ((end >= text.Length) || (text[end] != ')'))
+              result = -1;
             else
-              __res = __GENERATED_PEG__RULE__s__(__pos + 1, text);
+              result = __GENERATED_PEG__RULE__s__(end + 1, text);
           }
         }
       }
       //"typeof" S "(" s anyType ")" s
-      return __res;
+      return result;
     }
 
     /// <summary>
@@ -882,38 +879,38 @@ namespace CSharpParser
     /// </summary>
     private int __GENERATED_PEG__RULE__checkedExpression__(int pos, string text)
     {
-      int __res;
-      int __pos = ((((pos + 6) < text.Length) && (text[pos] == 'c') && (text[pos + 1] == 'h') && (text[pos + 2] == 'e') && (text[pos + 3] == 'c') && (text[pos + 4] == 'k') && (text[pos + 5] == 'e') && (text[pos + 6] == 'd'))
+      int result;
+      int end = ((((pos + 6) < text.Length) && (text[pos] == 'c') && (text[pos + 1] == 'h') && (text[pos + 2] == 'e') && (text[pos + 3] == 'c') && (text[pos + 4] == 'k') && (text[pos + 5] == 'e') && (text[pos + 6] == 'd'))
            ? pos + 7
            : -1);
-      if (__pos < 0)
-        __res = -1;
+      if (end < 0)
+        result = -1;
       else
       {
-        __pos = __GENERATED_PEG__RULE__S__(__pos, text);
-        if (__pos < 0)
-          __res = -1;
-        else if ((__pos >= text.Length) || (text[__pos] != '('))
-          __res = -1;
+        end = __GENERATED_PEG__RULE__S__(end, text);
+        if (end < 0)
+          result = -1;
+        else if ((end >= text.Length) || (text[end] != '('))
+          result = -1;
         else
         {
-          __pos = __GENERATED_PEG__RULE__s__(__pos + 1, text);
-          if (__pos < 0)
-            __res = -1;
+          end = __GENERATED_PEG__RULE__s__(end + 1, text);
+          if (end < 0)
+            result = -1;
           else
           {
-            __pos = __GENERATED_PEG__RULE__expression__(__pos, text);
-            if (__pos < 0)
-              __res = -1;
-            else if ((__pos >= text.Length) || (text[__pos] != ')'))
-              __res = -1;
+            end = __GENERATED_PEG__RULE__expression__(end, text);
+            if (end < 0)
+              result = -1;
+            else if ((end >= text.Length) || (text[end] != ')'))
+              result = -1;
             else
-              __res = __GENERATED_PEG__RULE__s__(__pos + 1, text);
+              result = __GENERATED_PEG__RULE__s__(end + 1, text);
           }
         }
       }
       //"checked" S "(" s expression ")" s
-      return __res;
+      return result;
     }
 
     /// <summary>
@@ -921,38 +918,38 @@ namespace CSharpParser
     /// </summary>
     private int __GENERATED_PEG__RULE__uncheckedExpression__(int pos, string text)
     {
-      int __res;
-      int __pos = ((((pos + 8) < text.Length) && (text[pos] == 'u') && (text[pos + 1] == 'n') && (text[pos + 2] == 'c') && (text[pos + 3] == 'h') && (text[pos + 4] == 'e') && (text[pos + 5] == 'c') && (text[pos + 6] == 'k') && (text[pos + 7] == 'e') && (text[pos + 8] == 'd'))
+      int result;
+      int end = ((((pos + 8) < text.Length) && (text[pos] == 'u') && (text[pos + 1] == 'n') && (text[pos + 2] == 'c') && (text[pos + 3] == 'h') && (text[pos + 4] == 'e') && (text[pos + 5] == 'c') && (text[pos + 6] == 'k') && (text[pos + 7] == 'e') && (text[pos + 8] == 'd'))
            ? pos + 9
            : -1);
-      if (__pos < 0)
-        __res = -1;
+      if (end < 0)
+        result = -1;
       else
       {
-        __pos = __GENERATED_PEG__RULE__S__(__pos, text);
-        if (__pos < 0)
-          __res = -1;
-        else if ((__pos >= text.Length) || (text[__pos] != '('))
-          __res = -1;
+        end = __GENERATED_PEG__RULE__S__(end, text);
+        if (end < 0)
+          result = -1;
+        else if ((end >= text.Length) || (text[end] != '('))
+          result = -1;
         else
         {
-          __pos = __GENERATED_PEG__RULE__s__(__pos + 1, text);
-          if (__pos < 0)
-            __res = -1;
+          end = __GENERATED_PEG__RULE__s__(end + 1, text);
+          if (end < 0)
+            result = -1;
           else
           {
-            __pos = __GENERATED_PEG__RULE__expression__(__pos, text);
-            if (__pos < 0)
-              __res = -1;
-            else if ((__pos >= text.Length) || (text[__pos] != ')'))
-              __res = -1;
+            end = __GENERATED_PEG__RULE__expression__(end, text);
+            if (end < 0)
+              result = -1;
+            else if ((end >= text.Length) || (text[end] != ')'))
+              result = -1;
             else
-              __res = __GENERATED_PEG__RULE__s__(__pos + 1, text);
+              result = __GENERATED_PEG__RULE__s__(end + 1, text);
           }
         }
       }
       //"unchecked" S "(" s expression ")" s
-      return __res;
+      return result;
     }
 
     /// <summary>
@@ -961,38 +958,38 @@ namespace CSharpParser
     /// </summary>
     private int __GENERATED_PEG__RULE__defaultValueExpression__(int pos, string text)
     {
-      int __res;
-      int __pos = ((((pos + 6) < text.Length) && (text[pos] == 'd') && (text[pos + 1] == 'e') && (text[pos + 2] == 'f') && (text[pos + 3] == 'a') && (text[pos + 4] == 'u') && (text[pos + 5] == 'l') && (text[pos + 6] == 't'))
+      int result;
+      int end = ((((pos + 6) < text.Length) && (text[pos] == 'd') && (text[pos + 1] == 'e') && (text[pos + 2] == 'f') && (text[pos + 3] == 'a') && (text[pos + 4] == 'u') && (text[pos + 5] == 'l') && (text[pos + 6] == 't'))
            ? pos + 7
            : -1);
-      if (__pos < 0)
-        __res = -1;
+      if (end < 0)
+        result = -1;
       else
       {
-        __pos = __GENERATED_PEG__RULE__S__(__pos, text);
-        if (__pos < 0)
-          __res = -1;
-        else if ((__pos >= text.Length) || (text[__pos] != '('))
-          __res = -1;
+        end = __GENERATED_PEG__RULE__S__(end, text);
+        if (end < 0)
+          result = -1;
+        else if ((end >= text.Length) || (text[end] != '('))
+          result = -1;
         else
         {
-          __pos = __GENERATED_PEG__RULE__s__(__pos + 1, text);
-          if (__pos < 0)
-            __res = -1;
+          end = __GENERATED_PEG__RULE__s__(end + 1, text);
+          if (end < 0)
+            result = -1;
           else
           {
-            __pos = __GENERATED_PEG__RULE__anyType__(__pos, text);
-            if (__pos < 0)
-              __res = -1;
-            else if ((__pos >= text.Length) || (text[__pos] != ')'))
-              __res = -1;
+            end = __GENERATED_PEG__RULE__anyType__(end, text);
+            if (end < 0)
+              result = -1;
+            else if ((end >= text.Length) || (text[end] != ')'))
+              result = -1;
             else
-              __res = __GENERATED_PEG__RULE__s__(__pos + 1, text);
+              result = __GENERATED_PEG__RULE__s__(end + 1, text);
           }
         }
       }
       //"default" S "(" s anyType ")" s
-      return __res;
+      return result;
     }
 
     /// <summary>
@@ -1001,18 +998,18 @@ namespace CSharpParser
     /// </summary>
     private int __GENERATED_PEG__RULE__explicitAnonymousFunctionParameterModifier__(int pos, string text)
     {
-      int __res;
-      int __pos = ((((pos + 2) < text.Length) && (text[pos] == 'o') && (text[pos + 1] == 'u') && (text[pos + 2] == 't'))
+      int result;
+      int end = ((((pos + 2) < text.Length) && (text[pos] == 'o') && (text[pos + 1] == 'u') && (text[pos + 2] == 't'))
            ? pos + 3
          : (((pos + 2) < text.Length) && (text[pos] == 'r') && (text[pos + 1] == 'e') && (text[pos + 2] == 'f'))
            ? pos + 3
          : -1);
-      if (__pos < 0)
-        __res = -1;
+      if (end < 0)
+        result = -1;
       else
-        __res = __GENERATED_PEG__RULE__S__(__pos, text);
+        result = __GENERATED_PEG__RULE__S__(end, text);
       //("out" / "ref") S
-      return __res;
+      return result;
     }
 
     /// <summary>
@@ -1020,51 +1017,51 @@ namespace CSharpParser
     /// </summary>
     private int __GENERATED_PEG__RULE__explicitAnonymousFunctionParameter__(int pos, string text)
     {
-      int __res;
+      int result;
       {
-        int __pos;
-        int seed = __GENERATED_PEG__RULE__explicitAnonymousFunctionParameterModifier__(pos, text);
-        if (seed < 0)
-          __pos = pos;
+        int end;
+        int modifierEnd = __GENERATED_PEG__RULE__explicitAnonymousFunctionParameterModifier__(pos, text);
+        if (modifierEnd < 0)
+          end = pos;
         else
-          __pos = seed;
-        __pos = __GENERATED_PEG__RULE__anyType__(__pos, text);
-        if (__pos < 0)
-          __res = -1;
+          end = modifierEnd;
+        end = __GENERATED_PEG__RULE__anyType__(end, text);
+        if (end < 0)
+          result = -1;
         else
-          __res = __GENERATED_PEG__RULE__identifier__(__pos, text);
+          result = __GENERATED_PEG__RULE__identifier__(end, text);
       }
       //explicitAnonymousFunctionParameterModifier? anyType identifier
-      return __res;
+      return result;
     }
 
     private int __GENERATED_PEG__RULE__explicitAnonymousFunctionParameterList__(int pos, string text)
     {
-      int __res;
-      int __pos = __GENERATED_PEG__RULE__explicitAnonymousFunctionParameter__(pos, text);
-      if (__pos < 0)
-        __res = -1;
+      int result;
+      int end = __GENERATED_PEG__RULE__explicitAnonymousFunctionParameter__(pos, text);
+      if (end < 0)
+        result = -1;
       else
       {
         for (;;)
         {
-          int res;
-          if ((__pos >= text.Length) || (text[__pos] != ','))
-            res = -1;
+          int next;
+          if ((end >= text.Length) || (text[end] != ','))
+            next = -1;
           else
           {
-            res = __GENERATED_PEG__RULE__s__(__pos + 1, text);
-            if (res >= 0)
-              res = __GENERATED_PEG__RULE__explicitAnonymousFunctionParameter__(res, text);
+            next = __GENERATED_PEG__RULE__s__(end + 1, text);
+            if (next >= 0)
+              next = __GENERATED_PEG__RULE__explicitAnonymousFunctionParameter__(next, text);
           }
-          if (res < 0)
+          if (next < 0)
             break;
-          __pos = res;
+          end = next;
         }
-        __res = __pos;
+        result = end;
       }
       //explicitAnonymousFunctionParameter (',' s explicitAnonymousFunctionParameter)*
-      return __res;
+      return result;
     }
 
     /// <summary>
@@ -1073,27 +1070,27 @@ namespace CSharpParser
     /// </summary>
     private int __GENERATED_PEG__RULE__explicitAnonymousFunctionSignature__(int pos, string text)
     {
-      int __res;
+      int result;
       if ((pos < text.Length) && (text[pos] == '('))
       {
-        int __pos = __GENERATED_PEG__RULE__s__(pos + 1, text);
-        if (__pos < 0)
-          __res = -1;
+        int end = __GENERATED_PEG__RULE__s__(pos + 1, text);
+        if (end < 0)
+          result = -1;
         else
         {
-          int seed = __GENERATED_PEG__RULE__explicitAnonymousFunctionParameterList__(__pos, text);
-          if (seed >= 0)
-            __pos = seed;
-          if ((__pos >= text.Length) || (text[__pos] != ')'))
-            __res = -1;
+          int listEnd = __GENERATED_PEG__RULE__explicitAnonymousFunctionParameterList__(end, text);
+          if (listEnd >= 0)
+            end = listEnd;
+          if ((end >= text.Length) || (text[end] != ')'))
+            result = -1;
           else
-            __res = __GENERATED_PEG__RULE__s__(__pos + 1, text);
+            result = __GENERATED_PEG__RULE__s__(end + 1, text);
         }
       }
       else
-        __res = -1;
+        result = -1;
       //"(" s explicitAnonymousFunctionParameterList? ")" s
-      return __res;
+      return result;
     }
 
     /// <summary>
@@ -1102,30 +1099,30 @@ namespace CSharpParser
     /// </summary>
     private int __GENERATED_PEG__RULE__labeledStatement__(int pos, string text)
     {
-      int __res;
-      int __pos = __GENERATED_PEG__RULE__identifier__(pos, text);
-      if (__pos < 0)
-        __res = -1;
-      else if ((__pos >= text.Length) || (text[__pos] != ':'))
-        __res = -1;
+      int result;
+      int end = __GENERATED_PEG__RULE__identifier__(pos, text);
+      if (end < 0)
+        result = -1;
+      else if ((end >= text.Length) || (text[end] != ':'))
+        result = -1;
       else
       {
-        // The lookahead only reads the next character and does not consume it. __pos stays just
+        // The lookahead only reads the next character and does not consume it. end stays just
         // after the single colon.
-        __pos = __pos + 1;
-        if ((__pos < text.Length) && (text[__pos] == ':'))
-          __res = -1;
+        end = end + 1;
+        if ((end < text.Length) && (text[end] == ':'))
+          result = -1;
         else
         {
-          __pos = __GENERATED_PEG__RULE__s__(__pos, text);
-          if (__pos < 0)
-            __res = -1;
+          end = __GENERATED_PEG__RULE__s__(end, text);
+          if (end < 0)
+            result = -1;
           else
-            __res = __GENERATED_PEG__RULE__statement__(__pos, text);
+            result = __GENERATED_PEG__RULE__statement__(end, text);
         }
       }
       //identifier ':' !':' s statement
-      return __res;
+      return result;
     }
 
     /// <summary>
@@ -1134,22 +1131,22 @@ namespace CSharpParser
     /// </summary>
     private int __GENERATED_PEG__RULE__constantDeclarator__(int pos, string text)
     {
-      int __res;
-      int __pos = __GENERATED_PEG__RULE__identifier__(pos, text);
-      if (__pos < 0)
-        __res = -1;
-      else if ((__pos >= text.Length) || (text[__pos] != '='))
-        __res = -1;
+      int result;
+      int end = __GENERATED_PEG__RULE__identifier__(pos, text);
+      if (end < 0)
+        result = -1;
+      else if ((end >= text.Length) || (text[end] != '='))
+        result = -1;
       else
       {
-        __pos = __GENERATED_PEG__RULE__s__(__pos + 1, text);
-        if (__pos < 0)
-          __res = -1;
+        end = __GENERATED_PEG__RULE__s__(end + 1, text);
+        if (end < 0)
+          result = -1;
         else
-          __res = __GENERATED_PEG__RULE__constantExpression__(__pos, text);
+          result = __GENERATED_PEG__RULE__constantExpression__(end, text);
       }
       //identifier '=' s constantExpression
-      return __res;
+      return result;
     }
 
     /// <summary>
@@ -1157,31 +1154,31 @@ namespace CSharpParser
     /// </summary>
     private int __GENERATED_PEG__RULE__constantDeclarators__(int pos, string text)
     {
-      int __res;
-      int __pos = __GENERATED_PEG__RULE__constantDeclarator__(pos, text);
-      if (__pos < 0)
-        __res = -1;
+      int result;
+      int end = __GENERATED_PEG__RULE__constantDeclarator__(pos, text);
+      if (end < 0)
+        result = -1;
       else
       {
         for (;;)
         {
-          int res;
-          if ((__pos >= text.Length) || (text[__pos] != ','))
-            res = -1;
+          int next;
+          if ((end >= text.Length) || (text[end] != ','))
+            next = -1;
           else
           {
-            res = __GENERATED_PEG__RULE__s__(__pos + 1, text);
-            if (res >= 0)
-              res = __GENERATED_PEG__RULE__constantDeclarator__(res, text);
+            next = __GENERATED_PEG__RULE__s__(end + 1, text);
+            if (next >= 0)
+              next = __GENERATED_PEG__RULE__constantDeclarator__(next, text);
           }
-          if (res < 0)
+          if (next < 0)
             break;
-          __pos = res;
+          end = next;
         }
-        __res = __pos;
+        result = end;
       }
       //constantDeclarator (',' s constantDeclarator)*
-      return __res;
+      return result;
     }
 
     /// <summary>
@@ -1189,28 +1186,28 @@ namespace CSharpParser
     /// </summary>
     private int __GENERATED_PEG__RULE__localConstantDeclaration__(int pos, string text)
     {
-      int __res;
-      int __pos = ((((pos + 4) < text.Length) && (text[pos] == 'c') && (text[pos + 1] == 'o') && (text[pos + 2] == 'n') && (text[pos + 3] == 's') && (text[pos + 4] == 't'))
+      int result;
+      int end = ((((pos + 4) < text.Length) && (text[pos] == 'c') && (text[pos + 1] == 'o') && (text[pos + 2] == 'n') && (text[pos + 3] == 's') && (text[pos + 4] == 't'))
            ? pos + 5
            : -1);
-      if (__pos < 0)
-        __res = -1;
+      if (end < 0)
+        result = -1;
       else
       {
-        __pos = __GENERATED_PEG__RULE__S__(__pos, text);
-        if (__pos < 0)
-          __res = -1;
+        end = __GENERATED_PEG__RULE__S__(end, text);
+        if (end < 0)
+          result = -1;
         else
         {
-          __pos = __GENERATED_PEG__RULE__anyType__(__pos, text);
-          if (__pos < 0)
-            __res = -1;
+          end = __GENERATED_PEG__RULE__anyType__(end, text);
+          if (end < 0)
+            result = -1;
           else
-            __res = __GENERATED_PEG__RULE__constantDeclarators__(__pos, text);
+            result = __GENERATED_PEG__RULE__constantDeclarators__(end, text);
         }
       }
       //"const" S anyType constantDeclarators
-      return __res;
+      return result;
     }
   }
 }
