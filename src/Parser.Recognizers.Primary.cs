@@ -105,8 +105,8 @@ namespace CSharpParser
           }
           else
             end = -1;
-          // shortFormEnd keeps the result of the short form apart from the fallback, so -1 here always
-          // means the fallback is tried.
+          // shortFormEnd keeps the result of the short form apart from the fallback, so -1 here
+          // always means the fallback is tried.
           shortFormEnd = end;
         }
         else
@@ -241,8 +241,9 @@ namespace CSharpParser
       {
         int end;
         int escapeEnd;
-        // The simple escapes are tested one at a time. The first one that matches sets escapeEnd, and
-        // every later test is skipped by the escapeEnd == -1 guard. Each match is two characters long.
+        // The simple escapes are tested one at a time. The first one that matches sets escapeEnd,
+        // and every later test is skipped by the escapeEnd == -1 guard. Each match is two characters
+        // long.
         if (((pos + 1 < text.Length) && (text[pos] == '\\') && (text[pos + 1] == 'a')))
           escapeEnd = pos + 2;
         else
@@ -610,7 +611,8 @@ namespace CSharpParser
         else
         {
           int argumentsEnd = __GENERATED_PEG__RULE__argumentList__(end, text);
-          // A missing argument list leaves end on the '(' that follows s. This allows "Foo()".
+          // A missing argument list leaves end after the '(' and its white space, where the ')'
+          // must stand. This allows "Foo()".
           if (argumentsEnd >= 0)
             end = argumentsEnd;
           if ((end >= text.Length) || (text[end] != ')'))
