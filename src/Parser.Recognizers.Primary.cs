@@ -1,4 +1,3 @@
-using Nemerle.Peg;
 namespace CSharpParser
 {public partial class Parser
   {

@@ -1,5 +1,3 @@
-using Nemerle.Peg;
-
 namespace CSharpParser
 {
  public partial class Parser

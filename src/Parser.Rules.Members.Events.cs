@@ -1,4 +1,3 @@
-using System;
 using Nemerle.Peg;
 
 namespace CSharpParser

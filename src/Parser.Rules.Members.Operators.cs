@@ -1,5 +1,3 @@
-#pragma warning disable 162 // Unreachable code
-
 using System.Collections.Generic;
 using Nemerle.Peg;
 

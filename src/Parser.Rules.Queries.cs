@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using Nemerle.Builtins;
 using Nemerle.Core;
 using Nemerle.Peg;

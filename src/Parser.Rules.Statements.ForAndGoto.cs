@@ -1,7 +1,4 @@
-#pragma warning disable 162
-#pragma warning disable 219
 using Nemerle.Peg;
-using System;
 using System.Collections.Generic;
 
 

@@ -1,7 +1,6 @@
 // Generated from the rules in this folder: the parser state that the rules share. Each memoized
 // rule keeps the position it last started at, the end it reached (-1 on failure) and its
 // result; each rule keeps the furthest position at which it failed.
-using System.Collections.Generic;
 using Nemerle.Builtins;
 using Nemerle.Core;
 using Nemerle.Peg;

@@ -1,6 +1,3 @@
-using Nemerle.Peg;
-using CSharpParser;
-
 namespace CSharpParser
 {
   public partial class Parser
